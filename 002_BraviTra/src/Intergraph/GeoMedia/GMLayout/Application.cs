@@ -8,7 +8,6 @@ namespace Intergraph.GeoMedia.GMLayout
     /// </summary>
     [ComImport]
     [Guid("A695EAC7-990D-11D3-A5F6-080036EC1B04")]
-    [TypeIdentifier]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface Application
     {

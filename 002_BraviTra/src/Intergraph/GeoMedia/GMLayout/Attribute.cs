@@ -9,7 +9,6 @@ namespace Intergraph.GeoMedia.GMLayout
     /// </summary>
     [ComImport]
     [Guid("8B12E344-1243-11D4-BF77-00104B62BFB6")]
-    [TypeIdentifier]
     [DefaultMember("_Value")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface Attribute

@@ -9,7 +9,6 @@ namespace Intergraph.GeoMedia.GMLayout
     /// </summary>
     [ComImport]
     [Guid("8B12E345-1243-11D4-BF77-00104B62BFB6")]
-    [TypeIdentifier]
     [DefaultMember("_Item")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface AttributeSet

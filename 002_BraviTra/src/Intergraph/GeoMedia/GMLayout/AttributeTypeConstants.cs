@@ -9,7 +9,6 @@ namespace Intergraph.GeoMedia.GMLayout
     /// Several names are aliases with the same value; for example, igAttrString and
     /// igAttrTypeString are both 8.
     /// </summary>
-    [TypeIdentifier("A695EAC9-990D-11D3-A5F6-080036EC1B04", "Intergraph.GeoMedia.GMLayout.AttributeTypeConstants")]
     public enum AttributeTypeConstants
     {
         igAttrTypeInteger = 2,

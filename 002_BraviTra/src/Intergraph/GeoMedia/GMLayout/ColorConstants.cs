@@ -9,7 +9,6 @@ namespace Intergraph.GeoMedia.GMLayout
     /// Colours are laid out as 0x00BBGGRR with red in the low byte: igRedColor is 0x0000FF and
     /// igBlueColor is 0xFF0000.
     /// </summary>
-    [TypeIdentifier("A695EAC9-990D-11D3-A5F6-080036EC1B04", "Intergraph.GeoMedia.GMLayout.ColorConstants")]
     public enum ColorConstants
     {
         igDkMagentaColor = 8388736, // 0x00800080

@@ -8,7 +8,6 @@ namespace Intergraph.GeoMedia.GMLayout
     /// </summary>
     [ComImport]
     [Guid("8B12E397-1243-11D4-BF77-00104B62BFB6")]
-    [TypeIdentifier]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface DrawingObjects
     {

@@ -14,7 +14,7 @@ namespace Intergraph.GeoMedia.GMLayout
     /// Embedded interop type: the Guid identifies the COM interface, so it must stay unchanged for
     /// casts from the host's objects to succeed.
     /// </summary>
-    [Guid("8B12E36B-1243-11D4-BF77-00104B62BFB6"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), DefaultMember("_Text"), TypeIdentifier]
+    [Guid("8B12E36B-1243-11D4-BF77-00104B62BFB6"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), DefaultMember("_Text")]
     [ComImport]
     public interface TextBox
     {
@@ -41,7 +41,7 @@ namespace Intergraph.GeoMedia.GMLayout
         TextVerticalJustificationConstants VerticalJustification { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x2b)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x2b)] set; }
     }
 
-    [Guid("8B12E36C-1243-11D4-BF77-00104B62BFB6"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), DefaultMember("_Item"), TypeIdentifier]
+    [Guid("8B12E36C-1243-11D4-BF77-00104B62BFB6"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), DefaultMember("_Item")]
     [ComImport]
     public interface TextBoxes
     {
@@ -54,7 +54,7 @@ namespace Intergraph.GeoMedia.GMLayout
         TextBox Add(double X1, double Y1, [Optional, MarshalAs(UnmanagedType.Struct)] object z1);
     }
 
-    [Guid("8B12E36F-1243-11D4-BF77-00104B62BFB6"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeIdentifier]
+    [Guid("8B12E36F-1243-11D4-BF77-00104B62BFB6"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [ComImport]
     public interface TextEdit
     {
@@ -78,11 +78,8 @@ namespace Intergraph.GeoMedia.GMLayout
     }
 
     /// <summary>
-    /// The TypeIdentifier scope and name tie this embedded enum to the type library's enum, so
-    /// renaming or moving it breaks type equivalence with other assemblies embedding the same
-    /// definition.
+    /// The values must match the type library's enum of the same name.
     /// </summary>
-    [TypeIdentifier("A695EAC9-990D-11D3-A5F6-080036EC1B04", "Intergraph.GeoMedia.GMLayout.TextHorizontalJustificationConstants")]
     public enum TextHorizontalJustificationConstants
     {
         /// <summary>
@@ -97,7 +94,6 @@ namespace Intergraph.GeoMedia.GMLayout
         igHorizontalTextRight = 2
     }
 
-    [TypeIdentifier("A695EAC9-990D-11D3-A5F6-080036EC1B04", "Intergraph.GeoMedia.GMLayout.TextSelectConstants")]
     public enum TextSelectConstants
     {
         igTextSelectAll = 5,
@@ -106,7 +102,6 @@ namespace Intergraph.GeoMedia.GMLayout
         igTextSelectWord = 1
     }
 
-    [TypeIdentifier("A695EAC9-990D-11D3-A5F6-080036EC1B04", "Intergraph.GeoMedia.GMLayout.TextVerticalJustificationConstants")]
     public enum TextVerticalJustificationConstants
     {
         igVerticalShapeBottom = 9,

@@ -10,7 +10,7 @@ namespace Intergraph.GeoMedia.GMLayout
     /// Embedded interop type: the Guid must equal the interface ID in the GMLayout type library,
     /// because COM binds by that ID and not by the .NET name.
     /// </summary>
-    [ComImport, DefaultMember("_Item"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("8B12E358-1243-11D4-BF77-00104B62BFB6"), TypeIdentifier]
+    [ComImport, DefaultMember("_Item"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("8B12E358-1243-11D4-BF77-00104B62BFB6")]
 public interface Lines2d
     {
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(1)]
@@ -18,7 +18,6 @@ public interface Lines2d
         Line2d AddBy2Points([In] double X1, [In] double Y1, [In] double X2, [In] double Y2);
     }
 
-    [TypeIdentifier("A695EAC9-990D-11D3-A5F6-080036EC1B04", "Intergraph.GeoMedia.GMLayout.PaperSizeConstants")]
     public enum PaperSizeConstants
     {
         igAnsiATall = 12,
@@ -81,7 +80,7 @@ public interface Lines2d
         igSameAsPrintSetup = -1
     }
 
-    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("8B12E383-1243-11D4-BF77-00104B62BFB6"), TypeIdentifier]
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("8B12E383-1243-11D4-BF77-00104B62BFB6")]
 public interface Printer
     {
         [DispId(2)]
@@ -96,7 +95,7 @@ public interface Printer
         void PrintSheet([MarshalAs(UnmanagedType.Struct), In] object index);
     }
 
-    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("8B12E37F-1243-11D4-BF77-00104B62BFB6"), TypeIdentifier]
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("8B12E37F-1243-11D4-BF77-00104B62BFB6")]
 public interface Sheet
     {
         [DispId(13)]
@@ -121,7 +120,7 @@ public interface Sheet
         bool Visible { [DispId(2), MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(2)] set; }
     }
 
-    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("8B12E381-1243-11D4-BF77-00104B62BFB6"), TypeIdentifier]
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("8B12E381-1243-11D4-BF77-00104B62BFB6")]
 public interface SheetSetup
     {
         [DispId(10)]
@@ -132,7 +131,7 @@ public interface SheetSetup
         double SheetHeight { [DispId(8), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(8), MethodImpl(MethodImplOptions.InternalCall)] set; }
     }
 
-    [ComImport, Guid("8B12E380-1243-11D4-BF77-00104B62BFB6"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeIdentifier]
+    [ComImport, Guid("8B12E380-1243-11D4-BF77-00104B62BFB6"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 public interface Sheets
     {
         [DispId(6)]
@@ -149,7 +148,7 @@ public interface Sheets
         Sheet this[[MarshalAs(UnmanagedType.Struct), In] object index] { [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(0)] [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 
-    [ComImport, Guid("8B12E365-1243-11D4-BF77-00104B62BFB6"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), DefaultMember("_Object"), TypeIdentifier]
+    [ComImport, Guid("8B12E365-1243-11D4-BF77-00104B62BFB6"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), DefaultMember("_Object")]
     public interface SmartFrame2d
     {
         [DispId(28)]
@@ -178,7 +177,7 @@ public interface Sheets
         double ScaleFactor { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x24)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x24)] set; }
     }
 
-    [ComImport, DefaultMember("_Name"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("8B12E367-1243-11D4-BF77-00104B62BFB6"), TypeIdentifier]
+    [ComImport, DefaultMember("_Name"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("8B12E367-1243-11D4-BF77-00104B62BFB6")]
 public interface SmartFrame2dStyle
     {
         [DispId(0)]
@@ -187,7 +186,7 @@ public interface SmartFrame2dStyle
         string Name { [DispId(7), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(7)] [param: MarshalAs(UnmanagedType.BStr)] set; }
     }
 
-    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("8B12E368-1243-11D4-BF77-00104B62BFB6"), TypeIdentifier]
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("8B12E368-1243-11D4-BF77-00104B62BFB6")]
 public interface SmartFrame2dStyles
     {
         [DispId(2)]
@@ -199,7 +198,7 @@ public interface SmartFrame2dStyles
         SmartFrame2dStyle Add([In, MarshalAs(UnmanagedType.BStr)] string Name, [In, MarshalAs(UnmanagedType.BStr)] string Parent);
     }
 
-    [ComImport, Guid("8B12E366-1243-11D4-BF77-00104B62BFB6"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), DefaultMember("_Item"), TypeIdentifier]
+    [ComImport, Guid("8B12E366-1243-11D4-BF77-00104B62BFB6"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), DefaultMember("_Item")]
 public interface SmartFrames2d
     {
         [return: MarshalAs(UnmanagedType.Interface)]
@@ -207,7 +206,7 @@ public interface SmartFrames2d
         SmartFrame2d AddBy2Points([In][MarshalAs(UnmanagedType.BStr)] string StyleName, [In] double X1, [In] double Y1, [In] double X2, [In] double Y2);
     }
 
-    [ComImport, Guid("8B12E369-1243-11D4-BF77-00104B62BFB6"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeIdentifier]
+    [ComImport, Guid("8B12E369-1243-11D4-BF77-00104B62BFB6"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 public interface Symbol2d
     {
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(11)]
@@ -220,7 +219,7 @@ public interface Symbol2d
         void Rotate(double Angle, double x, double y);
     }
 
-    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), DefaultMember("_Item"), Guid("5BC193A0-1639-11D4-BF77-00104B62BFB6"), TypeIdentifier]
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), DefaultMember("_Item"), Guid("5BC193A0-1639-11D4-BF77-00104B62BFB6")]
 public interface Symbols
     {
         [return: MarshalAs(UnmanagedType.Interface)]

@@ -8,7 +8,6 @@ namespace Intergraph.GeoMedia.GMLayout
     /// </summary>
     [ComImport]
     [Guid("8B12E35A-1243-11D4-BF77-00104B62BFB6")]
-    [TypeIdentifier]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface Line2d
     {

@@ -9,7 +9,6 @@ namespace Intergraph.GeoMedia.GMLayout
     /// </summary>
     [ComImport]
     [Guid("8B12E379-1243-11D4-BF77-00104B62BFB6")]
-    [TypeIdentifier]
     [DefaultMember("_StyleName")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface LinearStyle
