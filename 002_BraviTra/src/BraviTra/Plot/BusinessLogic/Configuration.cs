@@ -1,8 +1,6 @@
 using BraviTra.Plot.Common.Attributes;
 using BraviTra.Plot.Common.Enums;
 using BraviTra.Plot.ResourceAccess.GeoSystemAccess;
-using BraviTra.Plot.ResourceAccess.ResourceManagement;
-using BraviTra.Plot.ResourceAccess.Resources;
 using BraviTra.Plot.UI;
 using log4net;
 using System.Collections.Generic;

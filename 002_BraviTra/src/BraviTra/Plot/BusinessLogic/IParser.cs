@@ -1,7 +1,5 @@
 using BraviTra.Plot.Common.Enums;
 using BraviTra.Plot.Common.Extensions;
-using BraviTra.Plot.ResourceAccess.ResourceManagement;
-using BraviTra.Plot.ResourceAccess.Resources;
 using BraviTra.Plot.Common.Attributes;
 using BraviTra.Plot.UI;
 using BraviTra.Plot.BusinessLogic.Parsing.Enums;

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using BraviTra.Plot.BusinessLogic.Model;
 using BraviTra.Plot.BusinessLogic.Parsing.Enums;
-using BraviTra.Plot.BusinessLogic.Parsing.Interfaces;
 using BraviTra.Plot.BusinessLogic.Parsing.Model;
 using BraviTra.Plot.Common.Attributes;
-using BraviTra.Plot.Common.Constants;
 using BraviTra.Plot.Common.Enums;
 using BraviTra.Plot.Common.Extensions;
 
@@ -35,7 +33,7 @@ namespace BraviTra.Plot.BusinessLogic
 
                 // Start of an object definition -> DEFOBJ
                 if (mImportedLayoutControlData.CurrentSymbol == SymbolType.Identifier &&
-                    mImportedLayoutControlData.CurrentIdentifier == IdentifierType.DefobjId)
+                    mImportedLayoutControlData.CurrentIdentifier == IdentifierType.DefineId)
                 {
                     NextSymbol();
                     if (mImportedLayoutControlData.CurrentSymbol == SymbolType.Identifier)

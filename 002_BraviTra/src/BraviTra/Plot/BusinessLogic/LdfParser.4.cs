@@ -910,12 +910,12 @@ namespace BraviTra.Plot.BusinessLogic
 
                 if (requestInput)
                 {
-                    // The dialog is shown again until it returns a result other than None or
+                    // The dialog is shown again until it returns a result other than Cancel or
                     // NoAbortOfImportProcess reports an abort. In the abort case the method
                     // returns false.
                     do
                     {
-                        if (DlgGetData.ExtendedEdit(this, null) != DialogResult.None)
+                        if (DlgGetData.ExtendedEdit(this, null) != DialogEditResult.Cancel)
                         {
                             areVariablesSet = true;
                             break;
@@ -927,7 +927,7 @@ namespace BraviTra.Plot.BusinessLogic
                 {
                     // With no rows to edit, the preset values are checked without showing the
                     // dialog and then stored by SetVariables.
-                    if (ValidateUserInput(DlgGetData, data, true) == DialogResult.None)
+                    if (ValidateUserInput(DlgGetData, data, true) == 0)
                     {
                         areVariablesSet = true;
                         SetVariables(data);

@@ -3,6 +3,7 @@ using BraviTra.Plot.BusinessLogic.Parsing;
 using BraviTra.Plot.BusinessLogic.Parsing.Enums;
 using BraviTra.Plot.BusinessLogic.Parsing.Model;
 using BraviTra.Plot.Common.Attributes;
+using BraviTra.Plot.Common.Enums;
 using BraviTra.Plot.Common.Extensions;
 using BraviTra.Plot.Common.Math;
 using BraviTra.Plot.UI;
@@ -74,7 +75,7 @@ namespace BraviTra.Plot.BusinessLogic
 
                     // Only Number variables are checked for numeric content; String variables
                     // accept any non-empty text.
-                    if (currentVariable.Type == VariableType.Number)
+                    if (currentVariable.Type == VariableType.NumberType)
                     {
                         bool valid = false;
                         // Only the valid flag is used here; the converted number itself is
@@ -96,7 +97,7 @@ namespace BraviTra.Plot.BusinessLogic
         [Vb6Reference("GetListItemStr")]
         private string GetListItemString(Variable currentVariable)
         {
-            if (currentVariable.Type == VariableType.Number)
+            if (currentVariable.Type == VariableType.NumberType)
             {
                 // NumberValue is read with .Value, so a Number variable without a value throws
                 // here.
@@ -174,7 +175,7 @@ namespace BraviTra.Plot.BusinessLogic
                     return result;
                 }
             }
-            else if (listItem.Source == ListSourceMode.String)
+            else if (listItem.Source == ListSourceMode.Static)
             {
                 if (listItem.ElementText.Count < 1)
                 {
@@ -215,7 +216,7 @@ namespace BraviTra.Plot.BusinessLogic
                 }
 
                 // Fix attributes are not copied; the object keeps its default value for them.
-                if (atr.AttributeInputMode != InputMode.Fix)
+                if (atr.AttributeInputMode != InputMode.Fixed)
                 {
                     // RawObject is expected to be a Layout. If it is anything else the cast gives
                     // null and the property copy throws.
@@ -326,11 +327,11 @@ namespace BraviTra.Plot.BusinessLogic
                     }
 
                     layout.InitializeDialog(ref dlgGetData);
-                    // The dialog is shown again until it returns something other than None, or
+                    // The dialog is shown again until it returns something other than Cancel, or
                     // until NoAbortOfImportProcess ends the loop.
                     do
                     {
-                        if (dlgGetData.ExtendedEdit(this, layout) != DialogResult.None)
+                        if (dlgGetData.ExtendedEdit(this, layout) != DialogEditResult.Cancel)
                         {
                             // In the dialog path the object is not saved in this method, so
                             // storing it is left to ExtendedEdit.
@@ -389,7 +390,7 @@ namespace BraviTra.Plot.BusinessLogic
                     atr.InputRequestPromptText = mTranslator.LoadString(PlotWindowInputRequestPromptBaseIndex + i).TrimEnd();
                 }
 
-                if (atr.AttributeInputMode != InputMode.Fix)
+                if (atr.AttributeInputMode != InputMode.Fixed)
                 {
                     // RawObject is expected to be a PlotWindow; a different type gives null and
                     // the property copy throws.
@@ -520,7 +521,7 @@ namespace BraviTra.Plot.BusinessLogic
                     plotWindow.InitializeDialog(ref dlgGetData);
                     do
                     {
-                        if (dlgGetData.ExtendedEdit(this, plotWindow) != DialogResult.None)
+                        if (dlgGetData.ExtendedEdit(this, plotWindow) != DialogEditResult.Cancel)
                         {
                             isInserted = true;
                             break;
@@ -576,7 +577,7 @@ namespace BraviTra.Plot.BusinessLogic
                     atr.InputRequestPromptText = mTranslator.LoadString(NorthSymbolPromptBaseIndex + i + 2).TrimEnd();
                 }
 
-                if (atr.AttributeInputMode != InputMode.Fix)
+                if (atr.AttributeInputMode != InputMode.Fixed)
                 {
                     // RawObject is expected to be a NorthSymbol; a different type gives null and
                     // the property copy throws.
@@ -627,7 +628,7 @@ namespace BraviTra.Plot.BusinessLogic
                     northSymbol.InitializeDialog(ref dlgGetData);
                     do
                     {
-                        if (dlgGetData.ExtendedEdit(this, northSymbol) != DialogResult.None)
+                        if (dlgGetData.ExtendedEdit(this, northSymbol) != DialogEditResult.Cancel)
                         {
                             isInserted = true;
                             break;
@@ -680,7 +681,7 @@ namespace BraviTra.Plot.BusinessLogic
                     atr.InputRequestPromptText = mTranslator.LoadString(CenterCoordsPromptBaseIndex + i + 1).TrimEnd();
                 }
 
-                if (atr.AttributeInputMode != InputMode.Fix)
+                if (atr.AttributeInputMode != InputMode.Fixed)
                 {
                     // RawObject is expected to be a CenterCoords; a different type gives null and
                     // the property copy throws.
@@ -754,7 +755,7 @@ namespace BraviTra.Plot.BusinessLogic
                     centerCoordsId.InitializeDialog(ref dlgGetData);
                     do
                     {
-                        if (dlgGetData.ExtendedEdit(this, centerCoordsId) != DialogResult.None)
+                        if (dlgGetData.ExtendedEdit(this, centerCoordsId) != DialogEditResult.Cancel)
                         {
                             isInserted = true;
                             break;
@@ -813,7 +814,7 @@ namespace BraviTra.Plot.BusinessLogic
                     atr.InputRequestPromptText = mTranslator.LoadString(UserSymbolPromptBaseIndex + i + 2).TrimEnd();
                 }
 
-                if (atr.AttributeInputMode != InputMode.Fix)
+                if (atr.AttributeInputMode != InputMode.Fixed)
                 {
                     // RawObject is expected to be a UserSymbol; a different type gives null and
                     // the property copy throws.
@@ -864,7 +865,7 @@ namespace BraviTra.Plot.BusinessLogic
                     userSymbol.InitializeDialog(ref dlgGetData);
                     do
                     {
-                        if (dlgGetData.ExtendedEdit(this, userSymbol) != DialogResult.None)
+                        if (dlgGetData.ExtendedEdit(this, userSymbol) != DialogEditResult.Cancel)
                         {
                             isInserted = true;
                             break;
@@ -918,7 +919,7 @@ namespace BraviTra.Plot.BusinessLogic
                     atr.InputRequestPromptText = mTranslator.LoadString(TitleTextPromptBaseIndex + i + 1).TrimEnd();
                 }
 
-                if (atr.AttributeInputMode != InputMode.Fix)
+                if (atr.AttributeInputMode != InputMode.Fixed)
                 {
                     // RawObject is expected to be a TitleText; a different type gives null and the
                     // property copy throws.
@@ -984,7 +985,7 @@ namespace BraviTra.Plot.BusinessLogic
                     titleText.InitializeDialog(ref dlgGetData);
                     do
                     {
-                        if (dlgGetData.ExtendedEdit(this, titleText) != DialogResult.None)
+                        if (dlgGetData.ExtendedEdit(this, titleText) != DialogEditResult.Cancel)
                         {
                             isInserted = true;
                             break;

@@ -6,7 +6,6 @@ using BraviTra.Plot.BusinessLogic.Parsing.Model;
 using BraviTra.Plot.Common.Attributes;
 using BraviTra.Plot.Common.Extensions;
 using BraviTra.Plot.Common.Math;
-using BraviTra.Plot.Profiling;
 using BraviTra.Plot.ResourceAccess.GeoSystemAccess;
 using BraviTra.Plot.UI;
 using log4net;
@@ -64,7 +63,7 @@ namespace BraviTra.Plot.BusinessLogic
 
                     // Only attributes mentioned in the file (Fixed or User) are copied from the
                     // parsed object; the others keep the values from the Line constructor.
-                    if (inputInformation.AttributeInputMode != InputMode.Undefined)
+                    if (inputInformation.AttributeInputMode != InputMode.None)
                     {
                         // The raw object is assumed to be a Line; another type would make the copy
                         // throw a null reference.
@@ -192,7 +191,7 @@ namespace BraviTra.Plot.BusinessLogic
                         inputInformation.InputRequestPromptText = mTranslator.LoadString(ArcPromptBaseIndex + i + 1).TrimEnd();
                     }
 
-                    if (inputInformation.AttributeInputMode != InputMode.Undefined)
+                    if (inputInformation.AttributeInputMode != InputMode.None)
                     {
                         // The raw object is assumed to be an Arc; another type would make the copy
                         // throw a null reference.
@@ -326,7 +325,7 @@ namespace BraviTra.Plot.BusinessLogic
                     data.InputInformationAttributes[i].InputRequestPromptText = mTranslator.LoadString(HeaderPromptBaseIndex + i).TrimEnd();
                 }
 
-                if (data.InputInformationAttributes[i].AttributeInputMode != InputMode.Undefined)
+                if (data.InputInformationAttributes[i].AttributeInputMode != InputMode.None)
                 {
                     Header original = data.RawObject as Header;
                     switch (i)

@@ -1,10 +1,8 @@
 using System;
 using BraviTra.Plot.BusinessLogic.Model;
-using BraviTra.Plot.BusinessLogic.Parsing.Defines;
 using BraviTra.Plot.BusinessLogic.Parsing.Enums;
 using BraviTra.Plot.BusinessLogic.Parsing.Model;
 using BraviTra.Plot.Common.Attributes;
-using BraviTra.Plot.Common.Encodings;
 using BraviTra.Plot.Common.Extensions;
 using BraviTra.Plot.Common.Math;
 using BraviTra.Plot.ResourceAccess.GeoSystemAccess;
@@ -37,7 +35,7 @@ namespace BraviTra.Plot.BusinessLogic {
             while (true) {
                 // Position is recorded only while no error exists, so the first error keeps the
                 // row and column of the symbol where it was found.
-                if (mImportedLayoutControlData.ErrorCode == ErrorCode.NoError) {
+                if (mImportedLayoutControlData.ErrorCode == ErrorCode.Ok) {
                     mImportedLayoutControlData.ErrorColumn = mImportedLayoutControlData.CurrentColumn;
                     mImportedLayoutControlData.ErrorRow = mImportedLayoutControlData.CurrentRow;
                 }
@@ -281,7 +279,7 @@ namespace BraviTra.Plot.BusinessLogic {
         private void NextCharacter() {
             // Once an error is set, every read yields 0, so NextSymbol reports EndOfFile and all
             // scanning loops end.
-            if (mImportedLayoutControlData.ErrorCode != ErrorCode.NoError) {
+            if (mImportedLayoutControlData.ErrorCode != ErrorCode.Ok) {
                 mImportedLayoutControlData.CurrentCharacter = 0;
             } else {
                 int characterValue = mImportedLayoutControlData.CurrentCharacter;

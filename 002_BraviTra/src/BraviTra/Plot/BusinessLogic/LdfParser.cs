@@ -5,13 +5,11 @@ using System.Windows.Forms;
 using BraviTra.Plot.Common;
 using BraviTra.Plot.Common.Attributes;
 using BraviTra.Plot.Common.Enums;
-using BraviTra.Plot.Common.Exceptions;
 using BraviTra.Plot.Common.ErrorHandling;
 using BraviTra.Plot.BusinessLogic.LdfObjectDefinition;
 using BraviTra.Plot.BusinessLogic.Parsing.Enums;
 using BraviTra.Plot.BusinessLogic.Parsing.Model;
 using BraviTra.Plot.ResourceAccess.GeoSystemAccess;
-using BraviTra.Plot.ResourceAccess.TargetSystem;
 using BraviTra.Plot.ResourceAccess.Identity;
 using BraviTra.Plot.BusinessLogic.Model;
 using BraviTra.Plot.UI;
@@ -596,12 +594,12 @@ namespace BraviTra.Plot.BusinessLogic
 
         private void CreateSystemStringConstant(int parameterIndex, string name, string stringValue)
         {
-            ParameterVariable parameterVariable = GetVariable(parameterIndex, VariableType.String);
+            Variable parameterVariable = GetVariable(parameterIndex, VariableType.String);
             parameterVariable.TrySetValues(name, VariableState.ReadOnly, stringValue);
         }
         private void CreateSystemNumbericalConstant(int parameterIndex, string name, double numberValue, int precision = 0)
         {
-            ParameterVariable parameterVariable = GetVariable(parameterIndex, VariableType.NumberType);
+            Variable parameterVariable = GetVariable(parameterIndex, VariableType.NumberType);
             parameterVariable.TrySetValues(name, VariableState.ReadOnly, numberValue, precision);
         }
 

@@ -1,6 +1,5 @@
 using BraviTra.Plot.Common.Attributes;
 using BraviTra.Plot.Common.Enums;
-using BraviTra.Plot.ResourceAccess.Resources;
 using BraviTra.Plot.UI;
 using System;
 using System.Linq;
@@ -323,15 +322,15 @@ namespace BraviTra.Plot.BusinessLogic.LdfObjectDefinition
 
             if (integerInputFields.Contains(inputFieldIndex))
             {
-                inputFieldRead = getDataDialog.TryGetValueFromInputField(inputFieldIndex, out integerValue);
+                inputFieldRead = getDataDialog.TryGetValueFromInputField(inputFieldIndex, ref integerValue);
             }
             else if (realInputFields.Contains(inputFieldIndex))
             {
-                inputFieldRead = getDataDialog.TryGetValueFromInputField(inputFieldIndex, out realValue);
+                inputFieldRead = getDataDialog.TryGetValueFromInputField(inputFieldIndex, ref realValue);
             }
             else if (inputFieldIndex == AttributeCount)
             {
-                inputFieldRead = getDataDialog.TryGetValueFromInputField(inputFieldIndex, out stringValue);
+                inputFieldRead = getDataDialog.TryGetValueFromInputField(inputFieldIndex, ref stringValue);
             }
             else
             {
@@ -602,11 +601,11 @@ namespace BraviTra.Plot.BusinessLogic.LdfObjectDefinition
             // unread by the switch default if above 7.
             if (inputFieldIndex >= 1 && inputFieldIndex <= 3)
             {
-                inputFieldRead = getDataDialog.TryGetValueFromInputField(inputFieldIndex, out integerValue);
+                inputFieldRead = getDataDialog.TryGetValueFromInputField(inputFieldIndex, ref integerValue);
             }
             else
             {
-                inputFieldRead = getDataDialog.TryGetValueFromInputField(inputFieldIndex, out realValue);
+                inputFieldRead = getDataDialog.TryGetValueFromInputField(inputFieldIndex, ref realValue);
             }
 
             if (inputFieldRead)
