@@ -6,6 +6,8 @@ export MONO_IOMAP=all
 # The GEOS_ET stand-in; BraviTra.csproj copies it next to BraviTra.dll.
 gcc -shared -fPIC -O2 -o stubs/GEOS_ET/libGEOS_ET.so stubs/GEOS_ET/GEOS_ET.c
 dotnet build tests/Tests.csproj -nologo -v q -clp:ErrorsOnly
+# The host program that runs the plug-in (see README).
+dotnet build stubs/GeoMediaHost/GeoMediaHost.csproj -nologo -v q -clp:ErrorsOnly
 out=tests/bin/Debug/net48
 set +e
 xvfb-run -a mono "$(cat $out/runner.path)" $out/Tests.dll -noappdomain -xml $out/results.xml

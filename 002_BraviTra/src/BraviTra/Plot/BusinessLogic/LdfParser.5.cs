@@ -198,7 +198,8 @@ namespace BraviTra.Plot.BusinessLogic
                 ShowImportError(1); // The layout is already set up!
                 return isInserted;
             }
-            // Starts from the current scale, so Fix attributes keep the defaults of a new Layout.
+            // Starts from the current scale, so attributes the file leaves out keep the defaults of a
+            // new Layout.
             Layout layout = new Layout(mTranslator, mTargetSystem.CurrentScale);
             bool hasUserInput = false;
             // Attribute index i maps to a fixed Layout property in the branches below. The dialog
@@ -215,8 +216,9 @@ namespace BraviTra.Plot.BusinessLogic
                     atr.InputRequestPromptText = atr.InputRequestPromptText.TrimEnd();
                 }
 
-                // Fix attributes are not copied; the object keeps its default value for them.
-                if (atr.AttributeInputMode != InputMode.Fixed)
+                // Attributes the file leaves out are not copied; the object keeps its default value
+                // for them.
+                if (atr.AttributeInputMode != InputMode.None)
                 {
                     // RawObject is expected to be a Layout. If it is anything else the cast gives
                     // null and the property copy throws.
@@ -302,8 +304,8 @@ namespace BraviTra.Plot.BusinessLogic
                         layout.TitleTextFontSizeInMm = importedLayout.TitleTextFontSizeInMm;
                     }
 
-                    // Any attribute marked User switches the whole object to dialog entry. Other
-                    // non-Fix modes are copied but do not open the dialog.
+                    // Any attribute marked User switches the whole object to dialog entry. Fixed
+                    // attributes are copied but do not open the dialog.
                     if (atr.AttributeInputMode == InputMode.User)
                     {
                         hasUserInput = true;
@@ -390,7 +392,7 @@ namespace BraviTra.Plot.BusinessLogic
                     atr.InputRequestPromptText = mTranslator.LoadString(PlotWindowInputRequestPromptBaseIndex + i).TrimEnd();
                 }
 
-                if (atr.AttributeInputMode != InputMode.Fixed)
+                if (atr.AttributeInputMode != InputMode.None)
                 {
                     // RawObject is expected to be a PlotWindow; a different type gives null and
                     // the property copy throws.
@@ -577,7 +579,7 @@ namespace BraviTra.Plot.BusinessLogic
                     atr.InputRequestPromptText = mTranslator.LoadString(NorthSymbolPromptBaseIndex + i + 2).TrimEnd();
                 }
 
-                if (atr.AttributeInputMode != InputMode.Fixed)
+                if (atr.AttributeInputMode != InputMode.None)
                 {
                     // RawObject is expected to be a NorthSymbol; a different type gives null and
                     // the property copy throws.
@@ -681,7 +683,7 @@ namespace BraviTra.Plot.BusinessLogic
                     atr.InputRequestPromptText = mTranslator.LoadString(CenterCoordsPromptBaseIndex + i + 1).TrimEnd();
                 }
 
-                if (atr.AttributeInputMode != InputMode.Fixed)
+                if (atr.AttributeInputMode != InputMode.None)
                 {
                     // RawObject is expected to be a CenterCoords; a different type gives null and
                     // the property copy throws.
@@ -814,7 +816,7 @@ namespace BraviTra.Plot.BusinessLogic
                     atr.InputRequestPromptText = mTranslator.LoadString(UserSymbolPromptBaseIndex + i + 2).TrimEnd();
                 }
 
-                if (atr.AttributeInputMode != InputMode.Fixed)
+                if (atr.AttributeInputMode != InputMode.None)
                 {
                     // RawObject is expected to be a UserSymbol; a different type gives null and
                     // the property copy throws.
@@ -919,7 +921,7 @@ namespace BraviTra.Plot.BusinessLogic
                     atr.InputRequestPromptText = mTranslator.LoadString(TitleTextPromptBaseIndex + i + 1).TrimEnd();
                 }
 
-                if (atr.AttributeInputMode != InputMode.Fixed)
+                if (atr.AttributeInputMode != InputMode.None)
                 {
                     // RawObject is expected to be a TitleText; a different type gives null and the
                     // property copy throws.

@@ -152,7 +152,7 @@ namespace BraviTra.Plot.ResourceAccess
                 if (softwareRegKey != null)
                 {
                     var keyPath = GetApplicationVersionKeyPath(registrySubKey);
-                    using (var subRegKey = softwareRegKey.OpenSubKey(keyPath, RegistryRights.SetValue))
+                    using (var subRegKey = softwareRegKey.OpenSubKey(keyPath, RegistryKeyPermissionCheck.ReadWriteSubTree, RegistryRights.SetValue))
                     {
                         if (subRegKey != null)
                         {

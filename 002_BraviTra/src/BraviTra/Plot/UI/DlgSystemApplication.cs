@@ -11,6 +11,7 @@ using BraviTra.Plot.Common.Math;
 using BraviTra.Plot.ResourceAccess;
 using BraviTra.Plot.BusinessLogic;
 using BraviTra.Plot.BusinessLogic.LdfObjectDefinition;
+using GeoSystemAccess = BraviTra.Plot.ResourceAccess.GeoSystemAccess;
 using Intergraph.GeoMedia.GeoMedia;
 using Intergraph.GeoMedia.GMControls;
 using Intergraph.GeoMedia.MapviewLib;
@@ -453,10 +454,10 @@ namespace BraviTra.Plot.UI
             LabelWindow.Text = string.Empty;
             if (mPlotWindow != null)
             {
-       			int ySizeInMm = mPlotWindow.TopRightCornerPlanCoordinateYInMm - mPlotWindow.BottomLeftCornerPlanCoordinateYInMm;
+       			double ySizeInMm = mPlotWindow.TopRightCornerPlanCoordinateYInMm - mPlotWindow.BottomLeftCornerPlanCoordinateYInMm;
        			ySizeInMm = Vb6Math.AbsoluteIntValue(ySizeInMm);
            
-				int xSizeInMm = mPlotWindow.TopRightCornerPlanCoordinateXInMm - mPlotWindow.BottomLeftCornerPlanCoordinateXInMm;
+				double xSizeInMm = mPlotWindow.TopRightCornerPlanCoordinateXInMm - mPlotWindow.BottomLeftCornerPlanCoordinateXInMm;
 				xSizeInMm = Vb6Math.AbsoluteIntValue(xSizeInMm);
 
 				LabelWindow.Text = string.Format("{0} {1}:  {2} x {3} mm", mTranslator.LoadString(SystemApplicationDialogBaseIndex + 1), mPlotWindow.WindowIndex, ySizeInMm,

@@ -7,6 +7,17 @@ namespace BraviTra.Plot.Common.Math
 	/// </summary>
 	internal static class Vb6Math
 	{
+		public const double PI = System.Math.PI;
+
+		/// <summary>
+		/// The angle of the direction (x, y) from the x axis, counter-clockwise, in radians from
+		/// -PI to PI. Note the order: x first.
+		/// </summary>
+		public static double Arctangens2(double x, double y)
+		{
+			return System.Math.Atan2(y, x);
+		}
+
 		/// <summary>
 		/// Rounds like VB6 Round: a midpoint goes to the even digit, e.g. 2.5 gives 2.
 		/// </summary>

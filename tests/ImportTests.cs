@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BraviTra.Plot.ResourceAccess;
+using BraviTra.Plot.ResourceAccess.GeoSystemAccess;
+using BraviTra.Plot.UI;
+using GeoMediaStandIn;
+using Intergraph.GeoMedia.GeoMedia;
+using Intergraph.GeoMedia.GMControls;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The LDF import run through the command on the host stand-in, with the configuration the
+    /// registry names. The dialogs are answered by steps, each acting on the next dialog in front.
+    /// </summary>
+    public class ImportTests : IDisposable
+    {
+        private class Step
+        {
+            public Func<Form, bool> Matches;
+            public Action<Form> Act;
+        }
+
+        private static readonly Step Ok = On<DlgMain>(f => Click(f, "OkayButton"));
+
+        private readonly string mFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        private readonly string mRegisteredConfiguration = string.Empty;
+        private readonly LayoutApplication mLayout = new LayoutApplication();
+        private readonly List<string> mMessages = new List<string>();
+
+        public ImportTests()
+        {
+            Directory.CreateDirectory(mFolder);
+            new RegistryAccess().TryReadConfigFile(ref mRegisteredConfiguration);
+            WriteConfiguration("");
+        }
+
+        public void Dispose()
+        {
+            new RegistryAccess().WriteConfigurationFilePath(mRegisteredConfiguration ?? string.Empty);
+            Directory.Delete(mFolder, true);
+        }
+
+        private static string Data(string name) => Path.Combine(Path.GetDirectoryName(typeof(ImportTests).Assembly.Location), "data", name);
+
+        private static Step On<T>(Action<T> act) where T : Form => new Step { Matches = f => f is T, Act = f => act((T)f) };
+
+        private static void Click(Form form, string button) => ((Button)form.Controls.Find(button, true)[0]).PerformClick();
+
+        private static Step Enter(string value, string button) => On<DlgGetData>(f =>
+        {
+            f.Controls.Find("InputField1", true)[0].Text = value;
+            Click(f, button);
+        });
+
+        /// <summary>
+        /// Answers a message box and keeps its text.
+        /// </summary>
+        private Step Answer(DialogResult answer) => new Step
+        {
+            Matches = f => !(f is DlgMain || f is DlgGetData),
+            Act = f =>
+            {
+                mMessages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                f.DialogResult = answer;
+            }
+        };
+
+        private void WriteConfiguration(string extraLines)
+        {
+            string configuration = Path.Combine(mFolder, "import.cfg");
+            File.WriteAllText(configuration, "[Common]\r\nLDFPath = " + mFolder + "\r\n" + File.ReadAllText(Data("import.cfg")) + extraLines);
+            new RegistryAccess().WriteConfigurationFilePath(configuration);
+        }
+
+        /// <summary>
+        /// Runs the command on a host with the map windows Overview and Detail, and lists each
+        /// sheet drawn and what it holds.
+        /// </summary>
+        private List<string> Import(string ldfFile, params Step[] steps)
+        {
+            File.Copy(Data(ldfFile), Path.Combine(mFolder, ldfFile));
+            Queue<Step> queue = new Queue<Step>(steps);
+            Form lastForm = null;
+            using (Form mainWindow = new Form())
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                var host = new Intergraph.GeoMedia.GeoMedia.Application(mainWindow);
+                host.Windows.Add(new MapWindow("Overview", new GMMapView { DisplayScale = 1000, CenterX = 2600000, CenterY = 1200000 }));
+                host.Windows.Add(new MapWindow("Detail", new GMMapView { DisplayScale = 500, CenterX = 2600300, CenterY = 1200300 }));
+                host.Windows.Add(new LayoutWindow("Layout", mLayout));
+                host.ActiveWindow = host.Windows[0];
+                timer.Tick += (sender, e) =>
+                {
+                    Form front = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+                    if (front != null && front != lastForm && queue.Count > 0 && queue.Peek().Matches(front))
+                    {
+                        lastForm = front;
+                        // Acting outside the tick lets the timer go on in a dialog the act opens.
+                        Step step = queue.Dequeue();
+                        front.BeginInvoke((Action)(() => step.Act(front)));
+                    }
+                };
+                timer.Start();
+                new LdfImportCommand(host).Activate();
+                Assert.Empty(queue);
+            }
+
+            List<string> sheets = new List<string>();
+            for (int i = 1; i <= mLayout.Sheets.Count; i++)
+            {
+                sheets.Add(mLayout.Sheets[i].ToString());
+                for (int j = 1; j <= mLayout.Sheets[i].DrawingObjects.Count; j++)
+                {
+                    sheets.Add(mLayout.Sheets[i].DrawingObjects[j].ToString());
+                }
+            }
+            return sheets;
+        }
+
+        [Fact]
+        public void AnLdfIsDrawnIntoALayoutSheet()
+        {
+            List<string> sheet = Import("sample.ldf", Ok);
+
+            Assert.Equal("sheet \"Sample\" 420 x 297 mm", sheet[0]);
+            Assert.Contains("map frame (30, 30) - (290, 267) mm, border width 0.5 mm, colour 255,0,0, map window \"Overview\" at 1:500, centre 2600100 / 1200200, rotation 45 deg", sheet);
+            Assert.Contains("map frame (300, 150) - (390, 267) mm, border width 0.5 mm, colour 255,0,0, map window \"Detail\" at 1:5000, centre 2600000 / 1200000, rotation 0 deg", sheet);
+            Assert.Contains(sheet, s => s.StartsWith("symbol \"") && s.EndsWith("north.sym\" at (355, 100) mm, size 12 mm, rotation -45 deg"));
+            Assert.Contains(sheet, s => s.StartsWith("symbol \"") && s.EndsWith("tree.sym\" at (355, 40) mm, size 6 mm, rotation 90 deg"));
+            Assert.Contains("text \"20 m\" at (375, 87.5) mm, font \"Arial\" 2.5 mm, colour 0,0,0, rotation 0 deg, igHorizontalTextCenter igVerticalTextTop", sheet);
+            Assert.Contains("text \"Survey office\" at (310, 130) mm, font \"Times\" 5 mm bold italic, colour 0,0,0, rotation 0 deg, igHorizontalTextLeft igVerticalTextBaseline", sheet);
+            Assert.Contains("text \"Date: " + DateTime.Now.ToString("d.M.yy") + "\" at (310, 120) mm, font \"Arial\" 3 mm, colour 0,0,255, rotation 0 deg, igHorizontalTextRight igVerticalTextBaseline", sheet);
+            Assert.Contains("line (305, 10) - (305, 287) mm, width 0.25 mm, colour 0,0,255", sheet);
+            Assert.Contains("arc centre (355, 24.293) from (320, 60) to (390, 60) mm, width 0.25 mm, colour 0,0,0", sheet);
+            Assert.Contains(sheet, s => s.StartsWith("text \"E 2'600'100 N 1'200'200\" at (20, 12) mm"));
+        }
+
+        [Fact]
+        public void AWrongValueInAPromptKeepsTheDialogUntilAGoodOne()
+        {
+            List<string> sheet = Import("prompt.ldf", Ok, Enter("large", "OkayButton"), Answer(DialogResult.OK), Enter("250", "OkayButton"));
+
+            Assert.Single(mMessages);
+            Assert.Contains(sheet, s => s.StartsWith("map frame (30, 30) - (390, 267) mm") && s.EndsWith("at 1:250, centre 2600100 / 1200200, rotation 0 deg"));
+        }
+
+        [Fact]
+        public void AnLdfWithASyntaxErrorShowsWhereAndDrawsNothing()
+        {
+            List<string> sheet = Import("error.ldf", Ok, Answer(DialogResult.OK));
+
+            // The source error names the wrong word and ends with its row.
+            Assert.Contains("\nDIMENSON\n", mMessages.Single());
+            Assert.EndsWith("3   ", mMessages.Single());
+            Assert.Empty(sheet);
+        }
+
+        [Fact]
+        public void AConfigurationNamingAMapWindowTheHostLacksIsReported()
+        {
+            WriteConfiguration("[PlotWin]\r\n3 = Missing\r\n");
+
+            List<string> sheet = Import("sample.ldf", On<DlgMain>(f => Click(f, "CommandTestConfiguration")), Answer(DialogResult.OK), Ok, Answer(DialogResult.OK));
+
+            Assert.Equal(2, mMessages.Count(m => m.Contains("Missing")));
+            Assert.Empty(sheet);
+        }
+
+        [Fact]
+        public void CancelInAPromptAsksAndEndsWithoutDrawing()
+        {
+            List<string> sheet = Import("prompt.ldf", Ok, Enter("250", "DlgGetDataCancelButton"), Answer(DialogResult.Yes));
+
+            Assert.Single(mMessages);
+            Assert.Empty(sheet);
+        }
+
+        [Fact]
+        public void HomeStartsTheFileAgain()
+        {
+            List<string> sheet = Import("prompt.ldf", Ok, Enter("250", "CommandHome"), Enter("300", "OkayButton"));
+
+            Assert.Contains(sheet, s => s.EndsWith("at 1:300, centre 2600100 / 1200200, rotation 0 deg"));
+        }
+    }
+}
