@@ -103,12 +103,15 @@ namespace Tests
                 host.Windows.Add(mMapWindow);
                 host.Windows.Add(new LayoutWindow("Layout", layout));
                 host.ActiveWindow = mMapWindow;
+                IntPtr createdHandle = mainWindow.Handle;
                 timer.Tick += (sender, e) =>
                 {
                     Form front = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
                     if (queue.Count > 0 && queue.Peek().Matches(front))
                     {
-                        queue.Dequeue().Act(front);
+                        Step step = queue.Dequeue();
+                        // Done after the tick, so that a dialog the step opens does not hold the timer.
+                        mainWindow.BeginInvoke((Action)(() => step.Act(front)));
                     }
                 };
                 timer.Start();

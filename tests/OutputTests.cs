@@ -103,21 +103,25 @@ namespace Tests
                         {
                             return;
                         }
-                        lastForm = front; Console.Error.WriteLine("DBG front " + front.GetType().Name + " " + front.Text);
-                        if (front is DlgMain)
+                        lastForm = front;
+                        // Acts after the tick, so that the timer ticks on in a dialog that the act opens.
+                        front.BeginInvoke((Action)(() =>
                         {
-                            Find<ComboBox>(front, "ComboBoxOutputMode").SelectedIndex = (int)outputMode;
-                            Click(front, "OkayButton");
-                        }
-                        else if (front is DlgPrinter || front is DlgRender)
-                        {
-                            queue.Dequeue()(front);
-                        }
-                        else
-                        {
-                            mMessages.Add(front.Text);
-                            front.Close();
-                        }
+                            if (front is DlgMain)
+                            {
+                                Find<ComboBox>(front, "ComboBoxOutputMode").SelectedIndex = (int)outputMode;
+                                Click(front, "OkayButton");
+                            }
+                            else if (front is DlgPrinter || front is DlgRender)
+                            {
+                                queue.Dequeue()(front);
+                            }
+                            else
+                            {
+                                mMessages.Add(front.Text);
+                                front.Close();
+                            }
+                        }));
                     };
                     timer.Start();
                     new LdfImportCommand(host).Activate();

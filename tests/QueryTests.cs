@@ -18,7 +18,6 @@ namespace Tests
     /// Parcels holds the records of data/Parcels.csv. The dialogs are answered in turn, each when
     /// it comes to the front.
     /// </summary>
-    [Collection("Host")]
     public class QueryTests : IDisposable
     {
         private readonly string mFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
