@@ -103,6 +103,7 @@ namespace Tests
                 host.Windows.Add(mMapWindow);
                 host.Windows.Add(new LayoutWindow("Layout", layout));
                 host.ActiveWindow = mMapWindow;
+                // The steps are posted to the main window, which needs its handle for that.
                 IntPtr createdHandle = mainWindow.Handle;
                 timer.Tick += (sender, e) =>
                 {

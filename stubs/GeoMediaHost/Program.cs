@@ -60,13 +60,16 @@ namespace GeoMediaHost
                     command.Activate();
                     // A run that waits for a plot window to be located goes on from the map
                     // windows; the host closes when the run has ended.
-                    System.Windows.Forms.Application.Idle += (idleSender, idleArguments) =>
+                    Timer runEnded = new Timer { Interval = 200 };
+                    runEnded.Tick += (timerSender, timerArguments) =>
                     {
                         if (!command.IsRunning)
                         {
+                            runEnded.Stop();
                             mainWindow.Close();
                         }
                     };
+                    runEnded.Start();
                 };
                 System.Windows.Forms.Application.Run(mainWindow);
 

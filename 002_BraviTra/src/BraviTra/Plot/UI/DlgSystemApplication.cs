@@ -1279,8 +1279,9 @@ namespace BraviTra.Plot.UI
             }
 
 			// Internal closes from OK, Cancel and Home set mIsInternalClose, so only a close by
-			// the user, such as the window's close button, asks for confirmation here.
-			if (e.CloseReason == CloseReason.UserClosing && !mIsInternalClose && !mTranslator.ShowAbortMessage())
+			// the user, such as the window's close button, asks for confirmation here. Hiding the
+			// dialog for locating (mSuspendEdit) is no close, though Mono raises this event for it.
+			if (e.CloseReason == CloseReason.UserClosing && !mIsInternalClose && !mSuspendEdit && !mTranslator.ShowAbortMessage())
 			{
 				e.Cancel = true;
 			}
