@@ -25,7 +25,7 @@ namespace GeoMediaHost
                 return 1;
             }
 
-            using (Form mainWindow = new Form { Text = "GeoMedia" })
+            using (Form mainWindow = new Form { Text = "GeoMedia", StartPosition = FormStartPosition.CenterScreen })
             {
                 Intergraph.GeoMedia.GeoMedia.Application application = new Intergraph.GeoMedia.GeoMedia.Application(mainWindow);
                 foreach (string mapWindowArgument in args)
