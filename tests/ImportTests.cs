@@ -2,14 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using BraviTra.Plot.ResourceAccess;
-using BraviTra.Plot.ResourceAccess.GeoSystemAccess;
 using BraviTra.Plot.UI;
-using GeoMediaStandIn;
-using Intergraph.GeoMedia.GeoMedia;
-using Intergraph.GeoMedia.GMControls;
+using Intergraph.GeoMedia.GMLayout;
 using Xunit;
 
 namespace Tests
@@ -18,65 +13,19 @@ namespace Tests
     /// The LDF import run through the command on the host stand-in, with the configuration the
     /// registry names. The dialogs are answered by steps, each acting on the next dialog in front.
     /// </summary>
-    public class ImportTests : IDisposable
+    [Collection("Host")]
+    public class ImportTests : HostRun
     {
-        private class Step
-        {
-            public Func<Form, bool> Matches;
-            public Action<Form> Act;
-        }
-
-        private static readonly Step Ok = On<DlgMain>(f => Click(f, "OkayButton"));
-
-        private readonly string mFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-        private readonly string mRegisteredConfiguration = string.Empty;
-        private readonly LayoutApplication mLayout = new LayoutApplication();
-        private readonly List<string> mMessages = new List<string>();
-
         public ImportTests()
         {
-            Directory.CreateDirectory(mFolder);
-            new RegistryAccess().TryReadConfigFile(ref mRegisteredConfiguration);
-            WriteConfiguration("");
+            WriteConfiguration(File.ReadAllText(Data("import.cfg")));
         }
-
-        public void Dispose()
-        {
-            new RegistryAccess().WriteConfigurationFilePath(mRegisteredConfiguration ?? string.Empty);
-            Directory.Delete(mFolder, true);
-        }
-
-        private static string Data(string name) => Path.Combine(Path.GetDirectoryName(typeof(ImportTests).Assembly.Location), "data", name);
-
-        private static Step On<T>(Action<T> act) where T : Form => new Step { Matches = f => f is T, Act = f => act((T)f) };
-
-        private static void Click(Form form, string button) => ((Button)form.Controls.Find(button, true)[0]).PerformClick();
 
         private static Step Enter(string value, string button) => On<DlgGetData>(f =>
         {
-            f.Controls.Find("InputField1", true)[0].Text = value;
+            Find<Control>(f, "InputField1").Text = value;
             Click(f, button);
         });
-
-        /// <summary>
-        /// Answers a message box and keeps its text.
-        /// </summary>
-        private Step Answer(DialogResult answer) => new Step
-        {
-            Matches = f => !(f is DlgMain || f is DlgGetData),
-            Act = f =>
-            {
-                mMessages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
-                f.DialogResult = answer;
-            }
-        };
-
-        private void WriteConfiguration(string extraLines)
-        {
-            string configuration = Path.Combine(mFolder, "import.cfg");
-            File.WriteAllText(configuration, "[Common]\r\nLDFPath = " + mFolder + "\r\n" + File.ReadAllText(Data("import.cfg")) + extraLines);
-            new RegistryAccess().WriteConfigurationFilePath(configuration);
-        }
 
         /// <summary>
         /// Runs the command on a host with the map windows Overview and Detail, and lists each
@@ -84,41 +33,14 @@ namespace Tests
         /// </summary>
         private List<string> Import(string ldfFile, params Step[] steps)
         {
-            File.Copy(Data(ldfFile), Path.Combine(mFolder, ldfFile));
-            Queue<Step> queue = new Queue<Step>(steps);
-            Form lastForm = null;
-            using (Form mainWindow = new Form())
-            using (Timer timer = new Timer { Interval = 100 })
-            {
-                var host = new Intergraph.GeoMedia.GeoMedia.Application(mainWindow);
-                host.Windows.Add(new MapWindow("Overview", new GMMapView { DisplayScale = 1000, CenterX = 2600000, CenterY = 1200000 }));
-                host.Windows.Add(new MapWindow("Detail", new GMMapView { DisplayScale = 500, CenterX = 2600300, CenterY = 1200300 }));
-                host.Windows.Add(new LayoutWindow("Layout", mLayout));
-                host.ActiveWindow = host.Windows[0];
-                timer.Tick += (sender, e) =>
-                {
-                    Form front = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-                    if (front != null && front != lastForm && queue.Count > 0 && queue.Peek().Matches(front))
-                    {
-                        lastForm = front;
-                        // Acting outside the tick lets the timer go on in a dialog the act opens.
-                        Step step = queue.Dequeue();
-                        front.BeginInvoke((Action)(() => step.Act(front)));
-                    }
-                };
-                timer.Start();
-                new LdfImportCommand(host).Activate();
-                Assert.Empty(queue);
-            }
+            WriteLdf(ldfFile);
+            RunCommand(steps);
 
             List<string> sheets = new List<string>();
-            for (int i = 1; i <= mLayout.Sheets.Count; i++)
+            foreach (Sheet sheet in Sheets())
             {
-                sheets.Add(mLayout.Sheets[i].ToString());
-                for (int j = 1; j <= mLayout.Sheets[i].DrawingObjects.Count; j++)
-                {
-                    sheets.Add(mLayout.Sheets[i].DrawingObjects[j].ToString());
-                }
+                sheets.Add(sheet.ToString());
+                sheets.AddRange(Drawn(sheet).Select(o => o.ToString()));
             }
             return sheets;
         }
@@ -164,7 +86,7 @@ namespace Tests
         [Fact]
         public void AConfigurationNamingAMapWindowTheHostLacksIsReported()
         {
-            WriteConfiguration("[PlotWin]\r\n3 = Missing\r\n");
+            WriteConfiguration(File.ReadAllText(Data("import.cfg")) + "[PlotWin]\r\n3 = Missing\r\n");
 
             List<string> sheet = Import("sample.ldf", On<DlgMain>(f => Click(f, "CommandTestConfiguration")), Answer(DialogResult.OK), Ok, Answer(DialogResult.OK));
 

@@ -1,17 +1,10 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
-using BraviTra.Plot.ResourceAccess;
-using BraviTra.Plot.ResourceAccess.GeoSystemAccess;
 using BraviTra.Plot.UI;
-using GeoMediaStandIn;
-using Intergraph.GeoMedia.GeoMedia;
 using Intergraph.GeoMedia.GMControls;
 using Intergraph.GeoMedia.GMLayout;
 using Xunit;
@@ -24,51 +17,26 @@ namespace Tests
     /// pixels are 25.4 m. The dialogs and the map window are worked in turn, each step when its
     /// dialog is in front, a map step when the locate dialog is hidden.
     /// </summary>
-    public class LocateTests : IDisposable
+    [Collection("Host")]
+    public class LocateTests : HostRun
     {
-        private class Step
-        {
-            public Func<Form, bool> Matches;
-            public Action<Form> Act;
-        }
-
-        private readonly string mFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-        private readonly string mRegisteredConfiguration = string.Empty;
-        private readonly MapWindow mMapWindow = new MapWindow("Overview", new GMMapView { DisplayScale = 1000, CenterX = 2600000, CenterY = 1200000 });
-
         public LocateTests()
         {
-            Directory.CreateDirectory(mFolder);
-            new RegistryAccess().TryReadConfigFile(ref mRegisteredConfiguration);
-            string configuration = Path.Combine(mFolder, "locate.cfg");
-            File.WriteAllText(configuration, "[Common]\r\nLDFPath = " + mFolder + "\r\n[PlotWin]\r\n1 = Overview\r\n");
-            new RegistryAccess().WriteConfigurationFilePath(configuration);
-            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(LocateTests).Assembly.Location), "data", "locate.ldf"), Path.Combine(mFolder, "locate.ldf"));
+            WriteConfiguration("[PlotWin]\r\n1 = Overview\r\n");
+            WriteLdf("locate.ldf");
         }
 
-        public void Dispose()
-        {
-            new RegistryAccess().WriteConfigurationFilePath(mRegisteredConfiguration);
-            Directory.Delete(mFolder, true);
-        }
+        private static Step OnDialog(Action<Form> act) => On<DlgSystemApplication>(act);
 
-        private static Step OnDialog(Action<Form> act) => new Step { Matches = f => f is DlgSystemApplication, Act = act };
+        private Step InMap(MouseButtons button, params Point[] drag) => new Step { Matches = f => f == null, Act = f => DragAndEscape(mOverview.Window, button, drag) };
 
-        private static Step OnMessage() => new Step { Matches = f => f != null && !(f is DlgMain || f is DlgSystemApplication), Act = f => f.DialogResult = DialogResult.OK };
-
-        private Step InMap(MouseButtons button, params Point[] drag) => new Step { Matches = f => f == null, Act = f => DragAndEscape(mMapWindow.Window, button, drag) };
-
-        private static Control Find(Form form, string name) => form.Controls.Find(name, true)[0];
-
-        private static void Click(Form form, string button) => ((Button)Find(form, button)).PerformClick();
-
-        private static double Value(Form form, string textBox) => double.Parse(Find(form, textBox).Text, CultureInfo.CurrentCulture);
+        private static double Value(Form form, string textBox) => double.Parse(Find<Control>(form, textBox).Text, CultureInfo.CurrentCulture);
 
         private static void TypeIn(Form form, double y, double x, double angle)
         {
-            Find(form, "TextBoxCoordinateY").Text = y.ToString(CultureInfo.CurrentCulture);
-            Find(form, "TextBoxCoordinateX").Text = x.ToString(CultureInfo.CurrentCulture);
-            Find(form, "TextBoxAngle").Text = angle.ToString(CultureInfo.CurrentCulture);
+            Find<Control>(form, "TextBoxCoordinateY").Text = y.ToString(CultureInfo.CurrentCulture);
+            Find<Control>(form, "TextBoxCoordinateX").Text = x.ToString(CultureInfo.CurrentCulture);
+            Find<Control>(form, "TextBoxAngle").Text = angle.ToString(CultureInfo.CurrentCulture);
         }
 
         private static void Raise(Control window, string handler, EventArgs e) => typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { e });
@@ -94,40 +62,9 @@ namespace Tests
         /// </summary>
         private GMMapView Locate(params Step[] steps)
         {
-            Queue<Step> queue = new Queue<Step>(new[] { new Step { Matches = f => f is DlgMain, Act = f => Click(f, "OkayButton") } }.Concat(steps));
-            LayoutApplication layout = new LayoutApplication();
-            using (Form mainWindow = new Form())
-            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
-            {
-                var host = new Intergraph.GeoMedia.GeoMedia.Application(mainWindow);
-                host.Windows.Add(mMapWindow);
-                host.Windows.Add(new LayoutWindow("Layout", layout));
-                host.ActiveWindow = mMapWindow;
-                // The steps are posted to the main window, which needs its handle for that.
-                IntPtr createdHandle = mainWindow.Handle;
-                timer.Tick += (sender, e) =>
-                {
-                    Form front = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-                    if (queue.Count > 0 && queue.Peek().Matches(front))
-                    {
-                        Step step = queue.Dequeue();
-                        // Done after the tick, so that a dialog the step opens does not hold the timer.
-                        mainWindow.BeginInvoke((Action)(() => step.Act(front)));
-                    }
-                };
-                timer.Start();
-                LdfImportCommand command = new LdfImportCommand(host);
-                command.Activate();
-                for (DateTime end = DateTime.Now.AddSeconds(30); command.IsRunning && DateTime.Now < end; Thread.Sleep(10))
-                {
-                    System.Windows.Forms.Application.DoEvents();
-                }
-                Assert.Empty(queue);
-                Assert.False(command.IsRunning);
-            }
+            RunCommand(new[] { Ok }.Concat(steps).ToArray());
 
-            DrawingObjects drawn = layout.Sheets[1].DrawingObjects;
-            return (GMMapView)Enumerable.Range(1, drawn.Count).Select(i => drawn[i]).OfType<SmartFrame2d>().Single().Object;
+            return (GMMapView)Drawn(mLayout.Sheets[1]).OfType<SmartFrame2d>().Single().Object;
         }
 
         [Fact]
@@ -152,7 +89,7 @@ namespace Tests
         {
             GMMapView frame = Locate(
                 OnDialog(f => { TypeIn(f, 2600000, 1200000, 450); Click(f, "OkayButton"); }),
-                OnMessage(),
+                Answer(DialogResult.OK),
                 OnDialog(f => { TypeIn(f, 2600000, 1200000, 399.5); Click(f, "OkayButton"); }));
 
             Assert.Equal(399.5, Math.Round(frame.RotationAngle * 200 / Math.PI, 6));

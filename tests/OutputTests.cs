@@ -1,16 +1,10 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using BraviTra.Plot.Common.Enums;
-using BraviTra.Plot.ResourceAccess;
-using BraviTra.Plot.ResourceAccess.GeoSystemAccess;
 using BraviTra.Plot.UI;
-using GeoMediaStandIn;
-using Intergraph.GeoMedia.GeoMedia;
-using Intergraph.GeoMedia.GMControls;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using Xunit;
@@ -22,38 +16,21 @@ namespace Tests
     /// output mode is picked in the main dialog, and each further step acts on the next dialog
     /// that comes to the front.
     /// </summary>
-    public class OutputTests : IDisposable
+    [Collection("Host")]
+    public class OutputTests : HostRun
     {
         private const string PortraitLdf = "DEFINE Header;\r\nVERSION = 2;\r\nENDDEF Header;\r\nDEFINE Layout;\r\nNAME = 'Portrait';\r\nDIMENSION Y = 210;\r\nDIMENSION X = 297;\r\nENDDEF Layout;\r\n";
 
-        private readonly string mFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-        private readonly string mRegisteredConfiguration = string.Empty;
-        private readonly List<string> mMessages = new List<string>();
-
         public OutputTests()
         {
-            Directory.CreateDirectory(mFolder);
-            new RegistryAccess().TryReadConfigFile(ref mRegisteredConfiguration);
-            string configuration = Path.Combine(mFolder, "output.cfg");
-            File.WriteAllText(configuration, "[Common]\r\nLDFPath = " + mFolder + "\r\n" + File.ReadAllText(Data("import.cfg")));
-            new RegistryAccess().WriteConfigurationFilePath(configuration);
+            WriteConfiguration(File.ReadAllText(Data("import.cfg")));
         }
-
-        public void Dispose()
-        {
-            new RegistryAccess().WriteConfigurationFilePath(mRegisteredConfiguration);
-            Directory.Delete(mFolder, true);
-        }
-
-        private static string Data(string name) => Path.Combine(Path.GetDirectoryName(typeof(OutputTests).Assembly.Location), "data", name);
-
-        private static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true)[0];
 
         /// <summary>
         /// As a user's click: the field left is validated first, and a failed validation keeps the
         /// focus and drops the click.
         /// </summary>
-        private static void Click(Form form, string button)
+        private static void UserClick(Form form, string button)
         {
             Button okay = Find<Button>(form, button);
             if (okay.Focus())
@@ -70,69 +47,34 @@ namespace Tests
             Find<ComboBox>(f, "ComboBoxImageFormat").SelectedIndex = (int)format;
             Find<TextBox>(f, "TextBoxImageResolution").Focus();
             Find<TextBox>(f, "TextBoxImageResolution").Text = resolution;
-            Click(f, "OkayButton");
+            UserClick(f, "OkayButton");
         };
 
         /// <summary>
-        /// Runs the command on the LDF file with the output mode picked in the main dialog, then
-        /// acts on the dialogs that follow; a message box is noted by its caption and closed.
+        /// Runs the command on the LDF file (the text, or else the file in data) with the output
+        /// mode picked in the main dialog, then takes the steps on the dialogs that follow.
         /// Returns what the run wrote to standard output.
         /// </summary>
-        private string Run(string ldfFile, string ldfText, OutputMode outputMode, params Action<Form>[] steps)
+        private string Run(string ldfFile, string ldfText, OutputMode outputMode, params Step[] steps)
         {
-            File.WriteAllText(Path.Combine(mFolder, ldfFile), ldfText ?? File.ReadAllText(Data(ldfFile)));
-            Queue<Action<Form>> queue = new Queue<Action<Form>>(steps);
-            Form lastForm = null;
+            WriteLdf(ldfFile, ldfText);
+            Step pickOutputMode = On<DlgMain>(f =>
+            {
+                Find<ComboBox>(f, "ComboBoxOutputMode").SelectedIndex = (int)outputMode;
+                UserClick(f, "OkayButton");
+            });
             TextWriter standardOutput = Console.Out;
             StringWriter output = new StringWriter();
             Console.SetOut(output);
             try
             {
-                using (Form mainWindow = new Form())
-                using (Timer timer = new Timer { Interval = 100 })
-                {
-                    var host = new Intergraph.GeoMedia.GeoMedia.Application(mainWindow);
-                    host.Windows.Add(new MapWindow("Overview", new GMMapView { DisplayScale = 1000, CenterX = 2600000, CenterY = 1200000 }));
-                    host.Windows.Add(new MapWindow("Detail", new GMMapView { DisplayScale = 500, CenterX = 2600300, CenterY = 1200300 }));
-                    host.Windows.Add(new LayoutWindow("Layout", new LayoutApplication()));
-                    host.ActiveWindow = host.Windows[0];
-                    timer.Tick += (sender, e) =>
-                    {
-                        Form front = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-                        if (front == null || front == lastForm)
-                        {
-                            return;
-                        }
-                        lastForm = front;
-                        // Acts after the tick, so that the timer ticks on in a dialog that the act opens.
-                        front.BeginInvoke((Action)(() =>
-                        {
-                            if (front is DlgMain)
-                            {
-                                Find<ComboBox>(front, "ComboBoxOutputMode").SelectedIndex = (int)outputMode;
-                                Click(front, "OkayButton");
-                            }
-                            else if (front is DlgPrinter || front is DlgRender)
-                            {
-                                queue.Dequeue()(front);
-                            }
-                            else
-                            {
-                                mMessages.Add(front.Text);
-                                front.Close();
-                            }
-                        }));
-                    };
-                    timer.Start();
-                    new LdfImportCommand(host).Activate();
-                }
+                RunCommand(new[] { pickOutputMode }.Concat(steps).ToArray());
             }
             finally
             {
                 Console.SetOut(standardOutput);
             }
 
-            Assert.Empty(queue);
             return output.ToString();
         }
 
@@ -147,11 +89,11 @@ namespace Tests
         [Fact]
         public void TheSheetIsPrintedOnTheChosenDevice()
         {
-            string output = Run("sample.ldf", null, OutputMode.Printer, f =>
+            string output = Run("sample.ldf", null, OutputMode.Printer, On<DlgPrinter>(f =>
             {
                 Find<ComboBox>(f, "ComboBoxDeviceName").Text = "Plotter A0";
-                Click(f, "OkayButton");
-            });
+                UserClick(f, "OkayButton");
+            }));
 
             Assert.Contains("sheet \"Sample\" printed on \"Plotter A0\"", output);
         }
@@ -159,7 +101,7 @@ namespace Tests
         [Fact]
         public void CancellingThePrinterDialogPrintsNothing()
         {
-            string output = Run("sample.ldf", null, OutputMode.Printer, f => Click(f, "DlgPrinterCancelButton"));
+            string output = Run("sample.ldf", null, OutputMode.Printer, On<DlgPrinter>(f => UserClick(f, "DlgPrinterCancelButton")));
 
             Assert.DoesNotContain("printed", output);
         }
@@ -167,7 +109,7 @@ namespace Tests
         [Fact]
         public void TheSheetIsRenderedToAOnePagePdfOfItsSize()
         {
-            Run("sample.ldf", null, OutputMode.ImageFile, Render(mFolder, NameMode.Enumerate, ImageFormat.PDF, "100"));
+            Run("sample.ldf", null, OutputMode.ImageFile, On<DlgRender>(Render(mFolder, NameMode.Enumerate, ImageFormat.PDF, "100")));
 
             PdfPage page = OnlyPage(Path.Combine(mFolder, "Plan00001.pdf"));
             Assert.Equal(420, page.Width.Millimeter, 1);
@@ -177,7 +119,7 @@ namespace Tests
         [Fact]
         public void APortraitSheetGivesAPortraitPdfPage()
         {
-            Run("portrait.ldf", PortraitLdf, OutputMode.ImageFile, Render(mFolder, NameMode.Enumerate, ImageFormat.PDF, "100"));
+            Run("portrait.ldf", PortraitLdf, OutputMode.ImageFile, On<DlgRender>(Render(mFolder, NameMode.Enumerate, ImageFormat.PDF, "100")));
 
             PdfPage page = OnlyPage(Path.Combine(mFolder, "Plan00001.pdf"));
             Assert.Equal(210, page.Width.Millimeter, 1);
@@ -187,7 +129,7 @@ namespace Tests
         [Fact]
         public void AJpgNamedAfterTheLayoutHasTheSheetsSizeAtTheResolution()
         {
-            Run("sample.ldf", null, OutputMode.ImageFile, Render(mFolder, NameMode.FromLayoutName, ImageFormat.JPG, "150"));
+            Run("sample.ldf", null, OutputMode.ImageFile, On<DlgRender>(Render(mFolder, NameMode.FromLayoutName, ImageFormat.JPG, "150")));
 
             using (Image image = Image.FromFile(Path.Combine(mFolder, "PlanSample.jpg")))
             {
@@ -201,8 +143,9 @@ namespace Tests
         {
             Form renderDialog = null;
             Run("sample.ldf", null, OutputMode.ImageFile,
-                f => { renderDialog = f; Render(mFolder, NameMode.Enumerate, ImageFormat.BMP, "2401")(f); },
-                f => { Assert.Same(renderDialog, f); Render(mFolder, NameMode.Enumerate, ImageFormat.BMP, "72")(f); });
+                On<DlgRender>(f => { renderDialog = f; Render(mFolder, NameMode.Enumerate, ImageFormat.BMP, "2401")(f); }),
+                Answer(DialogResult.OK),
+                On<DlgRender>(f => { Assert.Same(renderDialog, f); Render(mFolder, NameMode.Enumerate, ImageFormat.BMP, "72")(f); }));
 
             Assert.Single(mMessages);
             Assert.True(File.Exists(Path.Combine(mFolder, "Plan00001.bmp")));

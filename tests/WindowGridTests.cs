@@ -1,22 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
-using System.Windows.Forms;
 using BraviTra.Plot.BusinessLogic;
 using BraviTra.Plot.BusinessLogic.LdfObjectDefinition;
 using BraviTra.Plot.Common;
 using BraviTra.Plot.Common.Enums;
 using BraviTra.Plot.Common.Math;
 using BraviTra.Plot.ResourceAccess;
-using BraviTra.Plot.ResourceAccess.GeoSystemAccess;
 using BraviTra.Plot.UI;
 using GeoMediaStandIn;
-using Intergraph.GeoMedia.GeoMedia;
-using Intergraph.GeoMedia.GMControls;
 using Xunit;
 
 namespace Tests
@@ -26,67 +21,19 @@ namespace Tests
     /// the host stand-in, and the world and sheet coordinates and clipping they rest on.
     /// </summary>
     [Collection("Host")]
-    public class WindowGridTests : IDisposable
+    public class WindowGridTests : HostRun
     {
-        private readonly string mFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-        private readonly string mRegisteredConfiguration = string.Empty;
-
-        public WindowGridTests()
-        {
-            Directory.CreateDirectory(mFolder);
-            new RegistryAccess().TryReadConfigFile(ref mRegisteredConfiguration);
-        }
-
-        public void Dispose()
-        {
-            new RegistryAccess().WriteConfigurationFilePath(mRegisteredConfiguration ?? string.Empty);
-            Directory.Delete(mFolder, true);
-        }
-
-        private static string Data(string name) => Path.Combine(Path.GetDirectoryName(typeof(WindowGridTests).Assembly.Location), "data", name);
-
-        private string WriteConfiguration(string text)
-        {
-            string configurationFile = Path.Combine(mFolder, "grid.cfg");
-            File.WriteAllText(configurationFile, text);
-            new RegistryAccess().WriteConfigurationFilePath(configurationFile);
-            return configurationFile;
-        }
-
         /// <summary>
         /// Runs the command with the LDF file picked in the main dialog, and lists what the sheet
         /// holds.
         /// </summary>
         private List<string> Import(string ldfFile)
         {
-            WriteConfiguration("[Common]\r\nLDFPath = " + mFolder + "\r\n[SymbolName]\r\n1 = cross.sym\r\n2 = dot.sym\r\n[SymbolSize]\r\n1 = 4\r\n2 = 2\r\n");
-            File.Copy(Data(ldfFile), Path.Combine(mFolder, ldfFile));
+            WriteConfiguration("[SymbolName]\r\n1 = cross.sym\r\n2 = dot.sym\r\n[SymbolSize]\r\n1 = 4\r\n2 = 2\r\n");
+            WriteLdf(ldfFile);
+            RunCommand(Ok);
 
-            LayoutApplication layout = new LayoutApplication();
-            bool clicked = false;
-            using (Form mainWindow = new Form())
-            using (Timer timer = new Timer { Interval = 100 })
-            {
-                var host = new Intergraph.GeoMedia.GeoMedia.Application(mainWindow);
-                host.Windows.Add(new MapWindow("Overview", new GMMapView { DisplayScale = 1000, CenterX = 2600000, CenterY = 1200000 }));
-                host.Windows.Add(new LayoutWindow("Layout", layout));
-                host.ActiveWindow = host.Windows[0];
-                timer.Tick += (sender, e) =>
-                {
-                    Form front = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-                    if (front is DlgMain && !clicked)
-                    {
-                        clicked = true;
-                        ((Button)front.Controls.Find("OkayButton", true)[0]).PerformClick();
-                    }
-                };
-                timer.Start();
-                new LdfImportCommand(host).Activate();
-            }
-
-            Assert.True(clicked);
-            var drawn = layout.Sheets[1].DrawingObjects;
-            return Enumerable.Range(1, drawn.Count).Select(j => drawn[j].ToString()).ToList();
+            return Drawn(mLayout.Sheets[1]).Select(o => o.ToString()).ToList();
         }
 
         /// <summary>
@@ -163,8 +110,7 @@ namespace Tests
         {
             LayoutApplication layout = new LayoutApplication();
             WindowGrid grid = Grid(30, layout);
-            var drawn = layout.ActiveSheet.DrawingObjects;
-            List<string> sheet = Enumerable.Range(1, drawn.Count).Select(j => drawn[j].ToString()).ToList();
+            List<string> sheet = Drawn(layout.ActiveSheet).Select(o => o.ToString()).ToList();
 
             // Each round world point whose 4 mm symbol lies wholly inside the frame, and no other.
             List<Point2D> expected = new List<Point2D>();
