@@ -118,6 +118,19 @@ namespace Tests
         }
 
         [Fact]
+        public void ASecondLocateTurnsTheFrameWhereTheFirstMovedIt()
+        {
+            GMMapView frame = Locate(
+                OnDialog(f => Click(f, "CommandLocate")),
+                InMap(MouseButtons.Left, new Point(100, 200), new Point(196, 152)),
+                OnDialog(f => Click(f, "CommandLocate")),
+                InMap(MouseButtons.Right, new Point(392, 102), new Point(364, 34), new Point(296, 6)),
+                OnDialog(f => Click(f, "OkayButton")));
+
+            Assert.Equal(new[] { 2600025.4, 1200012.7, 100 }, new[] { Math.Round(frame.CenterX, 6), Math.Round(frame.CenterY, 6), Math.Round(frame.RotationAngle * 200 / Math.PI, 6) });
+        }
+
+        [Fact]
         public void ResetBringsBackTheStartValues()
         {
             double movedY = 0;

@@ -20,9 +20,13 @@ namespace Tests
             // The abort dialog's title and text.
             Assert.Equal("Ligne variable, pas d'alignement associé. Erreur ligne.", translator.LoadString(Constants.CString));
             Assert.Equal("Le système de coordonnées du fichier est différent du projet.", translator.LoadString(Constants.CString + 1));
-            // An entry without text, and a number without an entry.
-            Assert.Equal(string.Empty, translator.LoadString(2031));
+            // A button text, an entry without text, and a number without an entry.
+            Assert.Equal("Abbrechen", translator.LoadString(2031));
+            Assert.Equal(string.Empty, translator.LoadString(2020));
             Assert.Null(translator.LoadString(999));
+            // The file dialogs' filters: a description and a pattern.
+            Assert.EndsWith("|*.ldf", new System.Windows.Forms.OpenFileDialog { Filter = translator.LoadString(21010) }.Filter);
+            Assert.EndsWith("|*.cfg", new System.Windows.Forms.SaveFileDialog { Filter = translator.LoadString(21013) }.Filter);
         }
 
         [Fact]

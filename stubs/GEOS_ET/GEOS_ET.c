@@ -4,16 +4,19 @@
  * finds for the DllImport name "GEOS_ET"; the plug-in's project copies it next to BraviTra.dll.
  */
 
+#include <stdio.h>
+
 /* Nonzero: the pipes are redirected, so the main dialog's OK goes on. */
 int GEOS_ET_RedirectPipes(void)
 {
     return 1;
 }
 
-/* There is no help system here; showing a help topic does nothing. */
+/* There is no help system here; the help topic asked for is written to standard output. */
 void GEOS_ET_HtmlHelp(int helpIndex)
 {
-    (void)helpIndex;
+    printf("help topic %d\n", helpIndex);
+    fflush(stdout);
 }
 
 /* The dialog language as a culture identifier (LCID): 0x040C, French (France), the language of

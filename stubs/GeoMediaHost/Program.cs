@@ -6,6 +6,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using BraviTra.Plot.ResourceAccess.GeoSystemAccess;
 using GeoMediaStandIn;
@@ -63,6 +64,14 @@ namespace GeoMediaHost
                     Timer runEnded = new Timer { Interval = 200 };
                     runEnded.Tick += (timerSender, timerArguments) =>
                     {
+                        // Windows enables the main window again when a modal dialog is hidden, as
+                        // the locate dialog is for Locate; Mono leaves it disabled, and then the
+                        // map windows get no pointer.
+                        if (!System.Windows.Forms.Application.OpenForms.Cast<Form>().Any(form => form.Modal))
+                        {
+                            mainWindow.Enabled = true;
+                        }
+
                         if (!command.IsRunning)
                         {
                             runEnded.Stop();

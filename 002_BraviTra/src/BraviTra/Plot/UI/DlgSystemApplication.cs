@@ -120,6 +120,9 @@ namespace BraviTra.Plot.UI
             // Marks that this dialog run came from a resume, so that an external close in
             // DlgSystemApplication_FormClosed also deactivates the import command.
             mDoResume = true;
+            // A dialog run starts without a result, as on Windows; Mono keeps the last run's, and
+            // would then close the dialog when Locate hides it.
+            DialogResult = DialogResult.None;
 
             ShowDialog();
             mDoResume = false;
