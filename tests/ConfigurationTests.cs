@@ -23,6 +23,21 @@ namespace Tests
             public void WriteWindowPositions(WindowPosition[] windowPositions) { }
         }
 
+        /// <summary>
+        /// Holds the lines of any file asked for.
+        /// </summary>
+        private class LinesAdapter : IFileSystemAdapter
+        {
+            public string[] Lines;
+            public bool DeleteFile(string filePath) { return false; }
+            public bool Exists(string filePath) { return true; }
+            public bool ExistsAttributeDependent(string filePath, bool considerReadOnlyFilesAsExisting = false) { return true; }
+            public string[] ReadAllLines(string filename) { return Lines; }
+            public string ReadAllText(string ldfName) { return string.Join("\n", Lines); }
+            public bool TryWriteAllText(string fileName, string fileContent) { return false; }
+            public bool IsValidPath(string path) { return true; }
+        }
+
         private static ApplicationConfiguration NewConfiguration(MemoryRegistry registry)
         {
             var configuration = new ApplicationConfiguration(new FileSystemAdapter(), registry);
@@ -70,11 +85,23 @@ namespace Tests
                 Assert.True(read.SaveConfigurationToFile(second));
                 Assert.Equal(File.ReadAllText(first), File.ReadAllText(second));
                 Assert.Contains("; color lookup-table: <index number> = <r, g, b color values (0..255)>", File.ReadAllLines(first));
+
+                read.QuerySort = "Name";
+                Assert.Equal("Name", read.QuerySort);
             }
             finally
             {
                 Directory.Delete(folder, true);
             }
+        }
+
+        [Fact]
+        public void AnOldFileNextToTheProgramIsMigratedInMetres()
+        {
+            var configuration = new ApplicationConfiguration(new LinesAdapter { Lines = new[] { "Strichstärke", "1,0.35" } }, new MemoryRegistry());
+
+            Assert.True(configuration.InitCheck(Path.GetTempPath()));
+            Assert.Equal(0.00035, configuration.PenWidth(1), 10);
         }
 
         [Fact]

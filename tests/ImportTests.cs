@@ -104,6 +104,33 @@ namespace Tests
         }
 
         [Fact]
+        public void CancelInASymbolPromptNotEndingTheRunAsksAgain()
+        {
+            Step cancel = On<DlgGetData>(f => Click(f, "DlgGetDataCancelButton"));
+            Step okay = On<DlgGetData>(f => Click(f, "OkayButton"));
+            WriteLdf("symbols.ldf", "DEFINE Header;\nVERSION = 2;\nENDDEF Header;\nDEFINE Layout;\nNAME = 'Symbols';\nDIMENSION Y = 420;\nDIMENSION X = 297;\nENDDEF Layout;\n"
+                + "DEFINE PlotWin;\nWINID = 1;\nPOSITION Y = 30;\nPOSITION X = 30;\nENDPOS Y = 290;\nENDPOS X = 267;\nWORLDPOS Y = 2600100;\nWORLDPOS X = 1200200;\nANGLE = 0;\nSCALE = 500;\nENDDEF PlotWin;\n"
+                + "DEFINE NorthSym;\nWINID = 1;\nPOSITION Y = 355;\nPOSITION X = 100;\nSYMCODE = 1;\nPENWIDTH = ? 'Pen';\nENDDEF NorthSym;\n"
+                + "DEFINE UserSym;\nPOSITION Y = 355;\nPOSITION X = 40;\nSYMCODE = 2;\nANGLE = ? 'Angle';\nENDDEF UserSym;\n");
+            RunCommand(Ok, cancel, Answer(DialogResult.No), okay, cancel, Answer(DialogResult.No), okay);
+
+            Assert.Equal(2, mMessages.Count);
+            Assert.Equal(2, Drawn(Sheets().Single()).Count(o => o.ToString().StartsWith("symbol")));
+        }
+
+        [Fact]
+        public void ATitleTextWithoutTextIsLeftOutAndTheRestDrawn()
+        {
+            WriteLdf("title.ldf", "DEFINE Layout;\nNAME = 'Title';\nDIMENSION Y = 420;\nDIMENSION X = 297;\nENDDEF Layout;\n"
+                + "DEFINE TitleText;\nPOSITION Y = 310;\nPOSITION X = 130;\nENDDEF TitleText;\n"
+                + "DEFINE Line;\nPOSITION Y = 305;\nPOSITION X = 10;\nENDPOS Y = 305;\nENDPOS X = 287;\nENDDEF Line;\n");
+            RunCommand(Ok);
+
+            Assert.Contains(Drawn(Sheets().Single()), o => o.ToString().StartsWith("line (305, 10) - (305, 287) mm"));
+            Assert.DoesNotContain(Drawn(Sheets().Single()), o => o.ToString().StartsWith("text"));
+        }
+
+        [Fact]
         public void HomeStartsTheFileAgain()
         {
             List<string> sheet = Import("prompt.ldf", Ok, Enter("250", "CommandHome"), Enter("300", "OkayButton"));

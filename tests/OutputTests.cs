@@ -101,9 +101,15 @@ namespace Tests
         [Fact]
         public void CancellingThePrinterDialogPrintsNothing()
         {
-            string output = Run("sample.ldf", null, OutputMode.Printer, On<DlgPrinter>(f => UserClick(f, "DlgPrinterCancelButton")));
+            string device = mLayout.Printer.DeviceName;
+            string output = Run("sample.ldf", null, OutputMode.Printer, On<DlgPrinter>(f =>
+            {
+                Find<ComboBox>(f, "ComboBoxDeviceName").Text = "Plotter A0";
+                UserClick(f, "DlgPrinterCancelButton");
+            }));
 
             Assert.DoesNotContain("printed", output);
+            Assert.Equal(device, mLayout.Printer.DeviceName);
         }
 
         [Fact]

@@ -26,7 +26,7 @@ namespace System.DirectoryServices.AccountManagement
         public void Dispose() { }
     }
 
-    public class UserPrincipal
+    public class UserPrincipal : IDisposable
     {
         public string SamAccountName { get; private set; }
         public string DisplayName { get; private set; }
@@ -35,5 +35,7 @@ namespace System.DirectoryServices.AccountManagement
         {
             return null;
         }
+
+        public void Dispose() { }
     }
 }

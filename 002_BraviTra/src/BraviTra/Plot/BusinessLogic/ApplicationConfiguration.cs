@@ -218,8 +218,8 @@ namespace BraviTra.Plot.BusinessLogic
         {
             get { return QuerySortToString(); }
             // The setter parses straight into the live table using the same rules as the QuerySort
-            // key in the file.
-            set { AssignQuerySortValues(ref mConfigurationTable, value); }
+            // key in the file, after the fields set before are dropped.
+            set { mConfigurationTable.QuerySort.Clear(); AssignQuerySortValues(ref mConfigurationTable, value); }
         }
 
         /// <summary>
@@ -1606,10 +1606,11 @@ namespace BraviTra.Plot.BusinessLogic
                             }
 
                             // An unparsable width stores 0 rather than skipping the line, so a bad
-                            // value clears any earlier entry for that index.
+                            // value clears any earlier entry for that index. Widths in the old file
+                            // are in millimetres, as in the new format.
                             if (double.TryParse(GetValue(parameters), out double width))
                             {
-                                tempConfigurationTable.LineWidthIndex[index] = width;
+                                tempConfigurationTable.LineWidthIndex[index] = width * 0.001;
                             }
                             else
                             {

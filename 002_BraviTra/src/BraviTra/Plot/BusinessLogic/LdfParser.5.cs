@@ -635,7 +635,7 @@ namespace BraviTra.Plot.BusinessLogic
                             isInserted = true;
                             break;
                         }
-                    } while (!NoAbortOfImportProcess());
+                    } while (NoAbortOfImportProcess());
                     dlgGetData.Close();
                     dlgGetData = null;
                 }
@@ -872,7 +872,7 @@ namespace BraviTra.Plot.BusinessLogic
                             isInserted = true;
                             break;
                         }
-                    } while (!NoAbortOfImportProcess());
+                    } while (NoAbortOfImportProcess());
                     dlgGetData.Close();
                     dlgGetData = null;
                 }

@@ -574,8 +574,8 @@ namespace BraviTra.Plot.BusinessLogic
             // Constants use fixed slots 0 to 10, ahead of any user variables. The slot numbers
             // must stay unique.
             CreateSystemStringConstant(0, "SYSDATE", date.ToString("d.M.yy"));
-            // "h" is a 12-hour clock with no AM/PM marker, so 14:05 becomes "2.05".
-            CreateSystemStringConstant(1, "SYSTIME", date.ToString("h.mm"));
+            // "H" is the 24-hour clock, so 14:05 becomes "14.05".
+            CreateSystemStringConstant(1, "SYSTIME", date.ToString("H.mm"));
             CreateSystemNumbericalConstant(2, "SYSYEAR", Convert.ToDouble(date.Year), 0);
             CreateSystemNumbericalConstant(3, "SYSMONTH", Convert.ToDouble(date.Month), 0);
             CreateSystemNumbericalConstant(4, "SYSDAY", Convert.ToDouble(date.Day), 0);

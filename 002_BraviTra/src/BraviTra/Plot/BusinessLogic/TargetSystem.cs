@@ -688,7 +688,9 @@ namespace BraviTra.Plot.BusinessLogic
                             }
 
                             // Only the two placeholders are replaced; any other text in Pattern is
-                            // drawn as it stands.
+                            // drawn as it stands. The pattern is put back after drawing, so a
+                            // later save fills in the values of then.
+                            string pattern = centerCoords.Pattern;
                             if (centerCoords.Pattern.Contains("%WindowCenterCoordinateE%"))
                             {
                                 centerCoords.Pattern = centerCoords.Pattern.Replace("%WindowCenterCoordinateE%", mapMiddlePointWorldCoordinateY.ToString(formatter));
@@ -698,7 +700,9 @@ namespace BraviTra.Plot.BusinessLogic
                                 centerCoords.Pattern = centerCoords.Pattern.Replace("%WindowCenterCoordinateN%", mapMiddlePointWorldCoordinateX.ToString(formatter));
                             }
                            
-                            if (!mGeoMediaApplicationAccess.DrawCenterCoords(centerCoords))
+                            bool drawn = mGeoMediaApplicationAccess.DrawCenterCoords(centerCoords);
+                            centerCoords.Pattern = pattern;
+                            if (!drawn)
                             {
                                 return returnResult;
                             }

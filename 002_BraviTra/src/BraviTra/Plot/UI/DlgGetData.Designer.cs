@@ -257,7 +257,7 @@ namespace BraviTra.Plot.UI
             }
 
             // Select the matching item, or the first one if none matches.
-            if (indexOfCorrectTextToSelect < 0)
+            if (indexOfCorrectTextToSelect < 0 && comboBoxSelection.Items.Count > 0)
             {
                 comboBoxSelection.SelectedIndex = 0;
             }

@@ -150,7 +150,7 @@ namespace BraviTra.Plot.UI
 			}
 			else
 			{
-				mTranslator.ShowFileErrorMessage(MainDialogErrorStartValueIndex, ErrorState.FileInvalidPath, FieldLDFPath.Text);
+				mTranslator.ShowFileErrorMessage(MainDialogErrorStartValueIndex, ErrorState.FileInvalidPath, filePath);
 			}
 		}
 

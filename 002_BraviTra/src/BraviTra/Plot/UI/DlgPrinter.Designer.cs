@@ -55,6 +55,8 @@ namespace BraviTra.Plot.UI
 
         private void CancelButton_Click(object sender, EventArgs e)
         {
+            // Closing validates the device box; without a printer it changes nothing.
+            this.mPrinter = null;
             this.Close();
         }
 
@@ -156,6 +158,7 @@ namespace BraviTra.Plot.UI
             this.DlgPrinterCancelButton.TabIndex = 3;
             this.DlgPrinterCancelButton.Text = "Abbrechen";
             this.DlgPrinterCancelButton.UseVisualStyleBackColor = true;
+            this.DlgPrinterCancelButton.CausesValidation = false;
             this.DlgPrinterCancelButton.Click += new System.EventHandler(this.CancelButton_Click);
             // CommandSettings
             this.CommandSettings.Location = new System.Drawing.Point(192, 84);

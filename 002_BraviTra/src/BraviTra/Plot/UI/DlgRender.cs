@@ -103,7 +103,7 @@ namespace BraviTra.Plot.UI
 		/// </summary>
 		private string PromptUserToSelectDirectoryPath(string directoryDialogTitle = "", Environment.SpecialFolder rootFolder = Environment.SpecialFolder.Desktop)
 		{
-			FolderBrowserDialog dlgFolder = new FolderBrowserDialog()
+			using FolderBrowserDialog dlgFolder = new FolderBrowserDialog()
 			{
 				RootFolder = rootFolder,
 				Description = directoryDialogTitle,

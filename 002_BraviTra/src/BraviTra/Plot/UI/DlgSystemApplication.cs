@@ -402,7 +402,7 @@ namespace BraviTra.Plot.UI
                 return false;
             }
 
-            if (!double.TryParse(textBox.Text, out value))
+            if (!double.TryParse(textBox.Text, out double parsedValue))
             {
                 if (showError)
                 {
@@ -412,6 +412,7 @@ namespace BraviTra.Plot.UI
                 return false;
             }
 
+            value = parsedValue;
             return true;
         }
 
@@ -1147,10 +1148,9 @@ namespace BraviTra.Plot.UI
                 if (disposing)
                 {
                     Log.Info($"Disposing with position control object {mPositionControl != null} and components {components != null}");
+                    mPositionControl?.Dispose();
 					if (components != null)
                     {
-                        mPositionControl?.Dispose();
-                        
                         components.Dispose();
                         mTranslator = null;
                     }
@@ -1222,6 +1222,7 @@ namespace BraviTra.Plot.UI
 						TextBoxAngle.Focus();
 						return false;
 					}
+					rotationAngleInGon = mPlotWindow.RotationAngleOfSituationInGon;
 				}
 				else if (rotationAngleInGon == 400.0)
 				{

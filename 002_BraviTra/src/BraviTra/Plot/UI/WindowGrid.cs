@@ -287,8 +287,7 @@ namespace BraviTra.Plot.UI
       GridRulerDrawParameters gridRulerDrawParameters;
       gridRulerDrawParameters = new GridRulerDrawParameters();
       LayoutWindowClipping tGridRulerClipping = new LayoutWindowClipping();
-      // When the ruler strip is invalid, the draw parameters keep their default values, but the
-      // loop below still runs using the untouched clipping.
+      // When the ruler strip is invalid, the ruler is not drawn.
       if (this.CalculateRulerExpansionInLayoutCoordinateSystem(rulerPosition, tGridRulerClipping))
       {
         gridRulerDrawParameters.TextRotationAngle = this.CalculateCaptionOrientation(rulerPosition);
@@ -327,6 +326,10 @@ namespace BraviTra.Plot.UI
             }
           }
         }
+      }
+      else
+      {
+        return;
       }
       Point2D tWorldCoordinatesOfRulerStartPoint;
       Point2D tWorldCoordinatesOfRulerEndPoint;
@@ -556,8 +559,7 @@ namespace BraviTra.Plot.UI
             }
           }
         }
-        // Delete runs even when Add returned null.
-        tTestSymbolLibrary.Delete();
+        tTestSymbolLibrary?.Delete();
       }
     }
 

@@ -209,8 +209,8 @@ namespace BraviTra.Plot.BusinessLogic.LdfObjectDefinition
                 case 11:
                     {
                         // Pattern must contain both placeholders; it is trimmed only after it
-                        // passes. A null pattern is not guarded here.
-                        if (Pattern.Contains(WindowCenterCoordinateE) && Pattern.Contains(WindowCenterCoordinateN))
+                        // passes. A pattern never given fails.
+                        if (Pattern != null && Pattern.Contains(WindowCenterCoordinateE) && Pattern.Contains(WindowCenterCoordinateN))
                         {
                             Pattern = Pattern.Trim();
                         }

@@ -85,8 +85,8 @@ namespace BraviTra.Plot.BusinessLogic.LdfObjectDefinition
             {
                 case 1:
                     {
-                        // Version 0 is refused; negative values are not checked.
-                        if (LdfFormatVersion == 0 || LdfFormatVersion > LdfFormatVersionValue) { ShowErrorMessage(1); return false; }
+                        // Versions of 0 or below are refused.
+                        if (LdfFormatVersion <= 0 || LdfFormatVersion > LdfFormatVersionValue) { ShowErrorMessage(1); return false; }
                         break;
                     }
                 case 2:

@@ -300,8 +300,8 @@ namespace BraviTra.Plot.BusinessLogic.LdfObjectDefinition
 
                 case 10:
                     // The text is stored trimmed, so validation also changes the value; Validate
-                    // trims it too.
-                    Text = Text.Trim();
+                    // trims it too. A text never given stays null.
+                    Text = Text?.Trim();
                     break;
             }
 

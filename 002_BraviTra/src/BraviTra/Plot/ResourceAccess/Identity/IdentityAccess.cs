@@ -20,7 +20,7 @@ namespace BraviTra.Plot.ResourceAccess.Identity
                 {
                     using (var domain = new PrincipalContext(ContextType.Domain))
                     {
-                        var user = UserPrincipal.FindByIdentity(domain, currentUser.Name);
+                        using var user = UserPrincipal.FindByIdentity(domain, currentUser.Name);
 
                         if (user != null && !string.IsNullOrEmpty(user.SamAccountName))
                         {
