@@ -558,8 +558,8 @@ namespace BraviTra.Plot.UI
               symbolDimensionInM = symbolScalingFactor * tSymbolSizeY;
             }
           }
+          tTestSymbolLibrary.Delete();
         }
-        tTestSymbolLibrary?.Delete();
       }
     }
 
