@@ -15,17 +15,16 @@ namespace GEOS_LB_OIDSVR
         /// </summary>
         static void Main(string[] args)
         {
-            Program p = new Program();
-            p.program(args);
+            new Program().Run(args);
         }
-        private void cr()
+        private void PrintBanner()
         {
             Console.WriteLine("BraviTra Standardoid Server. (copyright 2016-2022 Northwind Tools Inc. (c) 2023-2024 Contoso Systems Ltd.)");
         }
 
         private void Usage()
         {
-            cr();
+            PrintBanner();
             Console.WriteLine("Usage:");
             Console.WriteLine("");
             Console.WriteLine("  BraviTra_OIDServer <Url to Listen> <Path to Database Files>");
@@ -35,7 +34,7 @@ namespace GEOS_LB_OIDSVR
             Console.WriteLine("http://*:7654/my_oid_service (needs admin rights)");
         }
 
-        private void program(string[] args)
+        private void Run(string[] args)
         {
             // With fewer than two arguments only the usage text is shown and the program ends
             // without starting a listener.
@@ -44,7 +43,7 @@ namespace GEOS_LB_OIDSVR
                 Usage();
                 return;
             }
-            cr();
+            PrintBanner();
             mServiceUrl = args[0];
             mLocation = args[1];
             mDebug = false;
