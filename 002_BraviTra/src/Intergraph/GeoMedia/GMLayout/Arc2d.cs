@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace Intergraph.GeoMedia.GMLayout
 {
     /// <summary>
-    /// This is an embedded COM type. The Guid and DispIds must match the GeoMedia type library
+    /// This is a COM interface of the host's layout type library. The Guid and DispIds must match the GeoMedia type library
     /// because calls dispatch through IDispatch by DispId.
     /// </summary>
     [ComImport]

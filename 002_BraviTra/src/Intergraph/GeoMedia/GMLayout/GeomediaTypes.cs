@@ -11,7 +11,7 @@ namespace Intergraph.GeoMedia.GMLayout
 
 
     /// <summary>
-    /// Embedded interop type: the Guid identifies the COM interface, so it must stay unchanged for
+    /// COM interface of the host's layout type library: the Guid identifies the COM interface, so it must stay unchanged for
     /// casts from the host's objects to succeed.
     /// </summary>
     [Guid("8B12E36B-1243-11D4-BF77-00104B62BFB6"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), DefaultMember("_Text")]

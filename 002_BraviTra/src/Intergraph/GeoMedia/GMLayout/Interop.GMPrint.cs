@@ -7,7 +7,7 @@ namespace Intergraph.GeoMedia.GMLayout
     using System.Runtime.InteropServices.ComTypes;
 
     /// <summary>
-    /// Embedded interop type: the Guid must equal the interface ID in the GMLayout type library,
+    /// COM interface of the host's layout type library: the Guid must equal the interface ID in the GMLayout type library,
     /// because COM binds by that ID and not by the .NET name.
     /// </summary>
     [ComImport, DefaultMember("_Item"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("8B12E358-1243-11D4-BF77-00104B62BFB6")]

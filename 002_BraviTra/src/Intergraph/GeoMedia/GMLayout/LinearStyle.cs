@@ -41,7 +41,7 @@ namespace Intergraph.GeoMedia.GMLayout
         }
         
         /// <summary>
-        /// The width is a double. The shown code does not state its unit.
+        /// The width is a double, in metres on the sheet.
         /// </summary>
         [DispId(13)]
         double Width
