@@ -33,7 +33,7 @@ namespace Tests
             public bool Exists(string filePath) { return true; }
             public bool ExistsAttributeDependent(string filePath, bool considerReadOnlyFilesAsExisting = false) { return true; }
             public string[] ReadAllLines(string filename) { return Lines; }
-            public string ReadAllText(string ldfName) { return string.Join("\n", Lines); }
+            public string ReadAllText(string fileName) { return string.Join("\n", Lines); }
             public bool TryWriteAllText(string fileName, string fileContent) { return false; }
             public bool IsValidPath(string path) { return true; }
         }

@@ -56,9 +56,9 @@ namespace BraviTra.Plot.BusinessLogic
 
         private bool disposedValue;
 
-        public ApplicationConfiguration(IFileSystemAdapter fileAdpater, IRegistryAccess registryAccess)
+        public ApplicationConfiguration(IFileSystemAdapter fileAdapter, IRegistryAccess registryAccess)
         {
-            mFileAdapter = fileAdpater;
+            mFileAdapter = fileAdapter;
             mRegistryAccess = registryAccess;
 
             mSectionHeaders = new Dictionary<string, ConfigurationFileSection>();
@@ -74,7 +74,7 @@ namespace BraviTra.Plot.BusinessLogic
             {
                 // Keys are stored upper-cased, and attribute names from the file are upper-cased
                 // before lookup, so key names are matched regardless of case.
-                mAttributeKeys.Add(name.ToUpper() ?? "", (ConfigurationFileKey)Enum.Parse(typeof(ConfigurationFileKey), name));
+                mAttributeKeys.Add(name.ToUpper(), (ConfigurationFileKey)Enum.Parse(typeof(ConfigurationFileKey), name));
             }
 
             mSectionComments = new Dictionary<ConfigurationFileSection, string>();
@@ -100,10 +100,10 @@ namespace BraviTra.Plot.BusinessLogic
         [Vb6Reference("AutoDisp")]
         public bool AutoDisplay
         {
-            get { return mConfigurationTable.AutoLegendEntriesDispalyOn; }
+            get { return mConfigurationTable.AutoLegendEntriesDisplayOn; }
             set
             {
-                mConfigurationTable.AutoLegendEntriesDispalyOn = value;
+                mConfigurationTable.AutoLegendEntriesDisplayOn = value;
             }
         }
 
@@ -388,12 +388,12 @@ namespace BraviTra.Plot.BusinessLogic
         public string LDFDirectoryPath
         {
             // This never returns null, even when the table holds no path.
-            get { return mConfigurationTable.LDFFilePath ?? string.Empty; }
+            get { return mConfigurationTable.LDFDirectoryPath ?? string.Empty; }
             set
             {
                 if (!string.IsNullOrEmpty(value))
                 {
-                    mConfigurationTable.LDFFilePath = value;
+                    mConfigurationTable.LDFDirectoryPath = value;
                 }
             }
         }
@@ -422,7 +422,7 @@ namespace BraviTra.Plot.BusinessLogic
             ConfigurationTable tempConfigurationTable = new ConfigurationTable();
             // Keys absent from the file take these defaults, not the values from the previously
             // loaded file.
-            tempConfigurationTable.LDFFilePath = Environment.CurrentDirectory;
+            tempConfigurationTable.LDFDirectoryPath = Environment.CurrentDirectory;
             // This stays empty until InitCheck has set the default symbol folder.
             tempConfigurationTable.SymbolPathName = mDefaultSymbolPathName;
             tempConfigurationTable.RenderParameter = LoadDefaultRenderParameter();
@@ -505,7 +505,7 @@ namespace BraviTra.Plot.BusinessLogic
 
                                 if (mAttributeKeys[attribute] == ConfigurationFileKey.LDFPath)
                                 {
-                                    tempConfigurationTable.LDFFilePath = value;
+                                    tempConfigurationTable.LDFDirectoryPath = value;
                                 }
                                 else if (mAttributeKeys[attribute] == ConfigurationFileKey.SymPath)
                                 {
@@ -549,7 +549,7 @@ namespace BraviTra.Plot.BusinessLogic
                                 }
                                 else if (mAttributeKeys[attribute] == ConfigurationFileKey.AutoDisplayOn)
                                 {
-                                    tempConfigurationTable.AutoLegendEntriesDispalyOn = value == "1";
+                                    tempConfigurationTable.AutoLegendEntriesDisplayOn = value == "1";
                                 }
                                 else if (mAttributeKeys[attribute] == ConfigurationFileKey.QuerySingleStep)
                                 {
@@ -811,12 +811,12 @@ namespace BraviTra.Plot.BusinessLogic
                                 }
 
                                 // Value validation
-                                if (!int.TryParse(value, out int val))
+                                if (!int.TryParse(value, out int lineType))
                                 {
                                     continue;
                                 }
 
-                                tempConfigurationTable.LineType[index] = val;
+                                tempConfigurationTable.LineType[index] = lineType;
                                 break;
                             }
                             case ConfigurationFileSection.ColorLut:
@@ -902,7 +902,7 @@ namespace BraviTra.Plot.BusinessLogic
                 switch (sectionHeader.Value)
                 {
                     case ConfigurationFileSection.Common:
-                        AppendLine(builder, ConfigurationFileKey.LDFPath, () => mConfigurationTable.LDFFilePath);
+                        AppendLine(builder, ConfigurationFileKey.LDFPath, () => mConfigurationTable.LDFDirectoryPath);
                         AppendLine(builder, ConfigurationFileKey.SymPath, () => mConfigurationTable.SymbolPathName);
                         AppendLine(builder, ConfigurationFileKey.AutoMapSelect, () => mConfigurationTable.AutoMapWindowAssignment);
                         // Enums are written as their numeric value. The loader accepts numbers as
@@ -916,7 +916,7 @@ namespace BraviTra.Plot.BusinessLogic
                         string querySortString = QuerySortToString();
                         AppendLineIfAvailable(builder, ConfigurationFileKey.QuerySort, () => querySortString);
                         AppendLine(builder, ConfigurationFileKey.UseSpatialFilter, () => mConfigurationTable.UseSpatialFilter);
-                        AppendLine(builder, ConfigurationFileKey.AutoDisplayOn, () => mConfigurationTable.AutoLegendEntriesDispalyOn);
+                        AppendLine(builder, ConfigurationFileKey.AutoDisplayOn, () => mConfigurationTable.AutoLegendEntriesDisplayOn);
                         AppendLine(builder, ConfigurationFileKey.QuerySingleStep, () => mConfigurationTable.SingleStepRequest);
                         AppendLine(builder, ConfigurationFileKey.SkipDefinedVars, () => mConfigurationTable.SkipForDefinedVariables);
 
@@ -1087,12 +1087,12 @@ namespace BraviTra.Plot.BusinessLogic
         [Vb6Reference("InitChk")]
         public bool InitCheck(string appPath)
         {
-            bool configurationLoaded = false;
+            bool configurationFileExists = false;
 
             // The live table is reset to defaults first, so a failed or skipped load below still
             // leaves a usable configuration.
             mConfigurationTable = new ConfigurationTable();
-            mConfigurationTable.LDFFilePath = Environment.CurrentDirectory;
+            mConfigurationTable.LDFDirectoryPath = Environment.CurrentDirectory;
             // This is stored so that later loads can use the same default symbol folder for files
             // without a SymPath key.
             mDefaultSymbolPathName = Path.Combine(appPath, "Symbols");
@@ -1103,10 +1103,10 @@ namespace BraviTra.Plot.BusinessLogic
             if (mRegistryAccess.TryReadConfigFile(ref mConfigurationFileName))
             {
                 // Check wether the file exists
-                configurationLoaded = mFileAdapter.ExistsAttributeDependent(mConfigurationFileName, true);
+                configurationFileExists = mFileAdapter.ExistsAttributeDependent(mConfigurationFileName, true);
 
                 // Read the configuration in the saved file if it exists
-                if (configurationLoaded)
+                if (configurationFileExists)
                 {
                     // The return value reflects only whether the file was found; whether this load
                     // succeeded is not passed on.
@@ -1135,9 +1135,9 @@ namespace BraviTra.Plot.BusinessLogic
                         Path.Combine(AppDomain.CurrentDomain.BaseDirectory + defaultConfigFileName);
                 }
 
-                configurationLoaded = mFileAdapter.ExistsAttributeDependent(mConfigurationFileName, true);
+                configurationFileExists = mFileAdapter.ExistsAttributeDependent(mConfigurationFileName, true);
 
-                if (configurationLoaded)
+                if (configurationFileExists)
                 {
                     // The migration does not write the registry. Until the configuration is saved,
                     // each start takes this branch and migrates again.
@@ -1145,7 +1145,7 @@ namespace BraviTra.Plot.BusinessLogic
                 }
             }
 
-            return configurationLoaded;
+            return configurationFileExists;
         }
 
         /// <summary>
@@ -1512,7 +1512,7 @@ namespace BraviTra.Plot.BusinessLogic
             bool result = false;
 
             ConfigurationTable tempConfigurationTable = new ConfigurationTable();
-            tempConfigurationTable.LDFFilePath = Environment.CurrentDirectory;
+            tempConfigurationTable.LDFDirectoryPath = Environment.CurrentDirectory;
             tempConfigurationTable.SymbolPathName = mDefaultSymbolPathName;
             tempConfigurationTable.RenderParameter = LoadDefaultRenderParameter();
             tempConfigurationTable.QueryName = string.Empty;

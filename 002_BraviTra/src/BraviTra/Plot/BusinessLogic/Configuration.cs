@@ -70,7 +70,7 @@ namespace BraviTra.Plot.BusinessLogic.Configuration
     /// </summary>
     class ConfigurationTable
     {
-        public string LDFFilePath
+        public string LDFDirectoryPath
         {
             get;
             set;
@@ -130,7 +130,7 @@ namespace BraviTra.Plot.BusinessLogic.Configuration
             set;
         }
 
-        public bool AutoLegendEntriesDispalyOn
+        public bool AutoLegendEntriesDisplayOn
         {
             get;
             set;

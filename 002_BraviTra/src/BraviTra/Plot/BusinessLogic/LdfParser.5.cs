@@ -101,7 +101,7 @@ namespace BraviTra.Plot.BusinessLogic
             {
                 // NumberValue is read with .Value, so a Number variable without a value throws
                 // here.
-                return Vb6Math.RoundFormated(currentVariable.NumberValue.Value, currentVariable.Precision);
+                return Vb6Math.RoundFormatted(currentVariable.NumberValue.Value, currentVariable.Precision);
             }
             else if (currentVariable.Type == VariableType.String)
             {

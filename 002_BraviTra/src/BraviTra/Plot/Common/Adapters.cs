@@ -19,7 +19,7 @@ namespace BraviTra.Plot.Common
 		bool ExistsAttributeDependent(string filePath, bool considerReadOnlyFilesAsExisting = false);
 
         string[] ReadAllLines(string filename);
-        string ReadAllText(string ldfName);
+        string ReadAllText(string fileName);
         /// <summary>
         /// This follows the Try pattern: the bool reports whether the write succeeded, so callers
         /// must check it.

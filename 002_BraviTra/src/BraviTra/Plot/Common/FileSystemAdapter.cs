@@ -38,9 +38,9 @@ namespace BraviTra.Plot.Common
 			return File.ReadAllLines(filename, Encoding.Default);
 		}
 
-		public string ReadAllText(string ldfName)
+		public string ReadAllText(string fileName)
 		{
-			return File.ReadAllText(ldfName, Encoding.Default);
+			return File.ReadAllText(fileName, Encoding.Default);
 		}
 
 		public bool TryWriteAllText(string fileName, string fileContent)

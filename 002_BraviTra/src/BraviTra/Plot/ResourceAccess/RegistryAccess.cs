@@ -49,11 +49,11 @@ namespace BraviTra.Plot.ResourceAccess
                 if (TryReadFromApplicationVersion(windowName, SzWindowPosition, ref value))
                 {
                     var positions = value.Split(',');
-                    int top;
-                    int left;
-                    if (positions.Length == 2 && int.TryParse(positions[0], out top) && int.TryParse(positions[1], out left))
+                    int x;
+                    int y;
+                    if (positions.Length == 2 && int.TryParse(positions[0], out x) && int.TryParse(positions[1], out y))
                     {
-                        return new WindowPosition { LeftUpperPixelCoordinateX = top, LeftUpperPixelCoordinateY = left, Name = windowName};
+                        return new WindowPosition { LeftUpperPixelCoordinateX = x, LeftUpperPixelCoordinateY = y, Name = windowName};
                     }
                 }
             }
@@ -163,7 +163,7 @@ namespace BraviTra.Plot.ResourceAccess
             }
         }
 
-        private bool TryReadFromApplicationVersion(string configurationFileRegistryKeyName, ref string registryValue)
+        private bool TryReadFromApplicationVersion(string keyName, ref string registryValue)
         {
             registryValue = null;
             using (var softwareRegKey = GetSoftwareRegistryKey(RegistryKeyPermissionCheck.ReadWriteSubTree))
@@ -176,13 +176,13 @@ namespace BraviTra.Plot.ResourceAccess
                         if (subRegKey != null)
                         {
                             var registryValueNames = subRegKey.GetValueNames();
-                            if (!registryValueNames.Contains(configurationFileRegistryKeyName))
+                            if (!registryValueNames.Contains(keyName))
                             {
                                 return false;
                             }
                             else
                             {
-                                registryValue = (string)subRegKey.GetValue(configurationFileRegistryKeyName);
+                                registryValue = (string)subRegKey.GetValue(keyName);
                                 return true;
                             }
                         }
@@ -217,7 +217,7 @@ namespace BraviTra.Plot.ResourceAccess
 
         private static RegistryKey GetSoftwareRegistryKey(RegistryKeyPermissionCheck rights)
         {
-            return Registry.CurrentUser.OpenSubKey("Software", rights);
+            return Registry.CurrentUser.OpenSubKey(SzSoftware, rights);
         }
 
         private static string GetApplicationVersionKeyPath(string versionSubPath = null)

@@ -138,7 +138,7 @@ namespace BraviTra.Plot.UI
             }
 
             // Convert double into comma separated string;
-            string inputFieldValueAsString = Vb6Math.RoundFormated(inputFieldValue, inputFieldPrecision);
+            string inputFieldValueAsString = Vb6Math.RoundFormatted(inputFieldValue, inputFieldPrecision);
 
             // Check if number of characters in that string exceeds maximum input length; show '?' in that case.
             if (inputFieldValueAsString.Length > inputField.MaxLength)

@@ -30,7 +30,7 @@ namespace BraviTra.Plot.Common.Math
 		/// The value rounded to the given number of decimals, with group separators of the current
 		/// culture.
 		/// </summary>
-		public static string RoundFormated(double value, int digits)
+		public static string RoundFormatted(double value, int digits)
 		{
 			return Round(value, digits).ToString("N" + digits, CultureInfo.CurrentCulture);
 		}
