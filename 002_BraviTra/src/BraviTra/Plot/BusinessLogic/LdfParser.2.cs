@@ -44,7 +44,7 @@ namespace BraviTra.Plot.BusinessLogic
                         // VARIABLE part
                         if (mImportedLayoutControlData.CurrentIdentifier == IdentifierType.VariableId)
                         {
-                            mImportedLayoutControlData.ImportedData.ObjetcId = mImportedLayoutControlData.CurrentIdentifier;
+                            mImportedLayoutControlData.ImportedData.ObjectId = mImportedLayoutControlData.CurrentIdentifier;
                         }
                         // ITEMLIST part
                         else if (mImportedLayoutControlData.CurrentIdentifier == IdentifierType.ItemlistId)
@@ -53,7 +53,7 @@ namespace BraviTra.Plot.BusinessLogic
                             // versions they are unknown objects.
                             if (mTargetSystem.CurrentLdfVersion > 1)
                             {
-                                mImportedLayoutControlData.ImportedData.ObjetcId = mImportedLayoutControlData.CurrentIdentifier;
+                                mImportedLayoutControlData.ImportedData.ObjectId = mImportedLayoutControlData.CurrentIdentifier;
                             }
                             else
                             {
@@ -71,7 +71,7 @@ namespace BraviTra.Plot.BusinessLogic
                                  || mImportedLayoutControlData.CurrentIdentifier == IdentifierType.CenterCoordsId
                         )
                         {
-                            mImportedLayoutControlData.ImportedData.ObjetcId = mImportedLayoutControlData.CurrentIdentifier;
+                            mImportedLayoutControlData.ImportedData.ObjectId = mImportedLayoutControlData.CurrentIdentifier;
                             // Only drawable and header objects reset their attribute buffer.
                             // VARIABLE and ITEMLIST blocks keep whatever RawObject was cleared to
                             // above.
@@ -108,7 +108,7 @@ namespace BraviTra.Plot.BusinessLogic
                             mImportedLayoutControlData.CurrentInterpreterState = InterpreterState.Idle;
                             // ENDDEF must name the same object type as the opening DEFOBJ. For
                             // example, "DEFOBJ LINE" closed by "ENDDEF ARC" reports NoMatch.
-                            if (mImportedLayoutControlData.CurrentIdentifier != mImportedLayoutControlData.ImportedData.ObjetcId)
+                            if (mImportedLayoutControlData.CurrentIdentifier != mImportedLayoutControlData.ImportedData.ObjectId)
                             {
                                 parseReturn = ErrorCode.NoMatch;
                             }
@@ -176,49 +176,49 @@ namespace BraviTra.Plot.BusinessLogic
                             parseReturn = ErrorCode.UnknownIdentifier;
                         }
                     }
-                    else if (mImportedLayoutControlData.ImportedData.ObjetcId == IdentifierType.VariableId)
+                    else if (mImportedLayoutControlData.ImportedData.ObjectId == IdentifierType.VariableId)
                     {
                         // There's no assignment to the variable
                         parseReturn = ErrorCode.WrongIdentifier;
                     }
                     // ITEMLIST part
-                    else if (mImportedLayoutControlData.ImportedData.ObjetcId == IdentifierType.ItemlistId)
+                    else if (mImportedLayoutControlData.ImportedData.ObjectId == IdentifierType.ItemlistId)
                     {
                         parseReturn = DefineItemList();
                     }
-                    else if (mImportedLayoutControlData.ImportedData.ObjetcId == IdentifierType.LayoutId)
+                    else if (mImportedLayoutControlData.ImportedData.ObjectId == IdentifierType.LayoutId)
                     {
                         parseReturn = DefineLayout();
                     }
-                    else if (mImportedLayoutControlData.ImportedData.ObjetcId == IdentifierType.PlotwinId)
+                    else if (mImportedLayoutControlData.ImportedData.ObjectId == IdentifierType.PlotwinId)
                     {
                         parseReturn = DefinePlotWindow();
                     }
-                    else if (mImportedLayoutControlData.ImportedData.ObjetcId == IdentifierType.NorthsymId)
+                    else if (mImportedLayoutControlData.ImportedData.ObjectId == IdentifierType.NorthsymId)
                     {
                         parseReturn = DefineNorthSymbol();
                     }
-                    else if (mImportedLayoutControlData.ImportedData.ObjetcId == IdentifierType.UsersymId)
+                    else if (mImportedLayoutControlData.ImportedData.ObjectId == IdentifierType.UsersymId)
                     {
                         parseReturn = DefineUserSymbol();
                     }
-                    else if (mImportedLayoutControlData.ImportedData.ObjetcId == IdentifierType.TitletextId)
+                    else if (mImportedLayoutControlData.ImportedData.ObjectId == IdentifierType.TitletextId)
                     {
                         parseReturn = DefineTitleText();
                     }
-                    else if (mImportedLayoutControlData.ImportedData.ObjetcId == IdentifierType.LineId)
+                    else if (mImportedLayoutControlData.ImportedData.ObjectId == IdentifierType.LineId)
                     {
                         parseReturn = DefineLine();
                     }
-                    else if (mImportedLayoutControlData.ImportedData.ObjetcId == IdentifierType.ArcId)
+                    else if (mImportedLayoutControlData.ImportedData.ObjectId == IdentifierType.ArcId)
                     {
                         parseReturn = DefineArc();
                     }
-                    else if (mImportedLayoutControlData.ImportedData.ObjetcId == IdentifierType.HeaderId)
+                    else if (mImportedLayoutControlData.ImportedData.ObjectId == IdentifierType.HeaderId)
                     {
                         parseReturn = DefineHeader();
                     }
-                    else if (mImportedLayoutControlData.ImportedData.ObjetcId == IdentifierType.CenterCoordsId)
+                    else if (mImportedLayoutControlData.ImportedData.ObjectId == IdentifierType.CenterCoordsId)
                     {
                         parseReturn = DefineCenterCoords();
                     }

@@ -188,7 +188,7 @@ namespace BraviTra.Plot.BusinessLogic
                             {
                                 line.VerticalAlignment = VerticalTextAlignment.Half;
                             }
-                            else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.Baseid))
+                            else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.BaseId))
                             {
                                 line.VerticalAlignment = VerticalTextAlignment.Base;
                             }

@@ -479,7 +479,7 @@ namespace BraviTra.Plot.BusinessLogic
                                 {
                                     currentObject.VerticalAlignment = VerticalTextAlignment.Half;
                                 }
-                                else if (mImportedLayoutControlData.CurrentIdentifier == IdentifierType.Baseid)
+                                else if (mImportedLayoutControlData.CurrentIdentifier == IdentifierType.BaseId)
                                 {
                                     currentObject.VerticalAlignment = VerticalTextAlignment.Base;
                                 }
@@ -751,48 +751,48 @@ namespace BraviTra.Plot.BusinessLogic
         {
             // Starts a fresh object for the current block type. For an unknown type RawObject
             // keeps its old value.
-            if (mImportedLayoutControlData.ImportedData.ObjetcId == IdentifierType.LayoutId)
+            if (mImportedLayoutControlData.ImportedData.ObjectId == IdentifierType.LayoutId)
             {
                 // Only the layout gets the current scale; every other object gets the whole target
                 // system.
                 mImportedLayoutControlData.ImportedData.RawObject = new Layout(mTranslator, mTargetSystem.CurrentScale);
             }
-            else if (mImportedLayoutControlData.ImportedData.ObjetcId == IdentifierType.PlotwinId)
+            else if (mImportedLayoutControlData.ImportedData.ObjectId == IdentifierType.PlotwinId)
             {
                 mImportedLayoutControlData.ImportedData.RawObject = 
                     new PlotWindow(mTranslator, mTargetSystem);
             }
-            else if (mImportedLayoutControlData.ImportedData.ObjetcId == IdentifierType.NorthsymId)
+            else if (mImportedLayoutControlData.ImportedData.ObjectId == IdentifierType.NorthsymId)
             {
                 mImportedLayoutControlData.ImportedData.RawObject = 
                     new NorthSymbol(mTranslator, mTargetSystem);
             }
-            else if (mImportedLayoutControlData.ImportedData.ObjetcId == IdentifierType.UsersymId)
+            else if (mImportedLayoutControlData.ImportedData.ObjectId == IdentifierType.UsersymId)
             {
                 mImportedLayoutControlData.ImportedData.RawObject = 
                     new UserSymbol(mTranslator, mTargetSystem);
             }
-            else if (mImportedLayoutControlData.ImportedData.ObjetcId == IdentifierType.TitletextId)
+            else if (mImportedLayoutControlData.ImportedData.ObjectId == IdentifierType.TitletextId)
             {
                 mImportedLayoutControlData.ImportedData.RawObject =
                     new TitleText(mTranslator, mTargetSystem);
             }
-            else if (mImportedLayoutControlData.ImportedData.ObjetcId == IdentifierType.LineId)
+            else if (mImportedLayoutControlData.ImportedData.ObjectId == IdentifierType.LineId)
             {
                 mImportedLayoutControlData.ImportedData.RawObject = 
                     new Line(mTranslator, mTargetSystem);
             }
-            else if (mImportedLayoutControlData.ImportedData.ObjetcId == IdentifierType.ArcId)
+            else if (mImportedLayoutControlData.ImportedData.ObjectId == IdentifierType.ArcId)
             {
                 mImportedLayoutControlData.ImportedData.RawObject = 
                     new Arc(mTranslator, mTargetSystem);
             }
-            else if (mImportedLayoutControlData.ImportedData.ObjetcId == IdentifierType.HeaderId)
+            else if (mImportedLayoutControlData.ImportedData.ObjectId == IdentifierType.HeaderId)
             {
                 mImportedLayoutControlData.ImportedData.RawObject = 
                     new Header(mTranslator, mTargetSystem);
             }
-            else if (mImportedLayoutControlData.ImportedData.ObjetcId == IdentifierType.CenterCoordsId)
+            else if (mImportedLayoutControlData.ImportedData.ObjectId == IdentifierType.CenterCoordsId)
             {
                 mImportedLayoutControlData.ImportedData.RawObject =
                     new CenterCoords(mTranslator, mTargetSystem);

@@ -649,7 +649,7 @@ namespace BraviTra.Plot.BusinessLogic
                             // leaves precision unchanged.
                             variable.Precision += mImportedLayoutControlData.CurrentPrecisionValue;
                         }
-                        else if (inSymbol == SymbolType.Devide)
+                        else if (inSymbol == SymbolType.Divide)
                         {
                             // A literal divisor of zero is rejected with Domain before the
                             // division, so the value never becomes infinite or NaN.
@@ -687,9 +687,9 @@ namespace BraviTra.Plot.BusinessLogic
                         {
                             Multiply(variable, mImportedLayoutControlData.ImportedData.ParameterVariables[index], ref error);
                         }
-                        else if (inSymbol == SymbolType.Devide)
+                        else if (inSymbol == SymbolType.Divide)
                         {
-                            Devide(variable, mImportedLayoutControlData.ImportedData.ParameterVariables[index], ref error);
+                            Divide(variable, mImportedLayoutControlData.ImportedData.ParameterVariables[index], ref error);
 
                         }
                     }
@@ -712,7 +712,7 @@ namespace BraviTra.Plot.BusinessLogic
                 }
                 NextSymbol();
                 if (mImportedLayoutControlData.CurrentSymbol == SymbolType.Multiply ||
-                    mImportedLayoutControlData.CurrentSymbol == SymbolType.Devide)
+                    mImportedLayoutControlData.CurrentSymbol == SymbolType.Divide)
                 {
                     // Multiplication and division are accepted only when the current format
                     // version is above 1; older files allow only plus and minus.
@@ -935,7 +935,7 @@ namespace BraviTra.Plot.BusinessLogic
         /// <returns></returns>
         /// ------------------------------------------------------------
         [Vb6Reference("FDiv")]
-        private bool Devide(Variable a, Variable b, ref ErrorCode error)
+        private bool Divide(Variable a, Variable b, ref ErrorCode error)
         {
             Variable bCopy = new Variable(b);
             if (bCopy.ConvertTo(a.Type, ref error))

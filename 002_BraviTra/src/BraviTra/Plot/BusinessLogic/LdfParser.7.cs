@@ -63,7 +63,7 @@ namespace BraviTra.Plot.BusinessLogic {
                     } else {
                         // Returned at once, since the character after the slash is already
                         // current.
-                        mImportedLayoutControlData.CurrentSymbol = SymbolType.Devide;
+                        mImportedLayoutControlData.CurrentSymbol = SymbolType.Divide;
                         return;
                     }
                 } else {

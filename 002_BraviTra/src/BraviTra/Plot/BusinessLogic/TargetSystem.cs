@@ -316,11 +316,11 @@ namespace BraviTra.Plot.BusinessLogic
         // public methods
 
         [Vb6Reference("WinExists")]
-        public bool PlotWindowExists(int layoutWindowIndex)
+        public bool PlotWindowExists(int plotWindowIndex)
         {
             // Always false while no window is stored; index 0 means "any window" and is true as
             // soon as one exists.
-            return (mObjectStore.ImportedPlotWindowObjects.Any() && (layoutWindowIndex == 0 || mObjectStore.ImportedPlotWindowObjects.Any(p => p.WindowIndex == layoutWindowIndex)));
+            return (mObjectStore.ImportedPlotWindowObjects.Any() && (plotWindowIndex == 0 || mObjectStore.ImportedPlotWindowObjects.Any(p => p.WindowIndex == plotWindowIndex)));
         }
 
         [Vb6Reference("ClrDisplayQry")]
@@ -394,8 +394,6 @@ namespace BraviTra.Plot.BusinessLogic
                 return queryItem;
             }
 
-            queryItem = null;
-
             return null;
         }
 
@@ -434,7 +432,7 @@ namespace BraviTra.Plot.BusinessLogic
 
         public void ResetStore()
         {
-            // MapWindowIndecies is cleared together with ImportedPlotWindowObjects so both lists
+            // MapWindowIndices is cleared together with ImportedPlotWindowObjects so both lists
             // keep the same positions.
             mObjectStore.CurrentLdfVersion = 0;
             mObjectStore.CurrentSaveState = SaveState.Idle;
@@ -442,7 +440,7 @@ namespace BraviTra.Plot.BusinessLogic
 
             mObjectStore.ImportedLayoutObject = null;
             mObjectStore.ImportedPlotWindowObjects.Clear();
-            mObjectStore.MapWindowIndecies.Clear();
+            mObjectStore.MapWindowIndices.Clear();
             mObjectStore.ImportedUserSymbolObjects.Clear();
             mObjectStore.ImportedNorthSymbolObjects.Clear();
             mObjectStore.ImportedTitleTextObjects.Clear();
@@ -485,10 +483,10 @@ namespace BraviTra.Plot.BusinessLogic
                     {
                         if (mObjectStore.ImportedPlotWindowObjects[mObjectStore.CurrentSaveIndex] != null)
                         {
-                            // MapWindowIndecies is filled in step with ImportedPlotWindowObjects
+                            // MapWindowIndices is filled in step with ImportedPlotWindowObjects
                             // in SavePlotWindow, so the same position gives this window's map
                             // window index.
-                            if (!mGeoMediaApplicationAccess.LocatePlotWindow(mObjectStore.ImportedPlotWindowObjects[mObjectStore.CurrentSaveIndex], mObjectStore.MapWindowIndecies[mObjectStore.CurrentSaveIndex]))
+                            if (!mGeoMediaApplicationAccess.LocatePlotWindow(mObjectStore.ImportedPlotWindowObjects[mObjectStore.CurrentSaveIndex], mObjectStore.MapWindowIndices[mObjectStore.CurrentSaveIndex]))
                             {
                                 Log.Debug(string.Format("SaveStoreResume: State Initialized exiting with returnResult: {0}. LocatePlotWindows returns false.", returnResult));
 
@@ -530,7 +528,7 @@ namespace BraviTra.Plot.BusinessLogic
                         if (mObjectStore.ImportedPlotWindowObjects[mObjectStore.CurrentSaveIndex] != null)
                         {
                             Log.Debug("Start SaveStoreResume, DrawPlotWindow first if passed.");
-                            if (!mGeoMediaApplicationAccess.DrawPlotWindow(mObjectStore.ImportedLayoutObject, mObjectStore.ImportedPlotWindowObjects[mObjectStore.CurrentSaveIndex], mObjectStore.MapWindowIndecies[mObjectStore.CurrentSaveIndex]))
+                            if (!mGeoMediaApplicationAccess.DrawPlotWindow(mObjectStore.ImportedLayoutObject, mObjectStore.ImportedPlotWindowObjects[mObjectStore.CurrentSaveIndex], mObjectStore.MapWindowIndices[mObjectStore.CurrentSaveIndex]))
                             {
                                 Log.Debug(string.Format("SaveStoreResume: State DrawPlotWindow exiting with returnResult: {0}. DrawPlotWindow returns false.", returnResult));
 
@@ -771,8 +769,6 @@ namespace BraviTra.Plot.BusinessLogic
         [Vb6Reference("WinAngle")]
         private double WindowAngle(int plotWindowIndex)
         {
-            double result = 0;
-
             for (int i = 0; i < mObjectStore.ImportedPlotWindowObjects.Count; i++)
             {
                 if (mObjectStore.ImportedPlotWindowObjects[i] != null)
@@ -787,7 +783,7 @@ namespace BraviTra.Plot.BusinessLogic
                 }
             }
 
-            return result;
+            return 0;
         }
 
         private Int32 WindowScale(int plotWindowIndex)
@@ -831,7 +827,7 @@ namespace BraviTra.Plot.BusinessLogic
             // Both lists grow together so the index stays aligned with this window. Insertion
             // order sets the drawing order and the CurrentSaveIndex positions.
             mObjectStore.ImportedPlotWindowObjects.Add(plotWindow);
-            mObjectStore.MapWindowIndecies.Add(mGeoMediaApplicationAccess.GetMapWindowIndex(plotWindow));
+            mObjectStore.MapWindowIndices.Add(mGeoMediaApplicationAccess.GetMapWindowIndex(plotWindow));
         }
 
         [Vb6Reference("SaveNorthSym")]

@@ -49,9 +49,9 @@ namespace BraviTra.Plot.BusinessLogic
             }
         }
 
-        public string LoadString(int resourcdeIndex)
+        public string LoadString(int resourceIndex)
         {
-            return GetStringFromResx(resourcdeIndex);
+            return GetStringFromResx(resourceIndex);
         }
 
         public string ConvertFromLdf(string sourceValueToConvert)
@@ -163,9 +163,9 @@ namespace BraviTra.Plot.BusinessLogic
         {
             string messageTitle = GetStringFromResx(dialogStringBaseIndex);
             string messageText = GetStringFromResx(messageTextIndex);
-            string tempMessageText = GetStringFromResx(dialogStringBaseIndex + 1) + columnNumberOfError.ToString("#####   ");
-            tempMessageText = tempMessageText + GetStringFromResx(dialogStringBaseIndex + 2) + rowNumberOfError.ToString("#####   ");
-            messageText = messageText + Environment.NewLine + elementOfError + Environment.NewLine + tempMessageText;
+            string positionText = GetStringFromResx(dialogStringBaseIndex + 1) + columnNumberOfError.ToString("#####   ");
+            positionText = positionText + GetStringFromResx(dialogStringBaseIndex + 2) + rowNumberOfError.ToString("#####   ");
+            messageText = messageText + Environment.NewLine + elementOfError + Environment.NewLine + positionText;
             MessageBox.Show(messageText, messageTitle, MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
 

@@ -80,37 +80,37 @@ namespace BraviTra.Plot.BusinessLogic.LdfObjectDefinition
         }
 
         [Vb6Reference("Center")]
-        public bool TryCalculateCenter(out double middlePointY, out double middlePointX)
+        public bool TryCalculateCenter(out double centerY, out double centerX)
         {
-            middlePointY = (StartPointCoordinateY + EndPointCoordinateY) / 2;
-            middlePointX = (StartPointCoordinateX + EndPointCoordinateX) / 2;
-            double help1 = EndPointCoordinateY - StartPointCoordinateY;
-            double help2 = EndPointCoordinateX - StartPointCoordinateX;
-            double dist = Math.Sqrt(Math.Pow(help1, 2) + Math.Pow(help2, 2));
+            centerY = (StartPointCoordinateY + EndPointCoordinateY) / 2;
+            centerX = (StartPointCoordinateX + EndPointCoordinateX) / 2;
+            double deltaY = EndPointCoordinateY - StartPointCoordinateY;
+            double deltaX = EndPointCoordinateX - StartPointCoordinateX;
+            double chordLength = Math.Sqrt(Math.Pow(deltaY, 2) + Math.Pow(deltaX, 2));
             // Coincident points give no chord, so no centre can be found.
-            if (dist <= 0) { return false; }
+            if (chordLength <= 0) { return false; }
             double radius = Math.Abs(Radius);
-            double help4 = Math.Pow(radius, 2) / Math.Pow(dist, 2) - 0.25d;
+            double centerOffsetFactor = Math.Pow(radius, 2) / Math.Pow(chordLength, 2) - 0.25d;
             // A radius slightly shorter than half the chord is treated as exactly half the chord,
             // which puts the centre at the chord midpoint. The tolerance of -1.0 is applied to the
-            // factor times d, so it scales with chord length; beyond it the arc cannot be built.
-            if (help4 < 0d)
+            // factor times the chord length, so it scales with the chord; beyond it the arc cannot be built.
+            if (centerOffsetFactor < 0d)
             {
-                if (help4 * dist < -1.0d) { return false; }
-                help4 = 0d;
+                if (centerOffsetFactor * chordLength < -1.0d) { return false; }
+                centerOffsetFactor = 0d;
             }
-            help4 = Math.Sqrt(help4);
+            centerOffsetFactor = Math.Sqrt(centerOffsetFactor);
             // A positive radius moves the centre to one side of the chord and a negative radius to
             // the other.
             if (Radius > 0d)
             {
-                middlePointY += help4 * help2;
-                middlePointX -= help4 * help1;
+                centerY += centerOffsetFactor * deltaX;
+                centerX -= centerOffsetFactor * deltaY;
             }
             else
             {
-                middlePointY -= help4 * help2;
-                middlePointX += help4 * help1;
+                centerY -= centerOffsetFactor * deltaX;
+                centerX += centerOffsetFactor * deltaY;
             }
             return true;
         }

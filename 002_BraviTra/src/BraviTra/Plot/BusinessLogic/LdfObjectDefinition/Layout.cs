@@ -267,18 +267,18 @@ namespace BraviTra.Plot.BusinessLogic.LdfObjectDefinition
             // The return value is the failing 1-based field number, or 0 when every field was read
             // and passed. Fields after a failure are left unread, so their properties keep their
             // earlier values.
-            for (int a = 1; a <= MaximalNumberOfAttributes; a++)
+            for (int attributeIndex = 1; attributeIndex <= MaximalNumberOfAttributes; attributeIndex++)
             {
                 // A field that cannot be read is reported by its number without a validation
                 // message being shown, unlike a field that is read but fails its check.
-                if (!ReadPropertyValuesFromDialog(getDataDialog, a))
+                if (!ReadPropertyValuesFromDialog(getDataDialog, attributeIndex))
                 {
                     // Если не удалось считать из диалогового окна свойства: информация о макете не полна
-                    return a;
+                    return attributeIndex;
                 }
-                if (!PropertyValueValidation(a))
+                if (!PropertyValueValidation(attributeIndex))
                 {
-                    return a;
+                    return attributeIndex;
                 }
             }
 
@@ -290,9 +290,9 @@ namespace BraviTra.Plot.BusinessLogic.LdfObjectDefinition
         {
             // Stops at the first invalid field. Because PropertyValueValidation shows the message,
             // at most one error message appears per call.
-            for (int a = 1; a <= MaximalNumberOfAttributes; a++)
+            for (int attributeIndex = 1; attributeIndex <= MaximalNumberOfAttributes; attributeIndex++)
             {
-                if (!PropertyValueValidation(a))
+                if (!PropertyValueValidation(attributeIndex))
                 {
                     return false;
                 }

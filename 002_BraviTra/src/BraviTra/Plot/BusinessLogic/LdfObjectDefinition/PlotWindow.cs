@@ -617,7 +617,7 @@ namespace BraviTra.Plot.BusinessLogic.LdfObjectDefinition
         [Vb6Reference("GetVal")]
         private bool ReadPropertyValuesFromDialog(BraviTra.Plot.UI.IDlgGetData getDataDialog, int inputFieldIndex)
         {
-            bool res = false;
+            bool propertyValueRead = false;
             int intValue = 0;
             double doubleValue = 0.0;
             bool boolValue = false;
@@ -627,18 +627,18 @@ namespace BraviTra.Plot.BusinessLogic.LdfObjectDefinition
             // InitializeDialog.
             if (new int[] { 1, 2, 3, 11, 19, 25 }.Contains(inputFieldIndex))
             {
-                res = getDataDialog.TryGetValueFromInputField(inputFieldIndex, ref intValue);
+                propertyValueRead = getDataDialog.TryGetValueFromInputField(inputFieldIndex, ref intValue);
             }
             else if (inputFieldIndex >= 12 && inputFieldIndex <= 18)
             {
-                res = getDataDialog.TryGetValueFromInputField(inputFieldIndex, ref boolValue);
+                propertyValueRead = getDataDialog.TryGetValueFromInputField(inputFieldIndex, ref boolValue);
             }
             else
             {
-                res = getDataDialog.TryGetValueFromInputField(inputFieldIndex, ref doubleValue);
+                propertyValueRead = getDataDialog.TryGetValueFromInputField(inputFieldIndex, ref doubleValue);
             }
 
-            if (res)
+            if (propertyValueRead)
             {
                 switch (inputFieldIndex)
                 {
@@ -760,12 +760,12 @@ namespace BraviTra.Plot.BusinessLogic.LdfObjectDefinition
 
                     // Field numbers outside 1..26 count as read failures.
                     default:
-                        res = false;
+                        propertyValueRead = false;
                         break;
                 }
             }
 
-            return res;
+            return propertyValueRead;
         }
 
         [Vb6Reference("ChkLblMinMax")]

@@ -146,7 +146,7 @@ namespace BraviTra.Plot.BusinessLogic.LdfObjectDefinition
         [Vb6Reference("GetVal")]
         private bool ReadPropertyValuesFromDialog(BraviTra.Plot.UI.IDlgGetData getDataDialog, int inputFieldIndex)
         {
-            bool res = false;
+            bool propertyValueRead = false;
             int intValue = 0;
             double doubleValue = 0.0;
 
@@ -154,14 +154,14 @@ namespace BraviTra.Plot.BusinessLogic.LdfObjectDefinition
             // switch below.
             if (new int[] { 1, 2, 5 }.Contains(inputFieldIndex))
             {
-                res = getDataDialog.TryGetValueFromInputField(inputFieldIndex, ref intValue);
+                propertyValueRead = getDataDialog.TryGetValueFromInputField(inputFieldIndex, ref intValue);
             }
             else
             {
-                res = getDataDialog.TryGetValueFromInputField(inputFieldIndex, ref doubleValue);
+                propertyValueRead = getDataDialog.TryGetValueFromInputField(inputFieldIndex, ref doubleValue);
             }
 
-            if (res)
+            if (propertyValueRead)
             {
                 switch (inputFieldIndex)
                 {
@@ -190,12 +190,12 @@ namespace BraviTra.Plot.BusinessLogic.LdfObjectDefinition
                         break;
 
                     default:
-                        res = false;
+                        propertyValueRead = false;
                         break;
                 }
             }
 
-            return res;
+            return propertyValueRead;
         }
 
         [Vb6Reference("ChkVal")]

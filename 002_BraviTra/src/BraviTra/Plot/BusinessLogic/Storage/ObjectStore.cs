@@ -9,7 +9,7 @@ namespace BraviTra.Plot.BusinessLogic.Storage
     {
         public ObjectStore()
         {
-            MapWindowIndecies = new List<int>();
+            MapWindowIndices = new List<int>();
             ImportedPlotWindowObjects = new List<IPlotWindow>();
             ImportedUserSymbolObjects = new List<UserSymbol>();
             ImportedNorthSymbolObjects = new List<NorthSymbol>();
@@ -32,7 +32,7 @@ namespace BraviTra.Plot.BusinessLogic.Storage
         /// Indexes of the map window list; where they got "stored"
         /// </summary>
         [Vb6Reference("mapwinidx")]
-        public List<int> MapWindowIndecies { get; set; }
+        public List<int> MapWindowIndices { get; set; }
 
         [Vb6Reference("layoutobj")]
         public Layout ImportedLayoutObject { get; set; }

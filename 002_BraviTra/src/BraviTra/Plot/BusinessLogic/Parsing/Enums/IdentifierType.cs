@@ -289,7 +289,7 @@ namespace BraviTra.Plot.BusinessLogic.Parsing.Enums
         /// <summary>
         /// The keyword is a name for a base-align id.
         /// </summary>
-        Baseid,
+        BaseId,
 
         /// <summary>
         /// The keyword is a name for a bottom alignment.

@@ -46,11 +46,8 @@ namespace BraviTra.Plot.BusinessLogic.Parsing.Enums
 		[Vb6Reference("multSym")]
 		Multiply,
 
-		/// <summary>
-		/// The member is named Devide; it is referenced by that exact spelling.
-		/// </summary>
 		[Vb6Reference("divSym")]
-		Devide,
+		Divide,
 
 		[Vb6Reference("openbracketSym")]
 		OpenBracket,

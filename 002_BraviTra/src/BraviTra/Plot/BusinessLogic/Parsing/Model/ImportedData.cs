@@ -21,7 +21,7 @@ namespace BraviTra.Plot.BusinessLogic.Parsing.Model
         #region Properties
 
         [Vb6Reference("objid")]
-        public IdentifierType ObjetcId
+        public IdentifierType ObjectId
         { get; set; }
 
         [Vb6Reference("obj")]

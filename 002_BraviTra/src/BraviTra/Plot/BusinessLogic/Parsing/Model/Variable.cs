@@ -171,9 +171,9 @@ namespace BraviTra.Plot.BusinessLogic.Parsing.Model
             {
                 StringValue = Vb6Math.Round(numValue, numPrecision).ToString();
             }
-            catch (Exception error2)
+            catch (Exception exception)
             {
-                Log.Warn($"Failed to convert a number {numValue} / {numPrecision} to a string value. Error: {error2}");
+                Log.Warn($"Failed to convert a number {numValue} / {numPrecision} to a string value. Error: {exception}");
 
                 Type = VariableType.NumberType;
                 NumberValue = numValue;
