@@ -1,5 +1,6 @@
 using BraviTra.Plot.BusinessLogic.LdfObjectDefinition;
 using BraviTra.Plot.BusinessLogic.Model;
+using BraviTra.Plot.BusinessLogic.Parsing;
 using BraviTra.Plot.BusinessLogic.Parsing.Enums;
 using BraviTra.Plot.Common.Attributes;
 using BraviTra.Plot.Common.Enums;
@@ -24,7 +25,7 @@ namespace BraviTra.Plot.BusinessLogic
             // later steps.
             if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.PenwidthId))
             {
-                if ((GetEqualSymbol(ref errorCode) && NoUserInput(0, ref errorCode)))
+                if ((GetEqualSymbol(ref errorCode) && NoUserInput((int)LdfLineIndices.LineWeight, ref errorCode)))
                 {
                     line.LineWeightIndex = ParseVariableToMaxIntegerValue255(ref errorCode);
                 }
@@ -37,7 +38,7 @@ namespace BraviTra.Plot.BusinessLogic
                 {
                     errorCode = ErrorCode.WrongIdentifier;
                 }
-                else if ((GetEqualSymbol(ref errorCode) && NoUserInput(1, ref errorCode)))
+                else if ((GetEqualSymbol(ref errorCode) && NoUserInput((int)LdfLineIndices.Color, ref errorCode)))
                 {
                     line.ColorIndex = ParseVariableToMaxIntegerValue255(ref errorCode);
                 }
@@ -51,11 +52,11 @@ namespace BraviTra.Plot.BusinessLogic
                 {
                     if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.YId))
                     {
-                        line.StartPointCoordinateY = GetCoordinate(3, ref errorCode);
+                        line.StartPointCoordinateY = GetCoordinate((int)LdfLineIndices.StartPointCoordinateY, ref errorCode);
                     }
                     else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.XId))
                     {
-                        line.StartPointCoordinateX = GetCoordinate(4, ref errorCode);
+                        line.StartPointCoordinateX = GetCoordinate((int)LdfLineIndices.StartPointCoordinateX, ref errorCode);
                     }
                 }
             }
@@ -67,17 +68,17 @@ namespace BraviTra.Plot.BusinessLogic
                 {
                     if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.YId))
                     {
-                        line.EndPointCoordinateY = GetCoordinate(5, ref errorCode);
+                        line.EndPointCoordinateY = GetCoordinate((int)LdfLineIndices.EndPointCoordinateY, ref errorCode);
                     }
                     else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.XId))
                     {
-                        line.EndPointCoordinateX = GetCoordinate(6, ref errorCode);
+                        line.EndPointCoordinateX = GetCoordinate((int)LdfLineIndices.EndPointCoordinateX, ref errorCode);
                     }
                 }
             }
             else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.LinetypeId))
             {
-                if ((GetEqualSymbol(ref errorCode) && NoUserInput(2, ref errorCode)))
+                if ((GetEqualSymbol(ref errorCode) && NoUserInput((int)LdfLineIndices.LineType, ref errorCode)))
                 {
                     line.LineTypeIndex = ParseVariableToMaxIntegerValue255(ref errorCode);
                 }
@@ -95,12 +96,12 @@ namespace BraviTra.Plot.BusinessLogic
             ErrorCode errorCode = ErrorCode.Ok;
             // The `as` cast yields null if RawObject is not a TitleText, and the first property
             // assignment would then throw a NullReferenceException.
-            TitleText line = mImportedLayoutControlData.ImportedData.RawObject as TitleText;
+            TitleText titleText = mImportedLayoutControlData.ImportedData.RawObject as TitleText;
             if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.PenwidthId))
             {
                 if ((GetEqualSymbol(ref errorCode) && NoUserInput(0, ref errorCode)))
                 {
-                    line.LineWeightIndex = ParseVariableToMaxIntegerValue255(ref errorCode);
+                    titleText.LineWeightIndex = ParseVariableToMaxIntegerValue255(ref errorCode);
                 }
             }
             else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.PencolorId))
@@ -111,7 +112,7 @@ namespace BraviTra.Plot.BusinessLogic
                 }
                 else if ((GetEqualSymbol(ref errorCode) && NoUserInput(1, ref errorCode)))
                 {
-                    line.ColorIndex = ParseVariableToMaxIntegerValue255(ref errorCode);
+                    titleText.ColorIndex = ParseVariableToMaxIntegerValue255(ref errorCode);
                 }
             }
             else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.PositionId))
@@ -120,11 +121,11 @@ namespace BraviTra.Plot.BusinessLogic
                 {
                     if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.YId))
                     {
-                        line.ReferencePointCoordinateY = GetCoordinate(2, ref errorCode);
+                        titleText.ReferencePointCoordinateY = GetCoordinate(2, ref errorCode);
                     }
                     else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.XId))
                     {
-                        line.ReferencePointCoordinateX = GetCoordinate(3, ref errorCode);
+                        titleText.ReferencePointCoordinateX = GetCoordinate(3, ref errorCode);
                     }
                 }
             }
@@ -133,7 +134,7 @@ namespace BraviTra.Plot.BusinessLogic
                 if (GetIdentifier(ref errorCode))
                 {
                     // The value -1 is only ever kept together with a WrongIdentifier error. In
-                    // that case the `errorCode == 0` test short-circuits, so NoUserInput never
+                    // that case the `errorCode == ErrorCode.Ok` test short-circuits, so NoUserInput never
                     // receives -1.
                     int attributeIndex = -1;
                     if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.HorizontalId))
@@ -151,7 +152,7 @@ namespace BraviTra.Plot.BusinessLogic
                     // Slot 4 holds the horizontal alignment and slot 5 the vertical one. The
                     // alignment keyword after the equals sign is read against whichever slot was
                     // chosen, so for example TOP after a horizontal selector is rejected.
-                    if ((errorCode == 0) && GetEqualSymbol(ref errorCode) && NoUserInput(attributeIndex, ref errorCode))
+                    if ((errorCode == ErrorCode.Ok) && GetEqualSymbol(ref errorCode) && NoUserInput(attributeIndex, ref errorCode))
                     {
                         // A number or string after the equals sign gives NoIdentifier, which is a
                         // different code from an unknown word.
@@ -161,15 +162,15 @@ namespace BraviTra.Plot.BusinessLogic
                             {
                                 if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.LeftId))
                                 {
-                                    line.HorizontalAlignment = HorizontalTextAlignment.Left;
+                                    titleText.HorizontalAlignment = HorizontalTextAlignment.Left;
                                 }
                                 else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.MidId))
                                 {
-                                    line.HorizontalAlignment = HorizontalTextAlignment.Middle;
+                                    titleText.HorizontalAlignment = HorizontalTextAlignment.Middle;
                                 }
                                 else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.RightId))
                                 {
-                                    line.HorizontalAlignment = HorizontalTextAlignment.Right;
+                                    titleText.HorizontalAlignment = HorizontalTextAlignment.Right;
                                 }
                                 else
                                 {
@@ -178,23 +179,23 @@ namespace BraviTra.Plot.BusinessLogic
                             }
                             else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.TopId))
                             {
-                                line.VerticalAlignment = VerticalTextAlignment.Top;
+                                titleText.VerticalAlignment = VerticalTextAlignment.Top;
                             }
                             else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.CapId))
                             {
-                                line.VerticalAlignment = VerticalTextAlignment.Cap;
+                                titleText.VerticalAlignment = VerticalTextAlignment.Cap;
                             }
                             else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.HalfId))
                             {
-                                line.VerticalAlignment = VerticalTextAlignment.Half;
+                                titleText.VerticalAlignment = VerticalTextAlignment.Half;
                             }
                             else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.BaseId))
                             {
-                                line.VerticalAlignment = VerticalTextAlignment.Base;
+                                titleText.VerticalAlignment = VerticalTextAlignment.Base;
                             }
                             else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.BottomId))
                             {
-                                line.VerticalAlignment = VerticalTextAlignment.Bottom;
+                                titleText.VerticalAlignment = VerticalTextAlignment.Bottom;
                             }
                             else
                             {
@@ -212,14 +213,14 @@ namespace BraviTra.Plot.BusinessLogic
             {
                 if ((GetEqualSymbol(ref errorCode) && NoUserInput(6, ref errorCode)))
                 {
-                    line.FontType = ParseVariableToMaxIntegerValue255(ref errorCode);
+                    titleText.FontType = ParseVariableToMaxIntegerValue255(ref errorCode);
                 }
             }
             else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.FontsizeId))
             {
                 if ((GetEqualSymbol(ref errorCode) && NoUserInput(7, ref errorCode)))
                 {
-                    line.FontSizeInMillimeter = GetPositive(ref errorCode);
+                    titleText.FontSizeInMillimeter = GetPositive(ref errorCode);
                 }
             }
             else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.AngleId))
@@ -230,18 +231,18 @@ namespace BraviTra.Plot.BusinessLogic
                     // excludes negative input. Values above 400 are reported as a domain error,
                     // and exactly 400 is folded to 0 because it is the same direction, so the
                     // stored angle stays in [0, 400).
-                    line.FontOrientationInGon = GetPositive(ref errorCode);
-                    if ((errorCode == 0))
+                    titleText.FontOrientationInGon = GetPositive(ref errorCode);
+                    if ((errorCode == ErrorCode.Ok))
                     {
                         // The range check runs only when parsing succeeded, so a parse error is
                         // not overwritten by Domain.
-                        if ((line.FontOrientationInGon > 400))
+                        if ((titleText.FontOrientationInGon > 400))
                         {
                             errorCode = ErrorCode.Domain;
                         }
-                        else if ((line.FontOrientationInGon == 400))
+                        else if ((titleText.FontOrientationInGon == 400))
                         {
-                            line.FontOrientationInGon = 0;
+                            titleText.FontOrientationInGon = 0;
                         }
                     }
                 }
@@ -250,7 +251,7 @@ namespace BraviTra.Plot.BusinessLogic
             {
                 if ((GetEqualSymbol(ref errorCode) && NoUserInput(9, ref errorCode)))
                 {
-                    line.Text = GetString(ref errorCode);
+                    titleText.Text = GetString(ref errorCode);
                 }
             }
             else
@@ -265,12 +266,12 @@ namespace BraviTra.Plot.BusinessLogic
         private ErrorCode DefineUserSymbol()
         {
             ErrorCode errorCode = ErrorCode.Ok;
-            UserSymbol line = mImportedLayoutControlData.ImportedData.RawObject as UserSymbol;
+            UserSymbol userSymbol = mImportedLayoutControlData.ImportedData.RawObject as UserSymbol;
             if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.PenwidthId))
             {
                 if ((GetEqualSymbol(ref errorCode) && NoUserInput(0, ref errorCode)))
                 {
-                    line.LineWeightIndex = ParseVariableToMaxIntegerValue255(ref errorCode);
+                    userSymbol.LineWeightIndex = ParseVariableToMaxIntegerValue255(ref errorCode);
                 }
             }
             else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.PencolorId))
@@ -281,7 +282,7 @@ namespace BraviTra.Plot.BusinessLogic
                 }
                 else if ((GetEqualSymbol(ref errorCode) && NoUserInput(1, ref errorCode)))
                 {
-                    line.ColorIndex = ParseVariableToMaxIntegerValue255(ref errorCode);
+                    userSymbol.ColorIndex = ParseVariableToMaxIntegerValue255(ref errorCode);
                 }
             }
             else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.PositionId))
@@ -290,11 +291,11 @@ namespace BraviTra.Plot.BusinessLogic
                 {
                     if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.YId))
                     {
-                        line.ReferencePointCoordinateY = GetCoordinate(2, ref errorCode);
+                        userSymbol.ReferencePointCoordinateY = GetCoordinate(2, ref errorCode);
                     }
                     else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.XId))
                     {
-                        line.ReferencePointCoordinateX = GetCoordinate(3, ref errorCode);
+                        userSymbol.ReferencePointCoordinateX = GetCoordinate(3, ref errorCode);
                     }
                 }
             }
@@ -302,7 +303,7 @@ namespace BraviTra.Plot.BusinessLogic
             {
                 if ((GetEqualSymbol(ref errorCode) && NoUserInput(4, ref errorCode)))
                 {
-                    line.SymbolCode = ParseVariableToMaxIntegerValue255(ref errorCode);
+                    userSymbol.SymbolCode = ParseVariableToMaxIntegerValue255(ref errorCode);
                 }
             }
             else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.AngleId))
@@ -311,16 +312,16 @@ namespace BraviTra.Plot.BusinessLogic
                 {
                     // Same gon rule as for title texts: above 400 is a domain error and 400
                     // becomes 0. For example, 400 is stored as 0 and 399.5 is kept.
-                    line.SymbolOrientationInGon = GetPositive(ref errorCode);
-                    if ((errorCode == 0))
+                    userSymbol.SymbolOrientationInGon = GetPositive(ref errorCode);
+                    if ((errorCode == ErrorCode.Ok))
                     {
-                        if ((line.SymbolOrientationInGon > 400))
+                        if ((userSymbol.SymbolOrientationInGon > 400))
                         {
                             errorCode = ErrorCode.Domain;
                         }
-                        else if ((line.SymbolOrientationInGon == 400))
+                        else if ((userSymbol.SymbolOrientationInGon == 400))
                         {
-                            line.SymbolOrientationInGon = 0;
+                            userSymbol.SymbolOrientationInGon = 0;
                         }
                     }
                 }
@@ -336,7 +337,7 @@ namespace BraviTra.Plot.BusinessLogic
         private ErrorCode DefineNorthSymbol()
         {
             ErrorCode errorCode = ErrorCode.Ok;
-            NorthSymbol line = mImportedLayoutControlData.ImportedData.RawObject as NorthSymbol;
+            NorthSymbol northSymbol = mImportedLayoutControlData.ImportedData.RawObject as NorthSymbol;
             if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.WinidId))
             {
                 if ((GetEqualSymbol(ref errorCode) && NoUserInput(0, ref errorCode)))
@@ -344,14 +345,14 @@ namespace BraviTra.Plot.BusinessLogic
                     // A north symbol refers to a plot window by index, so it allows the wider
                     // 0..65535 range that window indices use, not the 0..255 range of pen
                     // settings.
-                    line.PlotWindowIndex = ParseVariableToMaxIntegerValue65535(ref errorCode);
+                    northSymbol.PlotWindowIndex = ParseVariableToMaxIntegerValue65535(ref errorCode);
                 }
             }
             else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.PenwidthId))
             {
                 if ((GetEqualSymbol(ref errorCode) && NoUserInput(1, ref errorCode)))
                 {
-                    line.LineWeightIndex = ParseVariableToMaxIntegerValue255(ref errorCode);
+                    northSymbol.LineWeightIndex = ParseVariableToMaxIntegerValue255(ref errorCode);
                 }
             }
             else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.PencolorId))
@@ -362,7 +363,7 @@ namespace BraviTra.Plot.BusinessLogic
                 }
                 else if ((GetEqualSymbol(ref errorCode) && NoUserInput(2, ref errorCode)))
                 {
-                    line.ColorIndex = ParseVariableToMaxIntegerValue255(ref errorCode);
+                    northSymbol.ColorIndex = ParseVariableToMaxIntegerValue255(ref errorCode);
                 }
             }
             else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.PositionId))
@@ -371,11 +372,11 @@ namespace BraviTra.Plot.BusinessLogic
                 {
                     if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.YId))
                     {
-                        line.ReferencePointCoordinateY = GetCoordinate(3, ref errorCode);
+                        northSymbol.ReferencePointCoordinateY = GetCoordinate(3, ref errorCode);
                     }
                     else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.XId))
                     {
-                        line.ReferencePointCoordinateX = GetCoordinate(4, ref errorCode);
+                        northSymbol.ReferencePointCoordinateX = GetCoordinate(4, ref errorCode);
                     }
                 }
             }
@@ -383,7 +384,7 @@ namespace BraviTra.Plot.BusinessLogic
             {
                 if ((GetEqualSymbol(ref errorCode) && NoUserInput(5, ref errorCode)))
                 {
-                    line.SymbolCode = ParseVariableToMaxIntegerValue255(ref errorCode);
+                    northSymbol.SymbolCode = ParseVariableToMaxIntegerValue255(ref errorCode);
                 }
             }
             else
@@ -396,21 +397,21 @@ namespace BraviTra.Plot.BusinessLogic
         private ErrorCode DefinePlotWindow()
         {
             ErrorCode errorCode = ErrorCode.Ok;
-            PlotWindow line = mImportedLayoutControlData.ImportedData.RawObject as PlotWindow;
+            PlotWindow plotWindow = mImportedLayoutControlData.ImportedData.RawObject as PlotWindow;
             if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.WinidId))
             {
                 if ((GetEqualSymbol(ref errorCode) && NoUserInput(0, ref errorCode)))
                 {
                     // The window index uses the 0..65535 range, matching the PlotWindowIndex that
                     // north symbols refer to.
-                    line.WindowIndex = ParseVariableToMaxIntegerValue65535(ref errorCode);
+                    plotWindow.WindowIndex = ParseVariableToMaxIntegerValue65535(ref errorCode);
                 }
             }
             else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.PenwidthId))
             {
                 if ((GetEqualSymbol(ref errorCode) && NoUserInput(1, ref errorCode)))
                 {
-                    line.LineWeightIndex = ParseVariableToMaxIntegerValue255(ref errorCode);
+                    plotWindow.LineWeightIndex = ParseVariableToMaxIntegerValue255(ref errorCode);
                 }
             }
             else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.PencolorId))
@@ -421,7 +422,7 @@ namespace BraviTra.Plot.BusinessLogic
                 }
                 else if ((GetEqualSymbol(ref errorCode) && NoUserInput(2, ref errorCode)))
                 {
-                    line.ColorIndex = ParseVariableToMaxIntegerValue255(ref errorCode);
+                    plotWindow.ColorIndex = ParseVariableToMaxIntegerValue255(ref errorCode);
                 }
             }
             else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.PositionId))
@@ -430,11 +431,11 @@ namespace BraviTra.Plot.BusinessLogic
                 {
                     if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.YId))
                     {
-                        line.BottomLeftCornerPlanCoordinateYInMm = GetCoordinate(3, ref errorCode);
+                        plotWindow.BottomLeftCornerPlanCoordinateYInMm = GetCoordinate(3, ref errorCode);
                     }
                     else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.XId))
                     {
-                        line.BottomLeftCornerPlanCoordinateXInMm = GetCoordinate(4, ref errorCode);
+                        plotWindow.BottomLeftCornerPlanCoordinateXInMm = GetCoordinate(4, ref errorCode);
                     }
                 }
             }
@@ -444,11 +445,11 @@ namespace BraviTra.Plot.BusinessLogic
                 {
                     if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.YId))
                     {
-                        line.TopRightCornerPlanCoordinateYInMm = GetCoordinate(5, ref errorCode);
+                        plotWindow.TopRightCornerPlanCoordinateYInMm = GetCoordinate(5, ref errorCode);
                     }
                     else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.XId))
                     {
-                        line.TopRightCornerPlanCoordinateXInMm = GetCoordinate(6, ref errorCode);
+                        plotWindow.TopRightCornerPlanCoordinateXInMm = GetCoordinate(6, ref errorCode);
                     }
                 }
             }
@@ -456,20 +457,20 @@ namespace BraviTra.Plot.BusinessLogic
             {
                 if (GetCoordinateIds(ref errorCode))
                 {
-                    double num = 0;
+                    double worldCoordinate = 0;
                     if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.YId))
                     {
                         // World coordinates go through GetDoubleAttribute rather than
                         // GetCoordinate. They are written to the window only when that call
                         // reports success, so a failed parse leaves the previous value in place.
-                        if (GetDoubleAttribute(7, ref num, ref errorCode))
+                        if (GetDoubleAttribute(7, ref worldCoordinate, ref errorCode))
                         {
-                            line.WindowMiddlePointWorldCoordinateY = num;
+                            plotWindow.WindowMiddlePointWorldCoordinateY = worldCoordinate;
                         }
                     }
-                    else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.XId) && GetDoubleAttribute(8, ref num, ref errorCode))
+                    else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.XId) && GetDoubleAttribute(8, ref worldCoordinate, ref errorCode))
                     {
-                        line.WindowMiddlePointWorldCoordinateX = num;
+                        plotWindow.WindowMiddlePointWorldCoordinateX = worldCoordinate;
                     }
                 }
             }
@@ -477,7 +478,7 @@ namespace BraviTra.Plot.BusinessLogic
             {
                 if ((GetEqualSymbol(ref errorCode) && NoUserInput(9, ref errorCode)))
                 {
-                    line.RotationAngleOfSituationInGon = GetPositive(ref errorCode);
+                    plotWindow.RotationAngleOfSituationInGon = GetPositive(ref errorCode);
                 }
             }
             else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.ScaleId))
@@ -486,7 +487,7 @@ namespace BraviTra.Plot.BusinessLogic
                 {
                     // The scale is stored as an integer. Any fractional part of the parsed
                     // positive value is removed by Vb6Math.AbsoluteIntValue.
-                    line.WindowScale = Vb6Math.AbsoluteIntValue(GetPositive(ref errorCode));
+                    plotWindow.WindowScale = Vb6Math.AbsoluteIntValue(GetPositive(ref errorCode));
                 }
             }
             else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.FeaturesId))
@@ -501,52 +502,52 @@ namespace BraviTra.Plot.BusinessLogic
                         // Every flag is cleared before the list is read. The FEATURES line is
                         // therefore the complete set: any flag not named ends up false, and an
                         // empty list turns all of them off.
-                        line.DrawFrameBorder = false;
-                        line.DrawGrid = false;
-                        line.DrawLeftGridRuler = false;
-                        line.DrawBottomGridRuler = false;
-                        line.DrawRightGridRuler = false;
-                        line.DrawTopGridRuler = false;
-                        line.DrawNorthSymbol = false;
-                        line.HideLineOnConflict = false;
+                        plotWindow.DrawFrameBorder = false;
+                        plotWindow.DrawGrid = false;
+                        plotWindow.DrawLeftGridRuler = false;
+                        plotWindow.DrawBottomGridRuler = false;
+                        plotWindow.DrawRightGridRuler = false;
+                        plotWindow.DrawTopGridRuler = false;
+                        plotWindow.DrawNorthSymbol = false;
+                        plotWindow.HideLineOnConflict = false;
                         // The line is read one identifier at a time until the end of the line.
                         // Naming a flag twice just sets it again. The loop stops at the first
                         // error.
-                        while ((errorCode == 0) && mImportedLayoutControlData.CurrentSymbol != SymbolType.EndOfLine)
+                        while ((errorCode == ErrorCode.Ok) && mImportedLayoutControlData.CurrentSymbol != SymbolType.EndOfLine)
                         {
                             if ((mImportedLayoutControlData.CurrentSymbol == SymbolType.Identifier))
                             {
                                 if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.WinframeId))
                                 {
-                                    line.DrawFrameBorder = true;
+                                    plotWindow.DrawFrameBorder = true;
                                 }
                                 else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.GridsymId))
                                 {
-                                    line.DrawGrid = true;
+                                    plotWindow.DrawGrid = true;
                                 }
                                 else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.LeftlabelId))
                                 {
-                                    line.DrawLeftGridRuler = true;
+                                    plotWindow.DrawLeftGridRuler = true;
                                 }
                                 else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.LowerlabelId))
                                 {
-                                    line.DrawBottomGridRuler = true;
+                                    plotWindow.DrawBottomGridRuler = true;
                                 }
                                 else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.RightlabelId))
                                 {
-                                    line.DrawRightGridRuler = true;
+                                    plotWindow.DrawRightGridRuler = true;
                                 }
                                 else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.UpperlabelId))
                                 {
-                                    line.DrawTopGridRuler = true;
+                                    plotWindow.DrawTopGridRuler = true;
                                 }
                                 else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.NorthsymId))
                                 {
-                                    line.DrawNorthSymbol = true;
+                                    plotWindow.DrawNorthSymbol = true;
                                 }
                                 else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.HidelnId))
                                 {
-                                    line.HideLineOnConflict = true;
+                                    plotWindow.HideLineOnConflict = true;
                                 }
                                 else
                                 {
@@ -555,7 +556,7 @@ namespace BraviTra.Plot.BusinessLogic
                                 // The parser advances only after a flag is accepted, so on an
                                 // error the offending symbol stays current for the caller's
                                 // report.
-                                if ((errorCode == 0))
+                                if ((errorCode == ErrorCode.Ok))
                                 {
                                     NextSymbol();
                                 }
@@ -566,7 +567,7 @@ namespace BraviTra.Plot.BusinessLogic
                             }
                         }
                     }
-                    if ((errorCode == 0))
+                    if ((errorCode == ErrorCode.Ok))
                     {
                         // Slots 12 to 17 take the input mode of slot 11, the FEATURES slot, while
                         // keeping their own prompt texts. This lets the whole feature group follow
@@ -586,11 +587,11 @@ namespace BraviTra.Plot.BusinessLogic
                     {
                         if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.FullId))
                         {
-                            line.WindowMode = DisplayMode.FullWindow;
+                            plotWindow.WindowMode = DisplayMode.FullWindow;
                         }
                         else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.SelectedId))
                         {
-                            line.WindowMode = DisplayMode.Selected;
+                            plotWindow.WindowMode = DisplayMode.Selected;
                         }
                         else
                         {
@@ -639,27 +640,27 @@ namespace BraviTra.Plot.BusinessLogic
                     // The selected slot decides which distance field receives the parsed double.
                     // GetDouble is used here, not GetPositive, so these distances are not limited
                     // to positive values by this method.
-                    if ((errorCode == 0) && GetEqualSymbol(ref errorCode) && NoUserInput(attributeIndex, ref errorCode))
+                    if ((errorCode == ErrorCode.Ok) && GetEqualSymbol(ref errorCode) && NoUserInput(attributeIndex, ref errorCode))
                     {
                         if ((attributeIndex == 19))
                         {
-                            line.DistanceBetweenCenterToLeftGridRuler = GetDouble(ref errorCode);
+                            plotWindow.DistanceBetweenCenterToLeftGridRuler = GetDouble(ref errorCode);
                         }
                         else if ((attributeIndex == 20))
                         {
-                            line.DistanceBetweenCenterToBottomGridRuler = GetDouble(ref errorCode);
+                            plotWindow.DistanceBetweenCenterToBottomGridRuler = GetDouble(ref errorCode);
                         }
                         else if ((attributeIndex == 21))
                         {
-                            line.DistanceBetweenCenterToRightGridRuler = GetDouble(ref errorCode);
+                            plotWindow.DistanceBetweenCenterToRightGridRuler = GetDouble(ref errorCode);
                         }
                         else if ((attributeIndex == 22))
                         {
-                            line.DistanceBetweenCenterToTopGridRuler = GetDouble(ref errorCode);
+                            plotWindow.DistanceBetweenCenterToTopGridRuler = GetDouble(ref errorCode);
                         }
                         else if ((attributeIndex == 25))
                         {
-                            line.HidingDistanceOnLineConflict = GetDouble(ref errorCode);
+                            plotWindow.HidingDistanceOnLineConflict = GetDouble(ref errorCode);
                         }
                     }
                 }
@@ -668,7 +669,7 @@ namespace BraviTra.Plot.BusinessLogic
             {
                 if ((GetEqualSymbol(ref errorCode) && NoUserInput(23, ref errorCode)))
                 {
-                    line.GridRulerWidthInMm = GetPositive(ref errorCode);
+                    plotWindow.GridRulerWidthInMm = GetPositive(ref errorCode);
                 }
             }
             else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.LabelalignId))
@@ -682,15 +683,15 @@ namespace BraviTra.Plot.BusinessLogic
                     {
                         if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.OuterId))
                         {
-                            line.GridRulerAlignment = GridRulerAlignment.Outside;
+                            plotWindow.GridRulerAlignment = GridRulerAlignment.Outside;
                         }
                         else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.CenterId))
                         {
-                            line.GridRulerAlignment = GridRulerAlignment.Centered;
+                            plotWindow.GridRulerAlignment = GridRulerAlignment.Centered;
                         }
                         else if ((mImportedLayoutControlData.CurrentIdentifier == IdentifierType.InnerId))
                         {
-                            line.GridRulerAlignment = GridRulerAlignment.Inside;
+                            plotWindow.GridRulerAlignment = GridRulerAlignment.Inside;
                         }
                         else
                         {

@@ -4,6 +4,7 @@ using BraviTra.Plot.BusinessLogic.Parsing;
 using BraviTra.Plot.BusinessLogic.Parsing.Enums;
 using BraviTra.Plot.BusinessLogic.Parsing.Model;
 using BraviTra.Plot.Common.Attributes;
+using BraviTra.Plot.Common.Enums;
 using BraviTra.Plot.Common.Extensions;
 using BraviTra.Plot.Common.Math;
 using BraviTra.Plot.ResourceAccess.GeoSystemAccess;
@@ -120,11 +121,11 @@ namespace BraviTra.Plot.BusinessLogic
                                 false);
                         }
                         line.InitializeDialog(ref dialog);
-                        // The dialog repeats until ExtendedEdit returns nonzero or the user
+                        // The dialog repeats until ExtendedEdit returns something other than Cancel or the user
                         // confirms the abort; saving on that path is left to ExtendedEdit.
                         do
                         {
-                            if (dialog.ExtendedEdit(this, line) != 0)
+                            if (dialog.ExtendedEdit(this, line) != DialogEditResult.Cancel)
                             {
                                 result = true;
                                 break;
@@ -258,7 +259,7 @@ namespace BraviTra.Plot.BusinessLogic
                         arc.InitializeDialog(ref dialog);
                         do
                         {
-                            if (dialog.ExtendedEdit(this, arc) != 0)
+                            if (dialog.ExtendedEdit(this, arc) != DialogEditResult.Cancel)
                             {
                                 result = true;
                                 break;
@@ -311,7 +312,6 @@ namespace BraviTra.Plot.BusinessLogic
             catch (ArgumentNullException e)
             {
                 ShowImportError(4);
-                header = null;
                 Log.Error($"Creation of Header failed. Error: {e}");
                 return result;
             }
@@ -364,7 +364,7 @@ namespace BraviTra.Plot.BusinessLogic
                     header.InitializeDialog(ref dialog);
                     do
                     {
-                        if (dialog.ExtendedEdit(this, header) != 0)
+                        if (dialog.ExtendedEdit(this, header) != DialogEditResult.Cancel)
                         {
                             result = true;
                             break;
@@ -533,14 +533,13 @@ namespace BraviTra.Plot.BusinessLogic
             {
                 // The running operator starts as Plus, so the first term is added to the
                 // variable's current value rather than replacing it.
-                SymbolType symbolType = SymbolType.Plus;
+                SymbolType lastOperator = SymbolType.Plus;
                 // The first term must be a number or variable name. The flag flips after every
                 // accepted symbol, so numbers and plus or minus signs must alternate; "3 + + 4"
                 // fails with NoNumber and "3 4" fails with NoOperator.
                 bool expectNumber = (mImportedLayoutControlData.CurrentSymbol == SymbolType.Number) || (mImportedLayoutControlData.CurrentSymbol == SymbolType.VariableName);
                 while (true)
                 {
-                    bool endLoop = false;
                     // Reaching end of line is the only successful exit, so a trailing operator
                     // such as "3 +" still returns true with the value computed so far.
                     if (mImportedLayoutControlData.CurrentSymbol == SymbolType.EndOfLine)
@@ -557,11 +556,11 @@ namespace BraviTra.Plot.BusinessLogic
                             // minus or end of line, which is why no NextSymbol call follows here.
                             if (EvaluateInnerExpression(inner, ref error))
                             {
-                                if (symbolType == SymbolType.Plus)
+                                if (lastOperator == SymbolType.Plus)
                                 {
                                     Add(variable, inner, ref error);
                                 }
-                                else if (symbolType == SymbolType.Minus)
+                                else if (lastOperator == SymbolType.Minus)
                                 {
                                     Subtract(variable, inner, ref error);
                                 }
@@ -581,7 +580,7 @@ namespace BraviTra.Plot.BusinessLogic
                         }
                         else
                         {
-                            symbolType = mImportedLayoutControlData.CurrentSymbol;
+                            lastOperator = mImportedLayoutControlData.CurrentSymbol;
                             // Only the operator branch advances the symbol here; the number branch
                             // relies on EvaluateInnerExpression having done so.
                             NextSymbol();
@@ -594,8 +593,7 @@ namespace BraviTra.Plot.BusinessLogic
 
                     // Any error from Add, Subtract or the inner expression ends the loop and the
                     // method returns false, leaving the variable partly updated.
-                    endLoop = error != ErrorCode.Ok;
-                    if (endLoop)
+                    if (error != ErrorCode.Ok)
                     {
                         break;
                     }
@@ -706,9 +704,9 @@ namespace BraviTra.Plot.BusinessLogic
 
                 // Precision is capped at 32 after every operand, so long chains of multiplications
                 // cannot grow it without bound.
-                if (variable.Precision > 32)
+                if (variable.Precision > MaximumPrecision)
                 {
-                    variable.Precision = 32;
+                    variable.Precision = MaximumPrecision;
                 }
                 NextSymbol();
                 if (mImportedLayoutControlData.CurrentSymbol == SymbolType.Multiply ||

@@ -20,7 +20,7 @@ namespace BraviTra.Plot.BusinessLogic
 {
     internal partial class LdfParser : IParser, IDisposable
     {
-        #region Private Methodes
+        #region Private Methods
 
         /// <summary>
         ///		Returns the index of the first invalid Item if there are any, 0 otherwise.
@@ -124,8 +124,8 @@ namespace BraviTra.Plot.BusinessLogic
             else
             {
                 // With no '#' marker the field takes the screen width left after the prompt text,
-                // and is never narrower than 1. For example, with MaxScreenWidth 80 and a
-                // 30-character prompt the field is 50 wide.
+                // and is never narrower than 1. For example, with MaxScreenWidth 78 and a
+                // 30-character prompt the field is 48 wide.
                 result = MaxScreenWidth - promptTextLength;
                 if (result < 1)
                 {
@@ -145,7 +145,7 @@ namespace BraviTra.Plot.BusinessLogic
             {
                 mImportedLayoutControlData.IsSelectionListDefined = false;
                 // A list must hold between 1 and 31 items.
-                if (data.SelectionList.Count <= 0 || data.SelectionList.Count >= 32)
+                if (data.SelectionList.Count <= 0 || data.SelectionList.Count >= MaxSelectionListCount)
                 {
                     ShowImportError(19);
                     return result;
@@ -661,10 +661,10 @@ namespace BraviTra.Plot.BusinessLogic
                 ShowImportError(3); //No layout is defined!
                 return isInserted;
             }
-            CenterCoords centerCoordsId = null;
+            CenterCoords centerCoords = null;
             try
             {
-                centerCoordsId = new CenterCoords(mTranslator, mTargetSystem);
+                centerCoords = new CenterCoords(mTranslator, mTargetSystem);
             }
             catch (Exception ex)
             {
@@ -690,51 +690,51 @@ namespace BraviTra.Plot.BusinessLogic
                     CenterCoords importedCenterCoords = importedData.RawObject as CenterCoords;
                     if (i == 0)
                     {
-                        centerCoordsId.PlotWindowIndex = importedCenterCoords.PlotWindowIndex;
+                        centerCoords.PlotWindowIndex = importedCenterCoords.PlotWindowIndex;
                     }
                     else if (i == 1)
                     {
-                        centerCoordsId.LineWeightIndex = importedCenterCoords.LineWeightIndex;
+                        centerCoords.LineWeightIndex = importedCenterCoords.LineWeightIndex;
                     }
                     else if (i == 2)
                     {
-                        centerCoordsId.ColorIndex = importedCenterCoords.ColorIndex;
+                        centerCoords.ColorIndex = importedCenterCoords.ColorIndex;
                     }
                     else if (i == 3)
                     {
-                        centerCoordsId.ReferencePointCoordinateY = importedCenterCoords.ReferencePointCoordinateY;
+                        centerCoords.ReferencePointCoordinateY = importedCenterCoords.ReferencePointCoordinateY;
                     }
                     else if (i == 4)
                     {
-                        centerCoordsId.ReferencePointCoordinateX = importedCenterCoords.ReferencePointCoordinateX;
+                        centerCoords.ReferencePointCoordinateX = importedCenterCoords.ReferencePointCoordinateX;
                     }
                     else if (i == 5)
                     {
-                        centerCoordsId.HorizontalAlignment = importedCenterCoords.HorizontalAlignment;
+                        centerCoords.HorizontalAlignment = importedCenterCoords.HorizontalAlignment;
                     }
                     else if (i == 6)
                     {
-                        centerCoordsId.VerticalAlignment = importedCenterCoords.VerticalAlignment;
+                        centerCoords.VerticalAlignment = importedCenterCoords.VerticalAlignment;
                     }
                     else if (i == 7)
                     {
-                        centerCoordsId.FontType = importedCenterCoords.FontType;
+                        centerCoords.FontType = importedCenterCoords.FontType;
                     }
                     else if (i == 8)
                     {
-                        centerCoordsId.FontSizeInMillimeter = importedCenterCoords.FontSizeInMillimeter;
+                        centerCoords.FontSizeInMillimeter = importedCenterCoords.FontSizeInMillimeter;
                     }
                     else if (i == 9)
                     {
-                        centerCoordsId.FontOrientationInGon = importedCenterCoords.FontOrientationInGon;
+                        centerCoords.FontOrientationInGon = importedCenterCoords.FontOrientationInGon;
                     }
                     else if (i == 10)
                     {
-                        centerCoordsId.Pattern = importedCenterCoords.Pattern;
+                        centerCoords.Pattern = importedCenterCoords.Pattern;
                     }
                     else if (i == 11)
                     {
-                        centerCoordsId.Format = importedCenterCoords.Format;
+                        centerCoords.Format = importedCenterCoords.Format;
                     }
                     if (atr.AttributeInputMode == InputMode.User)
                     {
@@ -751,13 +751,13 @@ namespace BraviTra.Plot.BusinessLogic
                     dlgGetData.SetDialogTitle(CenterCoordsPromptBaseIndex);
                     for (int i = 0; i < CenterCoords.MaximalNumberOfAttributes; i++)
                     {
-                        dlgGetData.InitializeInputFieldRow(i + 1, importedData.InputInformationAttributes[i].InputRequestPromptText, importedData.InputInformationAttributes[i].AttributeInputMode == InputMode.User, centerCoordsId.InputFieldLength(i + 1));
+                        dlgGetData.InitializeInputFieldRow(i + 1, importedData.InputInformationAttributes[i].InputRequestPromptText, importedData.InputInformationAttributes[i].AttributeInputMode == InputMode.User, centerCoords.InputFieldLength(i + 1));
                     }
 
-                    centerCoordsId.InitializeDialog(ref dlgGetData);
+                    centerCoords.InitializeDialog(ref dlgGetData);
                     do
                     {
-                        if (dlgGetData.ExtendedEdit(this, centerCoordsId) != DialogEditResult.Cancel)
+                        if (dlgGetData.ExtendedEdit(this, centerCoords) != DialogEditResult.Cancel)
                         {
                             isInserted = true;
                             break;
@@ -771,14 +771,14 @@ namespace BraviTra.Plot.BusinessLogic
                     ShowImportError(2);
                 }
             }
-            else if (centerCoordsId.Validate())
+            else if (centerCoords.Validate())
             {
                 // Still reported as inserted when the Pattern is empty, even though nothing is
                 // saved.
                 isInserted = true;
-                if (!String.IsNullOrEmpty(centerCoordsId.Pattern))
+                if (!String.IsNullOrEmpty(centerCoords.Pattern))
                 {
-                    mTargetSystem.SaveCenterCoords(centerCoordsId);
+                    mTargetSystem.SaveCenterCoords(centerCoords);
                 }
             }
 

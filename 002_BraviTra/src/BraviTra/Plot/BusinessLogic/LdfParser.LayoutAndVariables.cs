@@ -585,13 +585,13 @@ namespace BraviTra.Plot.BusinessLogic
         {
             // A number variable is read so that expressions and variable references go through the
             // same path as literal numbers.
-            var var = new Variable(VariableType.NumberType);
-            if (GetNumericVariable(ref var, ref errorCode))
+            var numberVariable = new Variable(VariableType.NumberType);
+            if (GetNumericVariable(ref numberVariable, ref errorCode))
             {
                 // A missing value counts as out of range, just as a negative one does.
-                if (var.NumberValue.HasValue && var.NumberValue >= 0)
+                if (numberVariable.NumberValue.HasValue && numberVariable.NumberValue >= 0)
                 {
-                    return var.NumberValue.Value;
+                    return numberVariable.NumberValue.Value;
                 }
 
                 errorCode = ErrorCode.Domain;
@@ -610,10 +610,10 @@ namespace BraviTra.Plot.BusinessLogic
         [Vb6Reference("GetStr")]
         private string GetString(ref ErrorCode errorCode)
         {
-            var var = new Variable(VariableType.String);
-            if (GetStringVariable(ref var, ref errorCode))
+            var stringVariable = new Variable(VariableType.String);
+            if (GetStringVariable(ref stringVariable, ref errorCode))
             {
-                return var.StringValue;
+                return stringVariable.StringValue;
             }
 
             // On failure an empty string is returned, and only the error code shows that the read
@@ -637,7 +637,7 @@ namespace BraviTra.Plot.BusinessLogic
             // list gives ListLimitExceeded and nothing is added.
             if (!mImportedLayoutControlData.IsSelectionListDefined)
             {
-                if (mImportedLayoutControlData.ImportedData.SelectionList.Count < 32)
+                if (mImportedLayoutControlData.ImportedData.SelectionList.Count < MaxSelectionListCount)
                 {
                     mImportedLayoutControlData.IsSelectionListDefined = true;
                     currentItem = new ListItem();
@@ -832,11 +832,11 @@ namespace BraviTra.Plot.BusinessLogic
                         {
                             // The prompt is prefixed with @ for numbers and $ for strings, so a
                             // variable named Width is shown as "@Width".
-                            currentVariable.RequestPromptText = "@" + currentVariable.RequestPromptText;
+                            currentVariable.RequestPromptText = NumberId + currentVariable.RequestPromptText;
                         }
                         else if (currentVariable.Type == VariableType.String)
                         {
-                            currentVariable.RequestPromptText = "$" + currentVariable.RequestPromptText;
+                            currentVariable.RequestPromptText = StringId + currentVariable.RequestPromptText;
                         }
                     }
                 }
@@ -846,9 +846,9 @@ namespace BraviTra.Plot.BusinessLogic
             {
                 // Second pass: builds one dialog row per input variable, with row numbers starting
                 // at 1.
-                DlgGetData DlgGetData = new DlgGetData(mTranslator);
+                DlgGetData getDataDialog = new DlgGetData(mTranslator);
 
-                DlgGetData.SetDialogTitle(VariableRequestPromptBaseIndex);
+                getDataDialog.SetDialogTitle(VariableRequestPromptBaseIndex);
                 int fieldIndex = 0;
                 // The flag is reused to mean "at least one row needs the user to edit it".
                 requestInput = false;
@@ -878,7 +878,7 @@ namespace BraviTra.Plot.BusinessLogic
                         // A ListIndex other than -1 refers to an entry in SelectionList, and its
                         // elements are offered in a combo box.
                         bool hasComboBox = currentVariable.ListIndex != -1;
-                        DlgGetData.InitializeInputFieldRow(fieldIndex,
+                        getDataDialog.InitializeInputFieldRow(fieldIndex,
                             currentVariable.RequestPromptText,
                             readOnly,
                             VariableFieldLength(currentVariable.RequestPromptText),
@@ -887,7 +887,7 @@ namespace BraviTra.Plot.BusinessLogic
                         if (hasComboBox)
                         {
                             string elementString = GetListItemString(currentVariable);
-                            DlgGetData.SetValuesToComboBox(fieldIndex, 
+                            getDataDialog.SetValuesToComboBox(fieldIndex, 
                                 elementString, 
                                 data.SelectionList[currentVariable.ListIndex].ElementText);
                         }
@@ -895,15 +895,15 @@ namespace BraviTra.Plot.BusinessLogic
                         {
                             // Assumes a number variable always holds a value; .Value throws if
                             // NumberValue is null.
-                            DlgGetData.SetValueToInputField(fieldIndex, currentVariable.NumberValue.Value, currentVariable.Precision);
+                            getDataDialog.SetValueToInputField(fieldIndex, currentVariable.NumberValue.Value, currentVariable.Precision);
                         }
                         else if (currentVariable.Type == VariableType.String)
                         {
-                            DlgGetData.SetValueToInputField(fieldIndex, currentVariable.StringValue);
+                            getDataDialog.SetValueToInputField(fieldIndex, currentVariable.StringValue);
                         }
                         else
                         {
-                            DlgGetData.SetValueToInputField(fieldIndex, string.Empty);
+                            getDataDialog.SetValueToInputField(fieldIndex, string.Empty);
                         }
                     }
                 }
@@ -915,7 +915,7 @@ namespace BraviTra.Plot.BusinessLogic
                     // returns false.
                     do
                     {
-                        if (DlgGetData.ExtendedEdit(this, null) != DialogEditResult.Cancel)
+                        if (getDataDialog.ExtendedEdit(this, null) != DialogEditResult.Cancel)
                         {
                             areVariablesSet = true;
                             break;
@@ -927,7 +927,7 @@ namespace BraviTra.Plot.BusinessLogic
                 {
                     // With no rows to edit, the preset values are checked without showing the
                     // dialog and then stored by SetVariables.
-                    if (ValidateUserInput(DlgGetData, data, true) == 0)
+                    if (ValidateUserInput(getDataDialog, data, true) == 0)
                     {
                         areVariablesSet = true;
                         SetVariables(data);
@@ -935,8 +935,8 @@ namespace BraviTra.Plot.BusinessLogic
                 }
 
                 // The dialog is closed on every path, whether or not input was taken.
-                DlgGetData.Close();
-                DlgGetData = null;
+                getDataDialog.Close();
+                getDataDialog = null;
             }
             else
             {

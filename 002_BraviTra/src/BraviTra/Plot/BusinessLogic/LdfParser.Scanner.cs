@@ -101,7 +101,7 @@ namespace BraviTra.Plot.BusinessLogic {
                 NextCharacter();
             } else if (mImportedLayoutControlData.CurrentCharacter >= CharExtensions.ConvertCharacterToNumber('0') && mImportedLayoutControlData.CurrentCharacter <= CharExtensions.ConvertCharacterToNumber('9')) {
                 AnyNumber();
-            } else if (mImportedLayoutControlData.CurrentCharacter == CharExtensions.ConvertCharacterToNumber('@') || mImportedLayoutControlData.CurrentCharacter == CharExtensions.ConvertCharacterToNumber('$')) { // vb6: 36 $
+            } else if (mImportedLayoutControlData.CurrentCharacter == CharExtensions.ConvertCharacterToNumber(NumberId) || mImportedLayoutControlData.CurrentCharacter == CharExtensions.ConvertCharacterToNumber(StringId)) { // vb6: 36 $
                 AnyVariable();
             } else if (mImportedLayoutControlData.CurrentCharacter >= CharExtensions.ConvertCharacterToNumber('A') && mImportedLayoutControlData.CurrentCharacter <= CharExtensions.ConvertCharacterToNumber('Z')
                     || mImportedLayoutControlData.CurrentCharacter >= CharExtensions.ConvertCharacterToNumber('a') && mImportedLayoutControlData.CurrentCharacter <= CharExtensions.ConvertCharacterToNumber('z')) {
@@ -152,9 +152,9 @@ namespace BraviTra.Plot.BusinessLogic {
             // The "@" or "$" prefix stays part of the variable name.
             AddCurrentCharacterToCurrentString();
 
-            if (mImportedLayoutControlData.CurrentCharacter == CharExtensions.ConvertCharacterToNumber('@')) {
+            if (mImportedLayoutControlData.CurrentCharacter == CharExtensions.ConvertCharacterToNumber(NumberId)) {
                 mImportedLayoutControlData.CurrentVariableType = VariableType.NumberType;
-            } else if (mImportedLayoutControlData.CurrentCharacter == CharExtensions.ConvertCharacterToNumber('$')) {
+            } else if (mImportedLayoutControlData.CurrentCharacter == CharExtensions.ConvertCharacterToNumber(StringId)) {
                 mImportedLayoutControlData.CurrentVariableType = VariableType.String;
             }
 
@@ -179,7 +179,7 @@ namespace BraviTra.Plot.BusinessLogic {
         }
 
         private void AnyNumber() {
-            bool beforeDotValue = false;
+            bool afterDecimalPoint = false;
             mImportedLayoutControlData.CurrentPrecisionValue = 0;
 
             AddCurrentCharacterToCurrentString();
@@ -191,7 +191,7 @@ namespace BraviTra.Plot.BusinessLogic {
                 if (mImportedLayoutControlData.CurrentCharacter >= CharExtensions.ConvertCharacterToNumber('0') &&
                     mImportedLayoutControlData.CurrentCharacter <= CharExtensions.ConvertCharacterToNumber('9')) {
                     AddCurrentCharacterToCurrentString();
-                    if (beforeDotValue) {
+                    if (afterDecimalPoint) {
                         // Counts digits after the point, not before it. For example, "12.345"
                         // gives precision 3.
                         mImportedLayoutControlData.CurrentPrecisionValue = mImportedLayoutControlData.CurrentPrecisionValue + 1;
@@ -199,7 +199,7 @@ namespace BraviTra.Plot.BusinessLogic {
                 } else {
                     if (mImportedLayoutControlData.CurrentCharacter == CharExtensions.ConvertCharacterToNumber('.')) {
                         AddCurrentCharacterToCurrentString();
-                        beforeDotValue = true;
+                        afterDecimalPoint = true;
                     } else {
                         break;
                     }
@@ -245,7 +245,7 @@ namespace BraviTra.Plot.BusinessLogic {
         }
 
         private void Comment() {
-            int braketValue = 1;
+            int commentDepth = 1;
 
             NextCharacter();
             while (true) {
@@ -258,8 +258,8 @@ namespace BraviTra.Plot.BusinessLogic {
                     NextCharacter();
                     if (mImportedLayoutControlData.CurrentCharacter == CharExtensions.ConvertCharacterToNumber('/')) {
                         NextCharacter();
-                        braketValue -= 1;
-                        if (braketValue == 0) {
+                        commentDepth -= 1;
+                        if (commentDepth == 0) {
                             break;
                         }
                     }
@@ -267,7 +267,7 @@ namespace BraviTra.Plot.BusinessLogic {
                     NextCharacter();
                     if (mImportedLayoutControlData.CurrentCharacter == CharExtensions.ConvertCharacterToNumber('*')) {
                         NextCharacter();
-                        braketValue += 1;
+                        commentDepth += 1;
                     }
                 } else {
                     NextCharacter();
@@ -282,7 +282,7 @@ namespace BraviTra.Plot.BusinessLogic {
             if (mImportedLayoutControlData.ErrorCode != ErrorCode.Ok) {
                 mImportedLayoutControlData.CurrentCharacter = 0;
             } else {
-                int characterValue = mImportedLayoutControlData.CurrentCharacter;
+                int previousCharacter = mImportedLayoutControlData.CurrentCharacter;
 
                 string importedCharacter = String.Empty;
                 ErrorProofActionExecuter.ExecuteAndIgnoreErrors(() => importedCharacter = this.ReadInput(1));
@@ -303,7 +303,7 @@ namespace BraviTra.Plot.BusinessLogic {
                         // For CR LF, the LF is swallowed by reading the next character at once,
                         // and the row is counted there. Column stays 1 for the first character of
                         // the new line.
-                        if (characterValue == CharExtensions.ConvertCharacterToNumber('\r')) {
+                        if (previousCharacter == CharExtensions.ConvertCharacterToNumber('\r')) {
                             ErrorProofActionExecuter.ExecuteAndIgnoreErrors(() => importedCharacter = this.ReadInput(1));
 
                             if (ErrorProofActionExecuter.ExecuteAsOnErrorResumeNext(() => this.EndOfFileInput())) {

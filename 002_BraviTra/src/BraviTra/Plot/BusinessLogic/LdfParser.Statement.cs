@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using BraviTra.Plot.BusinessLogic.Model;
+using BraviTra.Plot.BusinessLogic.Parsing;
 using BraviTra.Plot.BusinessLogic.Parsing.Enums;
 using BraviTra.Plot.BusinessLogic.Parsing.Model;
 using BraviTra.Plot.Common.Attributes;
@@ -432,9 +433,9 @@ namespace BraviTra.Plot.BusinessLogic
                 // Starting with Plus makes the first operand append onto the cleared value. A
                 // leading "-" therefore sets lastOperator before the first operand.
                 SymbolType lastOperator = SymbolType.Plus;
-                // If the expression starts with an operator, bToken starts as false so that the
+                // If the expression starts with an operator, expectOperand starts as false so that the
                 // operator is accepted in the operator slot.
-                bool bToken = mImportedLayoutControlData.CurrentSymbol == SymbolType.String ||
+                bool expectOperand = mImportedLayoutControlData.CurrentSymbol == SymbolType.String ||
                               mImportedLayoutControlData.CurrentSymbol == SymbolType.VariableName;
                 while (true)
                 {
@@ -444,7 +445,7 @@ namespace BraviTra.Plot.BusinessLogic
                     }
                     if (mImportedLayoutControlData.CurrentSymbol == SymbolType.String)
                     {
-                        if (bToken)
+                        if (expectOperand)
                         {
                             if (lastOperator == SymbolType.Plus)
                             {
@@ -464,7 +465,7 @@ namespace BraviTra.Plot.BusinessLogic
                     }
                     else if (mImportedLayoutControlData.CurrentSymbol == SymbolType.VariableName)
                     {
-                        if (bToken)
+                        if (expectOperand)
                         {
                             int varIndex = FindVariableIndex(mImportedLayoutControlData.CurrentStringValue);
                             if (varIndex == -1)
@@ -487,7 +488,7 @@ namespace BraviTra.Plot.BusinessLogic
                     }
                     else if (mImportedLayoutControlData.CurrentSymbol == SymbolType.Plus || mImportedLayoutControlData.CurrentSymbol == SymbolType.Minus)
                     {
-                        if (bToken)
+                        if (expectOperand)
                         {
                             // Two operands with no operator between them are rejected here, for
                             // example "a" "b".
@@ -508,7 +509,7 @@ namespace BraviTra.Plot.BusinessLogic
                         break;
                     }
                     
-                    bToken = !bToken;
+                    expectOperand = !expectOperand;
                     // Each accepted symbol consumes exactly one token and then flips the expected
                     // kind. For example, "a" + "b" gives the sequence operand, operator, operand.
                     NextSymbol();
@@ -547,7 +548,7 @@ namespace BraviTra.Plot.BusinessLogic
                 // The first term is added to the cleared value of zero. For example, "3 - 1" gives
                 // 0 + 3 - 1 = 2.
                 SymbolType lastOperator = SymbolType.Plus;
-                bool token = mImportedLayoutControlData.CurrentSymbol == SymbolType.Number ||
+                bool expectOperand = mImportedLayoutControlData.CurrentSymbol == SymbolType.Number ||
                            mImportedLayoutControlData.CurrentSymbol == SymbolType.VariableName;
                 while (true)
                 {
@@ -558,7 +559,7 @@ namespace BraviTra.Plot.BusinessLogic
                     if (mImportedLayoutControlData.CurrentSymbol == SymbolType.Number ||
                         mImportedLayoutControlData.CurrentSymbol == SymbolType.VariableName)
                     {
-                        if (token)
+                        if (expectOperand)
                         {
                             var tempResult = new Variable(VariableType.NumberType);
                             // If the inner evaluation fails, its errorCode stops the loop below.
@@ -582,7 +583,7 @@ namespace BraviTra.Plot.BusinessLogic
                     }
                     else if (mImportedLayoutControlData.CurrentSymbol == SymbolType.Plus || mImportedLayoutControlData.CurrentSymbol == SymbolType.Minus)
                     {
-                        if (token)
+                        if (expectOperand)
                         {
                             errorCode = ErrorCode.NoNumber;
                         }
@@ -607,7 +608,7 @@ namespace BraviTra.Plot.BusinessLogic
 
                     // This flips to expect an operator after a term, or a term after an operator.
                     // A trailing operator ends at end of line and still returns true.
-                    token = !token;
+                    expectOperand = !expectOperand;
                 }
             }
             else
@@ -628,19 +629,19 @@ namespace BraviTra.Plot.BusinessLogic
         private ErrorCode DefineHeader()
         {
             var functionReturn = ErrorCode.Ok;
-            var headerTemp = (LdfObjectDefinition.Header)mImportedLayoutControlData.ImportedData.RawObject;
+            var header = (LdfObjectDefinition.Header)mImportedLayoutControlData.ImportedData.RawObject;
             if (mImportedLayoutControlData.CurrentIdentifier == IdentifierType.VersionId)
             {
                 // The number passed to NoUserInput differs per attribute and is passed on
                 // unchanged. Input-prompt variables are refused as values here.
-                if (GetEqualSymbol(ref functionReturn) && NoUserInput(0, ref functionReturn))
+                if (GetEqualSymbol(ref functionReturn) && NoUserInput((int)LdfHeaderIndices.LdfFormat, ref functionReturn))
                 {
-                    headerTemp.LdfFormatVersion = ParseVariableToMaxIntegerValue255(ref functionReturn);
+                    header.LdfFormatVersion = ParseVariableToMaxIntegerValue255(ref functionReturn);
                 }
             }
             else if (mImportedLayoutControlData.CurrentIdentifier == IdentifierType.ConversionId)
             {
-                if (GetEqualSymbol(ref functionReturn) && NoUserInput(1, ref functionReturn))
+                if (GetEqualSymbol(ref functionReturn) && NoUserInput((int)LdfHeaderIndices.TransformationType, ref functionReturn))
                 {
                     // CONVERSION takes a keyword, not an expression. Only OEM or NONE are
                     // accepted.
@@ -648,11 +649,11 @@ namespace BraviTra.Plot.BusinessLogic
                     {
                         if (mImportedLayoutControlData.CurrentIdentifier == IdentifierType.OemId)
                         {
-                            headerTemp.LdfTransformationType = LdfTransformationType.OemConform;
+                            header.LdfTransformationType = LdfTransformationType.OemConform;
                         }
                         else if (mImportedLayoutControlData.CurrentIdentifier == IdentifierType.NoneId)
                         {
-                            headerTemp.LdfTransformationType = LdfTransformationType.None;
+                            header.LdfTransformationType = LdfTransformationType.None;
                         }
                         else
                         {
@@ -681,13 +682,13 @@ namespace BraviTra.Plot.BusinessLogic
         private ErrorCode DefineArc()
         {
             var functionReturn = ErrorCode.Ok;
-            var arcTemp = mImportedLayoutControlData.ImportedData.RawObject as LdfObjectDefinition.Arc;
+            var arc = mImportedLayoutControlData.ImportedData.RawObject as LdfObjectDefinition.Arc;
 
             if (mImportedLayoutControlData.CurrentIdentifier == IdentifierType.PenwidthId)
             {
-                if (GetEqualSymbol(ref functionReturn) && NoUserInput(0, ref functionReturn))
+                if (GetEqualSymbol(ref functionReturn) && NoUserInput((int)LdfArcIndices.LineWeight, ref functionReturn))
                 {
-                    arcTemp.LineWeightIndex = ParseVariableToMaxIntegerValue255(ref functionReturn);
+                    arc.LineWeightIndex = ParseVariableToMaxIntegerValue255(ref functionReturn);
                 }
             }
             else if (mImportedLayoutControlData.CurrentIdentifier == IdentifierType.PencolorId)
@@ -698,9 +699,9 @@ namespace BraviTra.Plot.BusinessLogic
                 {
                     functionReturn = ErrorCode.WrongIdentifier;
                 }
-                else if (GetEqualSymbol(ref functionReturn) && NoUserInput(1, ref functionReturn))
+                else if (GetEqualSymbol(ref functionReturn) && NoUserInput((int)LdfArcIndices.Color, ref functionReturn))
                 {
-                    arcTemp.ColorIndex = ParseVariableToMaxIntegerValue255(ref functionReturn);
+                    arc.ColorIndex = ParseVariableToMaxIntegerValue255(ref functionReturn);
                 }
             }
             else if (mImportedLayoutControlData.CurrentIdentifier == IdentifierType.PositionId)
@@ -711,11 +712,11 @@ namespace BraviTra.Plot.BusinessLogic
                 {
                     if (mImportedLayoutControlData.CurrentIdentifier == IdentifierType.YId)
                     {
-                        arcTemp.StartPointCoordinateY = GetCoordinate(3, ref functionReturn);
+                        arc.StartPointCoordinateY = GetCoordinate((int)LdfArcIndices.StartPointCoordinateY, ref functionReturn);
                     }
                     else if (mImportedLayoutControlData.CurrentIdentifier == IdentifierType.XId)
                     {
-                        arcTemp.StartPointCoordinateX = GetCoordinate(4, ref functionReturn);
+                        arc.StartPointCoordinateX = GetCoordinate((int)LdfArcIndices.StartPointCoordinateX, ref functionReturn);
                     }
                 }
             }
@@ -725,28 +726,28 @@ namespace BraviTra.Plot.BusinessLogic
                 {
                     if (mImportedLayoutControlData.CurrentIdentifier == IdentifierType.YId)
                     {
-                        arcTemp.EndPointCoordinateY = GetCoordinate(5, ref functionReturn);
+                        arc.EndPointCoordinateY = GetCoordinate((int)LdfArcIndices.EndPointCoordinateY, ref functionReturn);
                     }
                     else if (mImportedLayoutControlData.CurrentIdentifier == IdentifierType.XId)
                     {
-                        arcTemp.EndPointCoordinateX = GetCoordinate(6, ref functionReturn);
+                        arc.EndPointCoordinateX = GetCoordinate((int)LdfArcIndices.EndPointCoordinateX, ref functionReturn);
                     }
                 }
             }
             else if (mImportedLayoutControlData.CurrentIdentifier == IdentifierType.LinetypeId)
             {
-                if (GetEqualSymbol(ref functionReturn) && NoUserInput(2, ref functionReturn))
+                if (GetEqualSymbol(ref functionReturn) && NoUserInput((int)LdfArcIndices.LineType, ref functionReturn))
                 {
-                    arcTemp.LineTypeIndex = ParseVariableToMaxIntegerValue255(ref functionReturn);
+                    arc.LineTypeIndex = ParseVariableToMaxIntegerValue255(ref functionReturn);
                 }
             }
             else if (mImportedLayoutControlData.CurrentIdentifier == IdentifierType.RadiusId)
             {
-                if (GetEqualSymbol(ref functionReturn) && NoUserInput(7, ref functionReturn))
+                if (GetEqualSymbol(ref functionReturn) && NoUserInput((int)LdfArcIndices.Radius, ref functionReturn))
                 {
                     // RADIUS is parsed as a double, unlike the integer attributes, which are
                     // capped at 255.
-                    arcTemp.Radius = GetDouble(ref functionReturn);
+                    arc.Radius = GetDouble(ref functionReturn);
                 }
             }
             else

@@ -65,13 +65,13 @@ namespace BraviTra.Plot.BusinessLogic
         public LdfParser(ITargetSystem targetSystem,
                          ITranslator translator,
                          IApplicationConfiguration applicationConfiguration,
-                         IFileSystemAdapter fileAdaper,
+                         IFileSystemAdapter fileAdapter,
                          IIdentityAccess identityAccess)
         {
             mTargetSystem = targetSystem ?? throw new ArgumentNullException("targetSystem");
             mTranslator = translator ?? throw new ArgumentNullException("translator");
             mApplicationConfiguration = applicationConfiguration ?? throw new ArgumentNullException("applicationConfiguration");
-            mFileAdapter = fileAdaper ?? throw new ArgumentNullException("fileAdaper");
+            mFileAdapter = fileAdapter ?? throw new ArgumentNullException("fileAdapter");
             mIdentityAccess = identityAccess ?? throw new ArgumentNullException("identityAccess");
 
             InitializeExistingIds();
@@ -576,16 +576,16 @@ namespace BraviTra.Plot.BusinessLogic
             CreateSystemStringConstant(0, "SYSDATE", date.ToString("d.M.yy"));
             // "H" is the 24-hour clock, so 14:05 becomes "14.05".
             CreateSystemStringConstant(1, "SYSTIME", date.ToString("H.mm"));
-            CreateSystemNumbericalConstant(2, "SYSYEAR", Convert.ToDouble(date.Year), 0);
-            CreateSystemNumbericalConstant(3, "SYSMONTH", Convert.ToDouble(date.Month), 0);
-            CreateSystemNumbericalConstant(4, "SYSDAY", Convert.ToDouble(date.Day), 0);
+            CreateSystemNumericConstant(2, "SYSYEAR", date.Year, 0);
+            CreateSystemNumericConstant(3, "SYSMONTH", date.Month, 0);
+            CreateSystemNumericConstant(4, "SYSDAY", date.Day, 0);
 
             //month number + 3000 index is the name 
             CreateSystemStringConstant(5, "SYSMONTHNAME", mTranslator.LoadString(SystemMonthNameBaseIndex + date.Month));
 
             CreateSystemStringConstant(6, "SYSUSER", GetUser());
             CreateSystemStringConstant(7, "SYSLOGIN", GetLogin());
-            CreateSystemNumbericalConstant(8, "SYSSCALE", Convert.ToDouble(mTargetSystem.CurrentScale), 0);
+            CreateSystemNumericConstant(8, "SYSSCALE", mTargetSystem.CurrentScale, 0);
             // These two are left as placeholders in the text. They are filled in with the window
             // center coordinates later.
             CreateSystemStringConstant(9, "WINCENTERCOORD_E", "%WindowCenterCoordinateE%");
@@ -597,7 +597,7 @@ namespace BraviTra.Plot.BusinessLogic
             Variable parameterVariable = GetVariable(parameterIndex, VariableType.String);
             parameterVariable.TrySetValues(name, VariableState.ReadOnly, stringValue);
         }
-        private void CreateSystemNumbericalConstant(int parameterIndex, string name, double numberValue, int precision = 0)
+        private void CreateSystemNumericConstant(int parameterIndex, string name, double numberValue, int precision = 0)
         {
             Variable parameterVariable = GetVariable(parameterIndex, VariableType.NumberType);
             parameterVariable.TrySetValues(name, VariableState.ReadOnly, numberValue, precision);
