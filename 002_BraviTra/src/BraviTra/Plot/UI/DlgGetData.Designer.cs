@@ -32,7 +32,7 @@ namespace BraviTra.Plot.UI
         private const int NoItemSelectedError = 5;
         private const int MaximumAmountOfFormRows = 26;
         private const char BackSpaceKey = '\b';
-        private const char CharacterZero = '\0';
+        private const char NullCharacter = '\0';
 
         private bool mLayoutIsAlreadyAdjusted = false;
         private DialogEditResult mDlgGetDataResult;
@@ -617,7 +617,7 @@ namespace BraviTra.Plot.UI
             int lineOffset = ((Label)Controls[control2LabelName]).Top - control1Label.Top;
 
             // 'Help' button is the lowest command button; take it as a lowest limit
-            int newClientHeight = (int)mInputRowTopCoordinateY + lineOffset;
+            int newClientHeight = mInputRowTopCoordinateY + lineOffset;
             if (newClientHeight < CommandHelp.Top + CommandHelp.Height)
             {
                 newClientHeight = CommandHelp.Top + CommandHelp.Height;
@@ -626,7 +626,7 @@ namespace BraviTra.Plot.UI
             // Do not allow forms to increase its height
             if (newClientHeight < MaximumAmountOfFormRows * lineOffset)
             {
-                this.Height -= (int)(MaximumAmountOfFormRows * lineOffset - newClientHeight);
+                this.Height -= MaximumAmountOfFormRows * lineOffset - newClientHeight;
             }
         }
 
@@ -948,7 +948,7 @@ namespace BraviTra.Plot.UI
         {
             selection.SelectionStart = 0;
             selection.SelectionLength = selection.Text.Length;
-            mComboBoxLastKey = CharacterZero;
+            mComboBoxLastKey = NullCharacter;
         }
 
         private void OnSelectionValidating(ComboBox selection)

@@ -203,23 +203,23 @@ namespace BraviTra.Plot.UI
 					// and configuration loading also set it so that text they write is not
 					// auto-completed.
 					mComboBoxQueryChange = true;
-					var lTest = ComboBoxQueryName.Text.Length;
-					if (lTest > 0)
+					var typedLength = ComboBoxQueryName.Text.Length;
+					if (typedLength > 0)
 					{
 						for (int lI = 0; lI < ComboBoxQueryName.Items.Count; lI++)
 						{
 							string lItemText = (string)ComboBoxQueryName.Items[lI];
 							// Prefix match that ignores case. Items are sorted, so the first match
-							// in alphabetical order wins. Example: typed "ro" (lTest 2) matches
+							// in alphabetical order wins. Example: typed "ro" (typedLength 2) matches
 							// "Roads", so Text becomes "Roads" with SelectionStart 2 and
 							// SelectionLength 3, and the next keystroke overwrites the suggested
 							// tail.
-							if (ComboBoxQueryName.Text.ToUpper().Equals(lItemText.ExtractSubstring(0, lTest).ToUpper(), System.StringComparison.Ordinal))
+							if (ComboBoxQueryName.Text.ToUpper().Equals(lItemText.ExtractSubstring(0, typedLength).ToUpper(), System.StringComparison.Ordinal))
 							{
 								ComboBoxQueryName.SelectedIndex = lI;
 								ComboBoxQueryName.Text = lItemText;
-								ComboBoxQueryName.SelectionStart = lTest;
-								ComboBoxQueryName.SelectionLength = lItemText.Length - lTest;
+								ComboBoxQueryName.SelectionStart = typedLength;
+								ComboBoxQueryName.SelectionLength = lItemText.Length - typedLength;
 								break;
 							}
 						}

@@ -11,7 +11,7 @@ namespace BraviTra.Plot.UI
     {
         #region "Constants"
 
-        public const int DlgPrinterInitialSelectionIndex = 23000;
+        public const int DlgPrinterMessageBaseIndex = 23000;
 
         #endregion
 
@@ -77,8 +77,8 @@ namespace BraviTra.Plot.UI
             {
                 return;
             }
-            int lookupRet = 0;
-            this.mPrinter.DisplayPropertiesDialog(this.Handle.ToInt32(), ref lookupRet);
+            int propertiesDialogResult = 0;
+            this.mPrinter.DisplayPropertiesDialog(this.Handle.ToInt32(), ref propertiesDialogResult);
         }
 
         private void OkayButton_Click(object sender, EventArgs e)
@@ -103,7 +103,7 @@ namespace BraviTra.Plot.UI
         [Vb6Reference("Form_Load")]
         private void DlgPrinter_Load(object sender, System.EventArgs e)
         {
-            this.Text = this.mTranslator.LoadString(DlgPrinterInitialSelectionIndex);
+            this.Text = this.mTranslator.LoadString(DlgPrinterMessageBaseIndex);
             this.OkayButton.Text = this.mTranslator.LoadString(2030);
             this.DlgPrinterCancelButton.Text = this.mTranslator.LoadString(2031);
             this.CommandSettings.Text = this.mTranslator.LoadString(23001);

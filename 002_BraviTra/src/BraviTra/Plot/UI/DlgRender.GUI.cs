@@ -22,10 +22,10 @@ namespace BraviTra.Plot.UI
             LabelImageResolution.Text = mTranslator.LoadString(RenderDialogMessageBaseIndex + 5);
             LabelResolutionUnit.Text = mTranslator.LoadString(RenderDialogMessageBaseIndex + 6);
             LabelImageQuality.Text = mTranslator.LoadString(RenderDialogMessageBaseIndex + 7);
-            LabelHighQualityNumber.Text = ((int)1).ToString();
+            LabelHighQualityNumber.Text = 1.ToString();
             // Lower numbers mean higher quality. 1 is labelled as high quality and 200 as low
             // quality.
-            LabelLowQualityNumber.Text = ((int)200).ToString();
+            LabelLowQualityNumber.Text = 200.ToString();
             LabelHighQuality.Text = mTranslator.LoadString(RenderDialogMessageBaseIndex + 8);
             LabelLowQuality.Text = mTranslator.LoadString(RenderDialogMessageBaseIndex + 9);
             LabelFileWarning.Text = mTranslator.LoadString(RenderDialogMessageBaseIndex + 10);

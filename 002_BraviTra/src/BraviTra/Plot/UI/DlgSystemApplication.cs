@@ -319,8 +319,8 @@ namespace BraviTra.Plot.UI
 
             // The point geometry is appended first, so it is always index 1. StartLocate and
             // StopLocate read the centre from GetGeometry(1).
-            int dindex = mPositionControl.GeometryEditService.AppendGeometry(pointGeometry, mPositionControl.GeometryStyle);
-            mPositionControl.GeometryEditService.SelectAllKeypoints(dindex, mPositionControl.HandleStyle);
+            int geometryIndex = mPositionControl.GeometryEditService.AppendGeometry(pointGeometry, mPositionControl.GeometryStyle);
+            mPositionControl.GeometryEditService.SelectAllKeypoints(geometryIndex, mPositionControl.HandleStyle);
 
             // The same point object is refilled and added for each vertex. This two-point polyline
             // is the base line whose direction StopLocate measures.
@@ -338,8 +338,8 @@ namespace BraviTra.Plot.UI
             // PI / 200 = PI/2.
             RotateGeometry(polylineGeometry, point, Vb6Math.PI * mWindowPosition.RotationAngleInGon / 200.0);
 
-            dindex = mPositionControl.GeometryEditService.AppendGeometry(polylineGeometry, mPositionControl.BaseStyle);
-            mPositionControl.GeometryEditService.SelectAllKeypoints(dindex, mPositionControl.HandleStyle);
+            geometryIndex = mPositionControl.GeometryEditService.AppendGeometry(polylineGeometry, mPositionControl.BaseStyle);
+            mPositionControl.GeometryEditService.SelectAllKeypoints(geometryIndex, mPositionControl.HandleStyle);
 
             // The frame is a closed ring of four corners. The last point added repeats the first
             // corner, (centre - h, centre - w).
@@ -364,8 +364,8 @@ namespace BraviTra.Plot.UI
             RotateGeometry(rectangle, point, Vb6Math.PI * mWindowPosition.RotationAngleInGon / 200.0);
 
             // Appended last so that RotateTo and StopLocate can find it by GeometryCount.
-            dindex = mPositionControl.GeometryEditService.AppendGeometry(rectangle, mPositionControl.GeometryStyle);
-            mPositionControl.GeometryEditService.SelectAllKeypoints(dindex, mPositionControl.HandleStyle);
+            geometryIndex = mPositionControl.GeometryEditService.AppendGeometry(rectangle, mPositionControl.GeometryStyle);
+            mPositionControl.GeometryEditService.SelectAllKeypoints(geometryIndex, mPositionControl.HandleStyle);
 
             point = null;
             polylineGeometry = null;
@@ -668,11 +668,11 @@ namespace BraviTra.Plot.UI
 
             foreach (point p in original.Points)
             {
-                double x = (double)p.X - (double)anchorPoint.X;
-                double y = (double)p.Y - (double)anchorPoint.Y;
+                double x = p.X - anchorPoint.X;
+                double y = p.Y - anchorPoint.Y;
 
-                p.X = (double)anchorPoint.X + x * cosAngle - y * sinAngle;
-                p.Y = (double)anchorPoint.Y + x * sinAngle + y * cosAngle;
+                p.X = anchorPoint.X + x * cosAngle - y * sinAngle;
+                p.Y = anchorPoint.Y + x * sinAngle + y * cosAngle;
             }
         }
 
@@ -686,14 +686,13 @@ namespace BraviTra.Plot.UI
         private void RotateTo(point point)
         {
             // get rid of former rotation, rectangle and base
-            PolylineGeometry geometry = mPositionControl.GeometryEditService.GetGeometry(mPositionControl.GeometryEditService.GeometryCount) as PolylineGeometry;
+            PolylineGeometry frameRectangle = mPositionControl.GeometryEditService.GetGeometry(mPositionControl.GeometryEditService.GeometryCount) as PolylineGeometry;
             // The last geometry is the frame rectangle. It is taken out first, so that
             // GeometryCount now points at the base line.
             mPositionControl.GeometryEditService.RemoveGeometry(mPositionControl.GeometryEditService.GeometryCount);
-            PolylineGeometry rectangle = mPositionControl.GeometryEditService.GetGeometry(mPositionControl.GeometryEditService.GeometryCount) as PolylineGeometry;
-            // The local name "rectangle" here holds the base line. It is appended again with
-            // BaseStyle, and the frame goes back last with GeometryStyle, which keeps the order
-            // the other methods depend on.
+            PolylineGeometry baseLine = mPositionControl.GeometryEditService.GetGeometry(mPositionControl.GeometryEditService.GeometryCount) as PolylineGeometry;
+            // The base line is appended again with BaseStyle, and the frame goes back last with
+            // GeometryStyle, which keeps the order the other methods depend on.
             mPositionControl.GeometryEditService.RemoveGeometry(mPositionControl.GeometryEditService.GeometryCount);
 
             //get rotation angle
@@ -714,19 +713,19 @@ namespace BraviTra.Plot.UI
             }
 
             //rotate pointset and rectangle
-            RotateGeometry(geometry, mPositionControl.CenterCoordinates, angle);
-            RotateGeometry(rectangle, mPositionControl.CenterCoordinates, angle);		    
+            RotateGeometry(frameRectangle, mPositionControl.CenterCoordinates, angle);
+            RotateGeometry(baseLine, mPositionControl.CenterCoordinates, angle);		    
             mPositionControl.CurrentCoordinates.X = point.X;
             mPositionControl.CurrentCoordinates.Y = point.Y;
 
 		    //build up new rotation, rectangle and base
-			int dindex = mPositionControl.GeometryEditService.AppendGeometry(rectangle, mPositionControl.BaseStyle);
-            mPositionControl.GeometryEditService.SelectAllKeypoints(dindex, mPositionControl.HandleStyle);
-            dindex = mPositionControl.GeometryEditService.AppendGeometry(geometry, mPositionControl.GeometryStyle);
-            mPositionControl.GeometryEditService.SelectAllKeypoints(dindex, mPositionControl.HandleStyle);
+			int geometryIndex = mPositionControl.GeometryEditService.AppendGeometry(baseLine, mPositionControl.BaseStyle);
+            mPositionControl.GeometryEditService.SelectAllKeypoints(geometryIndex, mPositionControl.HandleStyle);
+            geometryIndex = mPositionControl.GeometryEditService.AppendGeometry(frameRectangle, mPositionControl.GeometryStyle);
+            mPositionControl.GeometryEditService.SelectAllKeypoints(geometryIndex, mPositionControl.HandleStyle);
 
-            rectangle = null;
-            geometry = null;
+            baseLine = null;
+            frameRectangle = null;
         }
 
         /// <summary>
@@ -814,10 +813,10 @@ namespace BraviTra.Plot.UI
                     RotateTo(point);
                     // GeometryCount - 1 is the base line. Its direction, from point 1 to point 2,
                     // gives the frame's rotation after the drag.
-                    PolylineGeometry actualRectangle = mPositionControl.GeometryEditService.GetGeometry(mPositionControl.GeometryEditService.GeometryCount - 1) as PolylineGeometry;
+                    PolylineGeometry baseLine = mPositionControl.GeometryEditService.GetGeometry(mPositionControl.GeometryEditService.GeometryCount - 1) as PolylineGeometry;
 
-                    double angle = Vb6Math.Arctangens2(actualRectangle.Points.Item(2).X - actualRectangle.Points.Item(1).X,
-                        actualRectangle.Points.Item(2).Y - actualRectangle.Points.Item(1).Y);
+                    double angle = Vb6Math.Arctangens2(baseLine.Points.Item(2).X - baseLine.Points.Item(1).X,
+                        baseLine.Points.Item(2).Y - baseLine.Points.Item(1).Y);
 			        // Converts radians to gon, where a full circle is 400 gon. For example, PI/2
 			        // rad gives 100 gon. The value is then wrapped into the range [0, 400).
 			        angle = angle / Vb6Math.PI * 200.0;
@@ -832,7 +831,7 @@ namespace BraviTra.Plot.UI
                     }
 
                     mWindowPosition.RotationAngleInGon = angle;
-                    actualRectangle = null;
+                    baseLine = null;
                 }
 
                 SetStatus(WindowEditState.Idle);
@@ -1497,7 +1496,7 @@ namespace BraviTra.Plot.UI
 		public MapviewEvents EventControl => mMapviewEvents;
 		private MapviewEvents mMapviewEvents;
         private readonly double mPiTimesTwo = Vb6Math.PI * 2;
-        private readonly double mPiDevidedByTwo = Vb6Math.PI * 0.5;
+        private readonly double mPiDividedByTwo = Vb6Math.PI * 0.5;
 		private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Label LabelWindow;
         private System.Windows.Forms.Label LabelCoordinates;

@@ -112,10 +112,10 @@ namespace BraviTra.Plot.UI
       // CalculateSymbolDisplayAreaWithinLayoutCoordinateSystem tests these same bits, so the two
       // places must be kept in step.
       this.mGridParameters.GridRulersToDisplay = 0;
-      if (plotWindow.DrawLeftGridRuler) this.mGridParameters.GridRulersToDisplay = (this.mGridParameters.GridRulersToDisplay | 1);
-      if (plotWindow.DrawRightGridRuler) this.mGridParameters.GridRulersToDisplay = (this.mGridParameters.GridRulersToDisplay | 4);
-      if (plotWindow.DrawBottomGridRuler) this.mGridParameters.GridRulersToDisplay = (this.mGridParameters.GridRulersToDisplay | 2);
-      if (plotWindow.DrawTopGridRuler) this.mGridParameters.GridRulersToDisplay = (this.mGridParameters.GridRulersToDisplay | 8);
+      if (plotWindow.DrawLeftGridRuler) this.mGridParameters.GridRulersToDisplay = (this.mGridParameters.GridRulersToDisplay | (int)GridRulerPosition.Left);
+      if (plotWindow.DrawRightGridRuler) this.mGridParameters.GridRulersToDisplay = (this.mGridParameters.GridRulersToDisplay | (int)GridRulerPosition.Right);
+      if (plotWindow.DrawBottomGridRuler) this.mGridParameters.GridRulersToDisplay = (this.mGridParameters.GridRulersToDisplay | (int)GridRulerPosition.Bottom);
+      if (plotWindow.DrawTopGridRuler) this.mGridParameters.GridRulersToDisplay = (this.mGridParameters.GridRulersToDisplay | (int)GridRulerPosition.Top);
       this.mLayoutToWorldTransformation = new LayoutToWorldCoordinateTransformation();
       // Layout-to-world is a similarity transform (scale with rotation): world = T + [A B; -B A] *
       // layout. The translations are chosen so that the window centre lands exactly on the world
@@ -149,9 +149,9 @@ namespace BraviTra.Plot.UI
     [Vb6Reference("W2Ltrans")]
     public Point2D TransformWorldToLayoutCoordinates(Point2D worldCoordinates)
     {
-      double tLayoutCoordinateX = (this.mWorldToLayoutTransformation.TranslationY + this.mWorldToLayoutTransformation.CoefficientA * (worldCoordinates.Y) + this.mWorldToLayoutTransformation.CoefficientB * (worldCoordinates.X));
-      double tLayoutCoordinateY = (this.mWorldToLayoutTransformation.TranslationX - this.mWorldToLayoutTransformation.CoefficientB * (worldCoordinates.Y) + this.mWorldToLayoutTransformation.CoefficientA * (worldCoordinates.X));
-      return new Point2D(tLayoutCoordinateX, tLayoutCoordinateY);
+      double tLayoutCoordinateY = (this.mWorldToLayoutTransformation.TranslationY + this.mWorldToLayoutTransformation.CoefficientA * (worldCoordinates.Y) + this.mWorldToLayoutTransformation.CoefficientB * (worldCoordinates.X));
+      double tLayoutCoordinateX = (this.mWorldToLayoutTransformation.TranslationX - this.mWorldToLayoutTransformation.CoefficientB * (worldCoordinates.Y) + this.mWorldToLayoutTransformation.CoefficientA * (worldCoordinates.X));
+      return new Point2D(tLayoutCoordinateY, tLayoutCoordinateX);
     }
 
     /// <summary>
@@ -218,15 +218,15 @@ namespace BraviTra.Plot.UI
         // Returns the world bounding box of the rotated window, so that grid nodes cover it fully.
         this.CalculatePlotWindowLimits(out tPlotWindowStartPointCoordinates, out tPlotWindowEndPointCoordinates);
         // We take into account the end and the starting symbols of the grid ruler from both coordinates and rotate these symbols into shape.
-        double tStartingPointOfSymbolsXvalue = (tPlotWindowStartPointCoordinates.Y / tDistanceOfSymbolsInM);
-        double tStartingPointOfSymbolsYvalue = (System.Math.Round(tStartingPointOfSymbolsXvalue, 0));
-        if ((tStartingPointOfSymbolsXvalue < tStartingPointOfSymbolsYvalue))
+        double tStartPositionY = (tPlotWindowStartPointCoordinates.Y / tDistanceOfSymbolsInM);
+        double tStartingPointOfSymbolsYvalue = (System.Math.Round(tStartPositionY, 0));
+        if ((tStartPositionY < tStartingPointOfSymbolsYvalue))
         {
           tStartingPointOfSymbolsYvalue = (tStartingPointOfSymbolsYvalue - 1);
         }
-        double tStartingPointOfSymbolsEastValue = (tPlotWindowStartPointCoordinates.X / tDistanceOfSymbolsInM);
-        double tStartingPointOfSymbolsNorthValue = (System.Math.Round(tStartingPointOfSymbolsEastValue, 0));
-        if ((tStartingPointOfSymbolsEastValue < tStartingPointOfSymbolsNorthValue))
+        double tStartPositionX = (tPlotWindowStartPointCoordinates.X / tDistanceOfSymbolsInM);
+        double tStartingPointOfSymbolsNorthValue = (System.Math.Round(tStartPositionX, 0));
+        if ((tStartPositionX < tStartingPointOfSymbolsNorthValue))
         {
           tStartingPointOfSymbolsNorthValue = (tStartingPointOfSymbolsNorthValue - 1);
         }
@@ -275,15 +275,14 @@ namespace BraviTra.Plot.UI
     /// rotation decides along which world axis the labelled values run.
     /// </summary>
     [Vb6Reference("DrawLabels")]
-    public void DrawGridRulers(GridRulerPosition rulerPosition, Intergraph.GeoMedia.GMLayout.Application geoMediaActiveLayoutSheet)
+    public void DrawGridRulers(GridRulerPosition rulerPosition, Intergraph.GeoMedia.GMLayout.Application activeGeoMediaLayoutView)
     {
-      if ((geoMediaActiveLayoutSheet == null))
+      if ((activeGeoMediaLayoutView == null))
       {
         throw new ArgumentException("GeoMediaActiveLayoutSheet not ready");
       }
-      // This value is a world distance despite the "Mm" in its name: it is the sheet spacing times
-      // the scale, the same as the symbol spacing.
-      double tDistanceOfGridRulerCaptionMarksInMm = (this.mWindowScale * GridDistanceInMm);
+      // The caption mark spacing is the sheet spacing times the scale, the same as the symbol spacing.
+      double tDistanceOfGridRulerCaptionMarksInM = (this.mWindowScale * GridDistanceInMm);
       GridRulerDrawParameters gridRulerDrawParameters;
       gridRulerDrawParameters = new GridRulerDrawParameters();
       LayoutWindowClipping tGridRulerClipping = new LayoutWindowClipping();
@@ -345,7 +344,7 @@ namespace BraviTra.Plot.UI
       if ((tVerticalRulerTest && ((rulerPosition == GridRulerPosition.Left) || (rulerPosition == GridRulerPosition.Right))) || !(tVerticalRulerTest || rulerPosition == GridRulerPosition.Left || rulerPosition == GridRulerPosition.Right))
       {
         // We have to expand the ruler beyond the plot window at both sides to draw grid ruler marks onto the boundary of the plot window.
-        double tStartPosition = (tWorldCoordinatesOfRulerStartPoint.X / tDistanceOfGridRulerCaptionMarksInMm);
+        double tStartPosition = (tWorldCoordinatesOfRulerStartPoint.X / tDistanceOfGridRulerCaptionMarksInM);
         // This is the same floor-to-spacing snap as in GenerateCoordinateSystem, so marks fall on
         // whole multiples of the spacing.
         tCaptionCoordinateValue = (System.Math.Round(tStartPosition, 0));
@@ -353,20 +352,20 @@ namespace BraviTra.Plot.UI
         {
           tCaptionCoordinateValue = (tCaptionCoordinateValue - 1);
         }
-        tCaptionCoordinateValue = (tCaptionCoordinateValue * tDistanceOfGridRulerCaptionMarksInMm);
+        tCaptionCoordinateValue = (tCaptionCoordinateValue * tDistanceOfGridRulerCaptionMarksInM);
         tRulerMaximumLimit = tWorldCoordinatesOfRulerEndPoint.X;
         tWorldCoordinatesOfRulerStartPoint = new Point2D(((tWorldCoordinatesOfRulerStartPoint.Y) - tHalfOfRulerWidthInM), tWorldCoordinatesOfRulerStartPoint.X);
         tWorldCoordinatesOfRulerEndPoint = new Point2D(((tWorldCoordinatesOfRulerEndPoint.Y) + tHalfOfRulerWidthInM), tWorldCoordinatesOfRulerEndPoint.X);
       }
       else
       {
-        double tStartPosition = (tWorldCoordinatesOfRulerStartPoint.Y / tDistanceOfGridRulerCaptionMarksInMm);
+        double tStartPosition = (tWorldCoordinatesOfRulerStartPoint.Y / tDistanceOfGridRulerCaptionMarksInM);
         tCaptionCoordinateValue = (System.Math.Round(tStartPosition, 0));
         if ((tStartPosition < tCaptionCoordinateValue))
         {
           tCaptionCoordinateValue = (tCaptionCoordinateValue - 1);
         }
-        tCaptionCoordinateValue = (tCaptionCoordinateValue * tDistanceOfGridRulerCaptionMarksInMm);
+        tCaptionCoordinateValue = (tCaptionCoordinateValue * tDistanceOfGridRulerCaptionMarksInM);
         tRulerMaximumLimit = tWorldCoordinatesOfRulerEndPoint.Y;
         tWorldCoordinatesOfRulerStartPoint = new Point2D((tWorldCoordinatesOfRulerStartPoint.Y), ((tWorldCoordinatesOfRulerStartPoint.X) - tHalfOfRulerWidthInM));
         tWorldCoordinatesOfRulerEndPoint = new Point2D((tWorldCoordinatesOfRulerEndPoint.Y), ((tWorldCoordinatesOfRulerEndPoint.X) + tHalfOfRulerWidthInM));
@@ -403,10 +402,10 @@ namespace BraviTra.Plot.UI
             }
             if ((tLayoutRulerStartPoint.Y <= tGridRulerClipping.MinimumCoordinateYInMm) && (tLayoutRulerEndPoint.Y >= tGridRulerClipping.MaximumCoordinateYInMm))
             {
-              this.DrawGridRuler(tLayoutRulerStartPoint, tLayoutRulerEndPoint, tCaptionCoordinateValue, gridRulerDrawParameters, geoMediaActiveLayoutSheet);
+              this.DrawGridRuler(tLayoutRulerStartPoint, tLayoutRulerEndPoint, tCaptionCoordinateValue, gridRulerDrawParameters, activeGeoMediaLayoutView);
             }
           }
-          tCaptionCoordinateValue = (tCaptionCoordinateValue + tDistanceOfGridRulerCaptionMarksInMm);
+          tCaptionCoordinateValue = (tCaptionCoordinateValue + tDistanceOfGridRulerCaptionMarksInM);
         }
       }
       else
@@ -436,10 +435,10 @@ namespace BraviTra.Plot.UI
             }
             if ((tLayoutRulerStartPoint.X <= tGridRulerClipping.MinimumCoordinateXInMm) && (tLayoutRulerEndPoint.X >= tGridRulerClipping.MaximumCoordinateXInMm))
             {
-              this.DrawGridRuler(tLayoutRulerStartPoint, tLayoutRulerEndPoint, tCaptionCoordinateValue, gridRulerDrawParameters, geoMediaActiveLayoutSheet);
+              this.DrawGridRuler(tLayoutRulerStartPoint, tLayoutRulerEndPoint, tCaptionCoordinateValue, gridRulerDrawParameters, activeGeoMediaLayoutView);
             }
           }
-          tCaptionCoordinateValue = (tCaptionCoordinateValue + tDistanceOfGridRulerCaptionMarksInMm);
+          tCaptionCoordinateValue = (tCaptionCoordinateValue + tDistanceOfGridRulerCaptionMarksInM);
         }
       }
     }
@@ -530,10 +529,10 @@ namespace BraviTra.Plot.UI
       {
         Point2D tLayoutPlotWindowCenter = new Point2D((0.5 * (this.mPlotWindowLayoutCoordinates.MinimumCoordinateYInMm + this.mPlotWindowLayoutCoordinates.MaximumCoordinateYInMm)), (0.5 * (this.mPlotWindowLayoutCoordinates.MinimumCoordinateXInMm + this.mPlotWindowLayoutCoordinates.MaximumCoordinateXInMm)));
         // The sheet API takes metres, so millimetres are multiplied by 0.001.
-        Intergraph.GeoMedia.GMLayout.Symbol2d tTestSymbolLibrary = activeGeoMediaLayoutView.ActiveSheet.Symbols.Add(0, pathToSymbolFile, (tLayoutPlotWindowCenter.Y * 0.001), (tLayoutPlotWindowCenter.X * 0.001), System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing);
-        if ((tTestSymbolLibrary != null))
+        Intergraph.GeoMedia.GMLayout.Symbol2d tTestSymbol = activeGeoMediaLayoutView.ActiveSheet.Symbols.Add(0, pathToSymbolFile, (tLayoutPlotWindowCenter.Y * 0.001), (tLayoutPlotWindowCenter.X * 0.001), System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing);
+        if ((tTestSymbol != null))
         {
-          tTestSymbolLibrary.Range(ref tSymbolMinimumYvalue, ref tSymbolMinimumXvalue, ref tSymbolMaximumYvalue, ref tSymbolMaximumXvalue);
+          tTestSymbol.Range(ref tSymbolMinimumYvalue, ref tSymbolMinimumXvalue, ref tSymbolMaximumYvalue, ref tSymbolMaximumXvalue);
           double tSymbolSizeX = System.Math.Abs((tSymbolMaximumYvalue - tSymbolMinimumYvalue));
           double tSymbolSizeY = System.Math.Abs((tSymbolMaximumXvalue - tSymbolMinimumXvalue));
           if ((symbolSizeInM > 0) && (tSymbolSizeY > 0))
@@ -558,7 +557,7 @@ namespace BraviTra.Plot.UI
               symbolDimensionInM = symbolScalingFactor * tSymbolSizeY;
             }
           }
-          tTestSymbolLibrary.Delete();
+          tTestSymbol.Delete();
         }
       }
     }
@@ -576,7 +575,7 @@ namespace BraviTra.Plot.UI
       symbolClipping.MinimumCoordinateXInMm = this.mPlotWindowLayoutCoordinates.MinimumCoordinateXInMm;
       symbolClipping.MaximumCoordinateYInMm = this.mPlotWindowLayoutCoordinates.MaximumCoordinateYInMm;
       symbolClipping.MaximumCoordinateXInMm = this.mPlotWindowLayoutCoordinates.MaximumCoordinateXInMm;
-      if (((this.mGridParameters.GridRulersToDisplay & 1) != 0))
+      if (((this.mGridParameters.GridRulersToDisplay & (int)GridRulerPosition.Left) != 0))
       {
         double tDistanceBetweenSymbolAndBorderInMm = (this.mGridParameters.DistanceToLeftGridRulerInMm + tGridRulerExpansionFromCenter);
         if ((tDistanceBetweenSymbolAndBorderInMm > 0))
@@ -584,7 +583,7 @@ namespace BraviTra.Plot.UI
           symbolClipping.MinimumCoordinateYInMm = (symbolClipping.MinimumCoordinateYInMm + tDistanceBetweenSymbolAndBorderInMm);
         }
       }
-      if (((this.mGridParameters.GridRulersToDisplay & 4) != 0))
+      if (((this.mGridParameters.GridRulersToDisplay & (int)GridRulerPosition.Right) != 0))
       {
         double tDistanceBetweenSymbolAndBorderInMm = (this.mGridParameters.DistanceToRightGridRulerInMm - tGridRulerExpansionFromCenter);
         if ((tDistanceBetweenSymbolAndBorderInMm < 0))
@@ -592,7 +591,7 @@ namespace BraviTra.Plot.UI
           symbolClipping.MaximumCoordinateYInMm = (symbolClipping.MaximumCoordinateYInMm + tDistanceBetweenSymbolAndBorderInMm);
         }
       }
-      if (((this.mGridParameters.GridRulersToDisplay & 2) != 0))
+      if (((this.mGridParameters.GridRulersToDisplay & (int)GridRulerPosition.Bottom) != 0))
       {
         double tDistanceBetweenSymbolAndBorderInMm = (this.mGridParameters.DistanceToBottomGridRulerInMm + tGridRulerExpansionFromCenter);
         if ((tDistanceBetweenSymbolAndBorderInMm > 0))
@@ -600,7 +599,7 @@ namespace BraviTra.Plot.UI
           symbolClipping.MinimumCoordinateXInMm = (symbolClipping.MinimumCoordinateXInMm + tDistanceBetweenSymbolAndBorderInMm);
         }
       }
-      if (((this.mGridParameters.GridRulersToDisplay & 8) != 0))
+      if (((this.mGridParameters.GridRulersToDisplay & (int)GridRulerPosition.Top) != 0))
       {
         double tDistanceBetweenSymbolAndBorderInMm = (this.mGridParameters.DistanceToTopGridRulerInMm - tGridRulerExpansionFromCenter);
         if ((tDistanceBetweenSymbolAndBorderInMm < 0))
@@ -638,7 +637,7 @@ namespace BraviTra.Plot.UI
     /// axis for left and right rulers and on the vertical axis for bottom and top. A zero or
     /// negative width, or an unknown position, returns false and leaves the limits unchanged.
     /// </summary>
-    private bool CalculateHorizontalPositionsOfRulers(GridRulerPosition rulerPosition, ref double plMinimum, ref double plMaximum)
+    private bool CalculateHorizontalPositionsOfRulers(GridRulerPosition rulerPosition, ref double minimum, ref double maximum)
     {
       if ((this.mGridParameters.GridRulerWidthInMm <= 0))
       {
@@ -663,8 +662,8 @@ namespace BraviTra.Plot.UI
           return false;
       }
       double tHalfWidthOfGridRulerInMm = (0.5 * this.mGridParameters.GridRulerWidthInMm);
-      plMinimum = (tRulerPositionYvalue - tHalfWidthOfGridRulerInMm);
-      plMaximum = (tRulerPositionYvalue + tHalfWidthOfGridRulerInMm);
+      minimum = (tRulerPositionYvalue - tHalfWidthOfGridRulerInMm);
+      maximum = (tRulerPositionYvalue + tHalfWidthOfGridRulerInMm);
       return true;
     }
 
@@ -934,47 +933,47 @@ namespace BraviTra.Plot.UI
             {
               tCheckValue = tStartPointCoordinateCode;
             }
-            double tNewCoordinateMainvalue = 0;
-            double tNewCoordinateSubvalue = 0;
+            double tNewCoordinateY = 0;
+            double tNewCoordinateX = 0;
             if (((1 & tCheckValue) != 0))
             {
               // The division by the Y difference is reached only when the codes differ in bit 1 or
               // 2, so the endpoint Y values differ and the denominator is non-zero.
-              tNewCoordinateSubvalue = (startCoordinates.X + (endCoordinates.X - startCoordinates.X) * (clipping.MinimumCoordinateYInMm - startCoordinates.Y) / (endCoordinates.Y - startCoordinates.Y));
-              tNewCoordinateMainvalue = clipping.MinimumCoordinateYInMm;
+              tNewCoordinateX = (startCoordinates.X + (endCoordinates.X - startCoordinates.X) * (clipping.MinimumCoordinateYInMm - startCoordinates.Y) / (endCoordinates.Y - startCoordinates.Y));
+              tNewCoordinateY = clipping.MinimumCoordinateYInMm;
             }
             else
             {
               if (((2 & tCheckValue) != 0))
               {
-                tNewCoordinateSubvalue = (startCoordinates.X + (endCoordinates.X - startCoordinates.X) * (clipping.MaximumCoordinateYInMm - startCoordinates.Y) / (endCoordinates.Y - startCoordinates.Y));
-                tNewCoordinateMainvalue = clipping.MaximumCoordinateYInMm;
+                tNewCoordinateX = (startCoordinates.X + (endCoordinates.X - startCoordinates.X) * (clipping.MaximumCoordinateYInMm - startCoordinates.Y) / (endCoordinates.Y - startCoordinates.Y));
+                tNewCoordinateY = clipping.MaximumCoordinateYInMm;
               }
               else
               {
                 if (((4 & tCheckValue) != 0))
                 {
-                  tNewCoordinateMainvalue = (startCoordinates.Y + (endCoordinates.Y - startCoordinates.Y) * (clipping.MinimumCoordinateXInMm - startCoordinates.X) / (endCoordinates.X - startCoordinates.X));
-                  tNewCoordinateSubvalue = clipping.MinimumCoordinateXInMm;
+                  tNewCoordinateY = (startCoordinates.Y + (endCoordinates.Y - startCoordinates.Y) * (clipping.MinimumCoordinateXInMm - startCoordinates.X) / (endCoordinates.X - startCoordinates.X));
+                  tNewCoordinateX = clipping.MinimumCoordinateXInMm;
                 }
                 else
                 {
                   if (((8 & tCheckValue) != 0))
                   {
-                    tNewCoordinateMainvalue = (startCoordinates.Y + (endCoordinates.Y - startCoordinates.Y) * (clipping.MaximumCoordinateXInMm - startCoordinates.X) / (endCoordinates.X - startCoordinates.X));
-                    tNewCoordinateSubvalue = clipping.MaximumCoordinateXInMm;
+                    tNewCoordinateY = (startCoordinates.Y + (endCoordinates.Y - startCoordinates.Y) * (clipping.MaximumCoordinateXInMm - startCoordinates.X) / (endCoordinates.X - startCoordinates.X));
+                    tNewCoordinateX = clipping.MaximumCoordinateXInMm;
                   }
                 }
               }
             }
             if ((tCheckValue == tStartPointCoordinateCode))
             {
-              startCoordinates = new Point2D(tNewCoordinateMainvalue, tNewCoordinateSubvalue);
+              startCoordinates = new Point2D(tNewCoordinateY, tNewCoordinateX);
               tStartPointCoordinateCode = this.GetBorderInformationOfPoint(startCoordinates, clipping);
             }
             else
             {
-              endCoordinates = new Point2D(tNewCoordinateMainvalue, tNewCoordinateSubvalue);
+              endCoordinates = new Point2D(tNewCoordinateY, tNewCoordinateX);
               tEndPointCoordinateCode = this.GetBorderInformationOfPoint(endCoordinates, clipping);
             }
           }
@@ -989,11 +988,11 @@ namespace BraviTra.Plot.UI
     /// so the text stays on the same side.
     /// </summary>
     [Vb6Reference("DrawLbl")]
-    private void DrawGridRuler(Point2D startLayoutCoordinatesInMm, Point2D endLayoutCoordinatesInMm, double captionCoordinateValue, GridRulerDrawParameters gridRulerDrawParameters, Intergraph.GeoMedia.GMLayout.Application geoMediaActiveLayoutSheet)
+    private void DrawGridRuler(Point2D startLayoutCoordinatesInMm, Point2D endLayoutCoordinatesInMm, double captionCoordinateValue, GridRulerDrawParameters gridRulerDrawParameters, Intergraph.GeoMedia.GMLayout.Application activeGeoMediaLayoutView)
     {
       // The sheet API works in metres, so every millimetre value is multiplied by 0.001 before Add
       // calls.
-      Intergraph.GeoMedia.GMLayout.Line2d tRulerMarkSegment = geoMediaActiveLayoutSheet.ActiveSheet.Lines2d.AddBy2Points((startLayoutCoordinatesInMm.Y * 0.001), (startLayoutCoordinatesInMm.X * 0.001), (endLayoutCoordinatesInMm.Y * 0.001), (endLayoutCoordinatesInMm.X * 0.001));
+      Intergraph.GeoMedia.GMLayout.Line2d tRulerMarkSegment = activeGeoMediaLayoutView.ActiveSheet.Lines2d.AddBy2Points((startLayoutCoordinatesInMm.Y * 0.001), (startLayoutCoordinatesInMm.X * 0.001), (endLayoutCoordinatesInMm.Y * 0.001), (endLayoutCoordinatesInMm.X * 0.001));
       if ((tRulerMarkSegment != null))
       {
         Intergraph.GeoMedia.GMLayout.LinearStyle tLinearStyleOfSegment = tRulerMarkSegment.LinearStyle;
@@ -1014,7 +1013,7 @@ namespace BraviTra.Plot.UI
           double tTextPositionY = 0.5 * (startLayoutCoordinatesInMm.Y + endLayoutCoordinatesInMm.Y) - gridRulerDrawParameters.SinusInMm;
           double tTextPositionX = 0.5 * (startLayoutCoordinatesInMm.X + endLayoutCoordinatesInMm.X) + gridRulerDrawParameters.CosinusInMm;
           tHorizontalJustification = Intergraph.GeoMedia.GMLayout.TextHorizontalJustificationConstants.igHorizontalTextCenter;
-          tText = geoMediaActiveLayoutSheet.ActiveSheet.TextBoxes.Add((tTextPositionY * 0.001), (tTextPositionX * 0.001), System.Type.Missing);
+          tText = activeGeoMediaLayoutView.ActiveSheet.TextBoxes.Add((tTextPositionY * 0.001), (tTextPositionX * 0.001), System.Type.Missing);
         }
         else
         {
@@ -1023,14 +1022,14 @@ namespace BraviTra.Plot.UI
             double tTextPositionY = startLayoutCoordinatesInMm.Y - gridRulerDrawParameters.SinusInMm + gridRulerDrawParameters.CosinusInMm;
             double tTextPositionX = startLayoutCoordinatesInMm.X + gridRulerDrawParameters.CosinusInMm + gridRulerDrawParameters.SinusInMm;
             tHorizontalJustification = Intergraph.GeoMedia.GMLayout.TextHorizontalJustificationConstants.igHorizontalTextLeft;
-            tText = geoMediaActiveLayoutSheet.ActiveSheet.TextBoxes.Add((tTextPositionY * 0.001), (tTextPositionX * 0.001), System.Type.Missing);
+            tText = activeGeoMediaLayoutView.ActiveSheet.TextBoxes.Add((tTextPositionY * 0.001), (tTextPositionX * 0.001), System.Type.Missing);
           }
           else
           {
             double tTextPositionY = endLayoutCoordinatesInMm.Y - gridRulerDrawParameters.SinusInMm - gridRulerDrawParameters.CosinusInMm;
             double tTextPositionX = endLayoutCoordinatesInMm.X + gridRulerDrawParameters.CosinusInMm - gridRulerDrawParameters.SinusInMm;
             tHorizontalJustification = Intergraph.GeoMedia.GMLayout.TextHorizontalJustificationConstants.igHorizontalTextRight;
-            tText = geoMediaActiveLayoutSheet.ActiveSheet.TextBoxes.Add((tTextPositionY * 0.001), (tTextPositionX * 0.001), System.Type.Missing);
+            tText = activeGeoMediaLayoutView.ActiveSheet.TextBoxes.Add((tTextPositionY * 0.001), (tTextPositionX * 0.001), System.Type.Missing);
           }
         }
       }
@@ -1041,7 +1040,7 @@ namespace BraviTra.Plot.UI
           double tTextPositionY = 0.5 * (startLayoutCoordinatesInMm.Y + endLayoutCoordinatesInMm.Y) - gridRulerDrawParameters.SinusInMm;
           double tTextPositionX = 0.5 * (startLayoutCoordinatesInMm.X + endLayoutCoordinatesInMm.X) + gridRulerDrawParameters.CosinusInMm;
           tHorizontalJustification = Intergraph.GeoMedia.GMLayout.TextHorizontalJustificationConstants.igHorizontalTextCenter;
-          tText = geoMediaActiveLayoutSheet.ActiveSheet.TextBoxes.Add((tTextPositionY * 0.001), (tTextPositionX * 0.001), System.Type.Missing);
+          tText = activeGeoMediaLayoutView.ActiveSheet.TextBoxes.Add((tTextPositionY * 0.001), (tTextPositionX * 0.001), System.Type.Missing);
         }
         else
         {
@@ -1052,14 +1051,14 @@ namespace BraviTra.Plot.UI
               double tTextPositionY = startLayoutCoordinatesInMm.Y - gridRulerDrawParameters.SinusInMm + gridRulerDrawParameters.CosinusInMm;
               double tTextPositionX = startLayoutCoordinatesInMm.X + gridRulerDrawParameters.CosinusInMm + gridRulerDrawParameters.SinusInMm;
               tHorizontalJustification = Intergraph.GeoMedia.GMLayout.TextHorizontalJustificationConstants.igHorizontalTextLeft;
-              tText = geoMediaActiveLayoutSheet.ActiveSheet.TextBoxes.Add((tTextPositionY * 0.001), (tTextPositionX * 0.001), System.Type.Missing);
+              tText = activeGeoMediaLayoutView.ActiveSheet.TextBoxes.Add((tTextPositionY * 0.001), (tTextPositionX * 0.001), System.Type.Missing);
             }
             else
             {
               double tTextPositionY = startLayoutCoordinatesInMm.Y - gridRulerDrawParameters.SinusInMm - gridRulerDrawParameters.CosinusInMm;
               double tTextPositionX = startLayoutCoordinatesInMm.X + gridRulerDrawParameters.CosinusInMm - gridRulerDrawParameters.SinusInMm;
               tHorizontalJustification = Intergraph.GeoMedia.GMLayout.TextHorizontalJustificationConstants.igHorizontalTextRight;
-              tText = geoMediaActiveLayoutSheet.ActiveSheet.TextBoxes.Add((tTextPositionY * 0.001), (tTextPositionX * 0.001), System.Type.Missing);
+              tText = activeGeoMediaLayoutView.ActiveSheet.TextBoxes.Add((tTextPositionY * 0.001), (tTextPositionX * 0.001), System.Type.Missing);
             }
           }
           else
@@ -1069,14 +1068,14 @@ namespace BraviTra.Plot.UI
               double tTextPositionY = endLayoutCoordinatesInMm.Y - gridRulerDrawParameters.SinusInMm - gridRulerDrawParameters.CosinusInMm;
               double tTextPositionX = endLayoutCoordinatesInMm.X + gridRulerDrawParameters.CosinusInMm - gridRulerDrawParameters.SinusInMm;
               tHorizontalJustification = Intergraph.GeoMedia.GMLayout.TextHorizontalJustificationConstants.igHorizontalTextRight;
-              tText = geoMediaActiveLayoutSheet.ActiveSheet.TextBoxes.Add((tTextPositionY * 0.001), (tTextPositionX * 0.001), System.Type.Missing);
+              tText = activeGeoMediaLayoutView.ActiveSheet.TextBoxes.Add((tTextPositionY * 0.001), (tTextPositionX * 0.001), System.Type.Missing);
             }
             else
             {
               double tTextPositionY = endLayoutCoordinatesInMm.Y - gridRulerDrawParameters.SinusInMm + gridRulerDrawParameters.CosinusInMm;
               double tTextPositionX = endLayoutCoordinatesInMm.X + gridRulerDrawParameters.CosinusInMm + gridRulerDrawParameters.SinusInMm;
               tHorizontalJustification = Intergraph.GeoMedia.GMLayout.TextHorizontalJustificationConstants.igHorizontalTextLeft;
-              tText = geoMediaActiveLayoutSheet.ActiveSheet.TextBoxes.Add((tTextPositionY * 0.001), (tTextPositionX * 0.001), System.Type.Missing);
+              tText = activeGeoMediaLayoutView.ActiveSheet.TextBoxes.Add((tTextPositionY * 0.001), (tTextPositionX * 0.001), System.Type.Missing);
             }
           }
         }
