@@ -93,7 +93,8 @@ namespace BraviTra.Plot.BusinessLogic.LdfObjectDefinition
             double centerOffsetFactor = Math.Pow(radius, 2) / Math.Pow(chordLength, 2) - 0.25d;
             // A radius slightly shorter than half the chord is treated as exactly half the chord,
             // which puts the centre at the chord midpoint. The tolerance of -1.0 is applied to the
-            // factor times the chord length, so it scales with the chord; beyond it the arc cannot be built.
+            // factor times the chord length, so it scales with the chord; beyond it the arc cannot
+            // be built.
             if (centerOffsetFactor < 0d)
             {
                 if (centerOffsetFactor * chordLength < -1.0d) { return false; }
